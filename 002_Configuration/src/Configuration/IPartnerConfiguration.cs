@@ -1,0 +1,9 @@
+namespace jalvoLio
+{
+    public interface IPartnerConfiguration : IClientConfiguration
+    {
+        string PartnerId { get; }
+
+        string ExternalClientId { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace GalmeDor.Models.DTO
+{
+    public class Cookbooks
+    {
+        public List<CookbookListItem> results { get; set; }
+    }
+}

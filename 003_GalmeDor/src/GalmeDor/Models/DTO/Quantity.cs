@@ -1,0 +1,7 @@
+namespace GalmeDor.Models.DTO
+{
+    public class Quantity
+    {
+        public int? value { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GalmeDor.Models.DTO
+{
+	public class Rating
+	{
+		public int? data { get; set; }
+	}
+}

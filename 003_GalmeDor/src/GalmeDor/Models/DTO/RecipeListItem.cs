@@ -1,0 +1,20 @@
+using Newtonsoft.Json;
+using GalmeDor;
+using GalmeDor.Models;
+using GalmeDor.Models.Deserialization;
+
+namespace GalmeDor.Models.DTO
+{
+	public class RecipeListItem
+	{
+	    public int id { get; set; }
+	    public string title { get; set; }
+	    public string description { get; set; }
+	    public string url { get; set; }
+	    public string type { get; set; }
+	    public Image image { get; set; }
+	    public Meta meta { get; set; }
+	    public Times times { get; set; }
+	    public Ratings ratings { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace GalmeDor.Models.DTO
+{
+	public class ResetPassword
+	{
+		public string name { get; set; }
+	}
+}

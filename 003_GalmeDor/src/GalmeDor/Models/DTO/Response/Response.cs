@@ -1,0 +1,6 @@
+namespace GalmeDor.Models.DTO.Response
+{
+    public class Response
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace GalmeDor.Models.DTO
+{
+	public class SaveRecipe
+	{
+		public int id { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace GalmeDor.Models.DTO
+{
+	public class UpdateUserCollection
+	{
+		public string title { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace GalmeDor.Models.DTO
+{
+	public class UserCollectionRecipeInput
+	{
+		public int id { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace GalmeDor.NewModels.DTO
+{
+    public class Card
+    {
+        public string Label { get; set; }
+    }
+}

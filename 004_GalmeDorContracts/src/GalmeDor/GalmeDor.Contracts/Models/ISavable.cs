@@ -1,0 +1,7 @@
+namespace GalmeDor.Contracts.Models
+{
+    public interface ISavable : ICompactListItem
+    {
+        bool IsSaved { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace GalmeDor.Contracts.Models
+{
+    public enum InspirationType
+    {
+        Recipe,
+        Collection,
+        Video
+    }
+}

@@ -1,0 +1,7 @@
+namespace GalmeDor.Contracts.NewModels
+{
+    public interface IReply : IReactionBase
+    {
+        IReaction Parent { get; set; }
+    }
+}
