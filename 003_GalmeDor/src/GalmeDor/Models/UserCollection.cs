@@ -8,7 +8,7 @@ using GalmeDor.Models.Deserialization;
 
 namespace GalmeDor.Models
 {
-    public class UserCollection : IUserCollectionListItem
+    public class UserCollection : IUserCollection
     {
         public UserCollection()
         {

@@ -42,10 +42,10 @@ namespace GalmeDor.Repositories
         }
 
 
-        private async Task<ApiResponse<CookbookCollection>> GetCookbookPaged(int id, int page, int pageSize)
+        private async Task<ApiResponse<Models.DTO.CookbookCollection>> GetCookbookPaged(int id, int page, int pageSize)
         {
             var url = $"/v1/cookbooks/{id}?page={page}&pageSize={pageSize}";
-            return await GetResponseAsync<CookbookCollection>(url);
+            return await GetResponseAsync<Models.DTO.CookbookCollection>(url);
         }
 
         public async Task<ICookbookCollection> GetCookbook(int id, int? page = null, int? pageSize = null)

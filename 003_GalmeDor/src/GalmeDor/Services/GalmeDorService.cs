@@ -1,5 +1,4 @@
 using GalmeDor.Contracts.Services;
-using GalmeDor.Exceptions;
 using GalmeDor.Models;
 using GalmeDor.Repositories;
 using System;

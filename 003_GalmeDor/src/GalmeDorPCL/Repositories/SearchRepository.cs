@@ -2,7 +2,6 @@ using GalmeDor.Contracts.Models;
 using GalmeDor.Contracts.Repositories;
 using GalmeDor.Models;
 using GalmeDor.Models.DTO;
-using GalmeDor.Models.RecipeDetail;
 using GalmeDor.Repositories.Base;
 using System;
 using System.Collections.Generic;

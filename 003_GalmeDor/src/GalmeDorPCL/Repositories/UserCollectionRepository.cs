@@ -53,7 +53,7 @@ namespace GalmeDor.Repositories
 
             try
             {
-                UserCollection collection = await _userCollectionsRepository.CreateUserCollection(coll.ToUserCollection());
+                NewModels.DTO.UserCollection collection = await _userCollectionsRepository.CreateUserCollection(coll.ToUserCollection());
                 result = collection.ToUserCollection();
             }
             catch (Exception e)
@@ -66,7 +66,7 @@ namespace GalmeDor.Repositories
 
         public async Task<IUserCollection> GetCollection(int id)
         {
-            UserCollection collection = await _userCollectionsRepository.GetUserCollection(id);
+            NewModels.DTO.UserCollection collection = await _userCollectionsRepository.GetUserCollection(id);
 
             IUserCollection result = collection.ToUserCollection();
 
@@ -114,7 +114,7 @@ namespace GalmeDor.Repositories
             bool success = false;
             try
             {
-                UserCollection collection = await _userCollectionsRepository.UpdateUserCollection(id, coll.ToUpdateUserCollection());
+                NewModels.DTO.UserCollection collection = await _userCollectionsRepository.UpdateUserCollection(id, coll.ToUpdateUserCollection());
                 success = collection != null;
             }
             catch (Exception e)

@@ -117,7 +117,7 @@ namespace GalmeDor.Repositories
             var userRecipesId = savedItemsList.Where(item => item.source.Equals("ugr-api") && item.entity.Equals("recipe")).Select(item => item.clientId).ToArray();
 
             var recipes = await _contentRepository.GetRecipes(savedRecipes, null, savedRecipes.Length);
-            List<Recipe> recipeList = recipes?.Recipes ?? new List<Recipe>();
+            List<NewModels.DTO.Recipe> recipeList = recipes?.Recipes ?? new List<NewModels.DTO.Recipe>();
 
             SyncingStatusService.Instance.UpdateSavedRecipeStatus("", "Loading your saved recipes");
 

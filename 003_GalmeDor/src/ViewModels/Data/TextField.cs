@@ -4,7 +4,9 @@ namespace GalmeDor.ViewModels.Data
     {
         Default,
         Valid,
-        Invalid
+        Invalid,
+        Clear,
+        Error
     }
 
     public enum TextFieldType
@@ -12,6 +14,9 @@ namespace GalmeDor.ViewModels.Data
         Username,
         Email,
         Password,
-        NoIcon
+        NoIcon,
+        Standard,
+        Name,
+        Code
     }
 }

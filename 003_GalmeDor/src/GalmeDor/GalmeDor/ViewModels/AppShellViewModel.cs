@@ -1,10 +1,8 @@
-using GalmeDor.Contracts.Enums;
 using GalmeDor.Contracts.Services;
 using GalmeDor.Services;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
-using IAppHelper = GalmeDor.Contracts.Helpers.IAppHelper;
 
 namespace GalmeDor.ViewModels
 {

@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight.Command;
 using GalmeDor.Contracts.Services;
-using GalmeDor.Utils;
 using GalmeDor.ViewModels.Base;
 using GalmeDor.ViewModels.Data;
 using System;

@@ -1,4 +1,3 @@
-using GalmeDor.Contracts.Enums;
 using GalmeDor.Services;
 using System;
 using System.Collections.Generic;

@@ -29,9 +29,23 @@ namespace GalmeDor.Models.DTO
 			};
 		}
 
+		public static ICookbook ToCookbook(this CookbookListItem dto)
+		{
+			return new Cookbook
+			{
+				Id = dto.id,
+				Title = dto.title.ToPlainText(),
+				Name = dto.title.ToPlainText(),
+				Image = dto.image,
+				ImageUrl = dto.image,
+				ThumbnailImageUrl = dto.image,
+				RecipeCount = dto.recipeCount
+			};
+		}
+
 		public static ICookbookCollection ToCookbookCollection(this EditorialList dto)
 		{
-			return new CookbookCollection
+			return new Models.CookbookCollection
 			{
 				Name = dto.Title.ToPlainText(),
 				ImageUrl = dto.HeadlineImages?.Hero?.Url,
@@ -148,9 +162,33 @@ namespace GalmeDor.Models.DTO
 			}
 		}
 
+		public static IRecipeSummary ToRecipeSummary(this RecipeListItem dto)
+		{
+			try
+			{
+				return new RecipeSummary
+				{
+					Id = dto.id,
+					Name = dto.title.ToPlainText(),
+					Description = WebUtility.HtmlDecode(dto.description ?? string.Empty).ToPlainText(),
+					WebsiteUrl = dto.url,
+					ImageUrl = dto.image?.url,
+					ThumbnailImageUrl = dto.image?.url,
+					Rating = (int)Math.Round(dto.ratings?.average ?? 0),
+					RatingCount = dto.ratings?.total ?? 0,
+					TotalTime = dto.times?.totalTimeText ?? string.Empty,
+					Difficulty = dto.meta?.skillLevel?.FirstOrDefault()?.name ?? string.Empty
+				};
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
 		// ------------------ Recipe Summary ---------------------
 
-		public static IRecipeSummary ToRecipeSummary(this Recipe dto, SavedItem savedItem = null)
+		public static IRecipeSummary ToRecipeSummary(this NewModels.DTO.Recipe dto, SavedItem savedItem = null)
 		{
 			try
 			{
@@ -180,7 +218,7 @@ namespace GalmeDor.Models.DTO
 
 		// ------------------ Recipe Detail ---------------------
 
-		public static IRecipeDetail ToRecipeDetail(this Recipe dto, List<Recipe> dtos = null)
+		public static IRecipeDetail ToRecipeDetail(this NewModels.DTO.Recipe dto, List<NewModels.DTO.Recipe> dtos = null)
 		{
 			try
 			{
@@ -246,7 +284,7 @@ namespace GalmeDor.Models.DTO
 			}
 		}
 
-		static List<IRecipeSummary> CheckAndGetReciptSummary(List<Recipe> dtos = null)
+		static List<IRecipeSummary> CheckAndGetReciptSummary(List<NewModels.DTO.Recipe> dtos = null)
 		{
 			var recipeSumary = dtos?.Select(d => d.ToRecipeSummary())?.ToList() ?? new List<IRecipeSummary>();
 			return recipeSumary.Where(x => x != null).ToList();
@@ -491,7 +529,7 @@ namespace GalmeDor.Models.DTO
 					UserId = Settings.UserSub,
 					Title = model.Name.ToPlainText(),
 					Description = model.Description.ToPlainText(),
-					Image = string.IsNullOrEmpty(model.ImageUrl) ? null : new Image{ Url = model.ImageUrl },
+					Image = string.IsNullOrEmpty(model.ImageUrl) ? null : new NewModels.DTO.Image{ Url = model.ImageUrl },
 					Ingredients = model.Ingredients
 							.Select(i => i.ToIngredientsGroup())
 							.Where(x => x != null)
@@ -578,7 +616,7 @@ namespace GalmeDor.Models.DTO
 					IsHealthy = recipeSummary.IsHealthy,
 					IsVegetarian = recipeSummary.IsVegetarian,
 					IsMemberRecipe = recipeSummary.IsMemberRecipe,
-					InspirationType = InspirationType.RecipeSummary,
+					InspirationType = InspirationType.Recipe,
 					CardLabel = recipeSummary.CardLabel,
 					IsSaved = recipeSummary.IsSaved
 				};
@@ -605,7 +643,7 @@ namespace GalmeDor.Models.DTO
 					Tags = recipeCollection.Tags,
 					Categories = recipeCollection.Categories,
 					PrimaryCategory = recipeCollection.PrimaryCategory,
-					InspirationType = InspirationType.RecipeCollection
+					InspirationType = InspirationType.Collection
 				};
 			}
 			catch (Exception)
@@ -625,7 +663,7 @@ namespace GalmeDor.Models.DTO
 					ImageUrl = media.ImageUrl,
 					ThumbnailImageUrl = media.ThumbnailImageUrl,
 					Description = media.Description,
-					InspirationType = InspirationType.Media,
+					InspirationType = InspirationType.Video,
 					File = media.File,
 					Height = media.Height,
 					Width = media.Width,
@@ -719,7 +757,7 @@ namespace GalmeDor.Models.DTO
 		{
 			try
 			{
-				var facet = new Facet
+				var facet = new Models.Facet
 				{
 					Id = dto.Key,
 					Name = dto.DisplayName
@@ -745,7 +783,7 @@ namespace GalmeDor.Models.DTO
 		{
 			try
 			{
-				return new FacetItem(facet)
+				return new Models.FacetItem(facet)
 				{
 					Name = dto.DisplayName,
 					Value = dto.Key,
@@ -792,7 +830,7 @@ namespace GalmeDor.Models.DTO
 		{
 			try
 			{
-				var rating = new Rating
+				var rating = new Models.Rating
 				{
 					Id = dto.Id,
 					entityId = dto.entityId,

@@ -1,6 +1,6 @@
 namespace GalmeDor.Models.DTO
 {
-	public class Quantity
+	public partial class Quantity
 	{
 		public string weight { get; set; }
 		public string unit { get; set; }

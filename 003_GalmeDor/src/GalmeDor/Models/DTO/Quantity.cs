@@ -1,6 +1,6 @@
 namespace GalmeDor.Models.DTO
 {
-    public class Quantity
+    public partial class Quantity
     {
         public int? value { get; set; }
     }

@@ -4,6 +4,7 @@ namespace GalmeDor.Contracts.Models
     {
         Recipe,
         Collection,
-        Video
+        Video,
+        GUIDE
     }
 }

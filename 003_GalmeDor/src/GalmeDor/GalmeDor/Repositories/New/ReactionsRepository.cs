@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
 using GalmeDor.Contracts.NewModels;
-using GalmeDor.Contracts.NewModels.DTO;
 using GalmeDor.Contracts.Repositories;
 using GalmeDor.Contracts.Repositories.New;
 using GalmeDor.Models.DTO;

@@ -7,7 +7,7 @@ using GalmeDor.Repositories.Base;
 
 namespace GalmeDor.Repositories.New
 {
-    public class SearchRepository : ApiRepository, ISearchRepository
+    public class SearchRepository : ApiRepository
     {
         private ILogRepository Logger { get; }
         public SearchRepository(ILogRepository log) : base("https://search.api.foodhub.example")

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using GalmeDor.Contracts.NewModels.DataWarehouse;
 
 namespace GalmeDor.NewModels.DTO.DataWarehouse
 {

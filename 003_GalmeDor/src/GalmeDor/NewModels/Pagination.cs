@@ -1,0 +1,8 @@
+namespace GalmeDor.NewModels.DTO
+{
+    public class Pagination
+    {
+        public int Total { get; set; }
+        public int Limit { get; set; }
+    }
+}

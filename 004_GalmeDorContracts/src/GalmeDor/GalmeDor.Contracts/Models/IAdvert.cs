@@ -1,0 +1,7 @@
+namespace GalmeDor.Contracts.Models
+{
+    public interface IAdvert
+    {
+        int? RenderedAdvertHeight { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GalmeDor.Contracts.Models
+{
+    public interface IAdvertPlaceholder
+    {
+        IAdvert InlineAdvert { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace GalmeDor.Contracts.Models
+{
+    public interface IIngredient
+    {
+    }
+}

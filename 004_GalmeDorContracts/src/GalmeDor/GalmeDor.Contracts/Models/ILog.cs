@@ -1,0 +1,7 @@
+namespace GalmeDor.Contracts.Models
+{
+    public interface ILog
+    {
+        int LogId { get; set; }
+    }
+}

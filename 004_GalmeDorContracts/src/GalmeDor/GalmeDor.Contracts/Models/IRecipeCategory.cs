@@ -1,0 +1,7 @@
+namespace GalmeDor.Contracts.Models
+{
+    public interface IRecipeCategory : ICompactListItem
+    {
+        string ClientId { get; set; }
+    }
+}

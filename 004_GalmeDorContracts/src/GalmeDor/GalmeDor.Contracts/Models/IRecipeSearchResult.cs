@@ -1,0 +1,7 @@
+namespace GalmeDor.Contracts.Models
+{
+    public interface IRecipeSearchResult
+    {
+        int Id { get; set; }
+    }
+}

@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using GalmeDor.Contracts.Models;
+using GalmeDor.Models;
+using GalmeDor.Models.DTO;
+using GalmeDor.Repositories.Base;
+using GalmeDor.Repositories.New;
+using GalmeDor.ViewModels.Data;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace GalmeDor.Tests.Core
+{
+    public class CoreRulesTests
+    {
+        const string RecipeJson = @"{
+            ""clientId"": ""101"", ""slug"": ""lemon-tart"", ""title"": ""Lemon <b>tart</b>"",
+            ""description"": [{ ""data"": { ""value"": ""Sharp &amp; sweet"" } }],
+            ""headlineImages"": { ""hero"": { ""url"": ""https://images.recipes.example/101.jpg"" } },
+            ""primaryCategory"": { ""slug"": ""baking"" }, ""authors"": [{ ""displayName"": ""Sam"" }],
+            ""diets"": [{ ""slug"": ""vegetarian"" }, { ""slug"": ""gluten-free"" }],
+            ""time"": { ""total"": 95, ""preparationMax"": 20, ""cookingMax"": 75 },
+            ""servings"": { ""min"": 6, ""max"": 8 },
+            ""ingredients"": [{ ""heading"": ""Pastry"", ""ingredients"": [{ ""quantityText"": ""200g"", ""ingredientText"": ""flour"" }] }],
+            ""method"": [{ ""content"": [{ ""data"": { ""value"": ""Rub in the butter."" } }] },
+                         { ""content"": [{ ""data"": { ""value"": ""Bake."" } }] }],
+            ""nutrition"": { ""data"": [{ ""label"": ""kcal"", ""value"": 310, ""unit"": ""kcal"" }] },
+            ""userRatings"": { ""score"": 4.4, ""count"": 12 }
+        }";
+
+        [Fact]
+        public void RecipeFromContentApi_MapsToDetails_AndOfflineCopyRoundTrips()
+        {
+            var dto = JsonConvert.DeserializeObject<NewModels.DTO.Recipe>(RecipeJson);
+            var detail = dto.ToRecipeDetail();
+
+            Assert.Equal(101, detail.Id);
+            Assert.Equal("Lemon tart", detail.Name);
+            Assert.Equal("Sam", detail.AuthorName);
+            Assert.Equal("1h 35min", detail.TotalTime);
+            Assert.True(detail.IsVegetarian && detail.IsGlutenFree && !detail.IsVegan);
+            Assert.Equal("310 kcal", detail.KCalories);
+            Assert.Equal(new[] { "STEP ONE", "STEP TWO" }, detail.Method.Select(m => m.Step.ToUpperInvariant()));
+            Assert.Contains("flour", detail.Ingredients.Single().Ingredients.Single());
+
+            // The saved copy is JSON of the interface-typed model; it must come back through the converters.
+            var copy = JsonConvert.DeserializeObject<RecipeDetail>(JsonConvert.SerializeObject(detail));
+            Assert.Equal("Pastry", copy.Ingredients.Single().Title);
+            Assert.Equal(2, copy.Method.Count);
+        }
+
+        [Fact]
+        public void ReactionsPreview_ReadsRepliesLikesAndAuthorsThroughConverters()
+        {
+            var json = @"{ ""ReactionsPreview"": { ""Reactions"": [ { ""Id"": 5, ""Body"": ""Lovely"", ""PublishStatus"": 1,
+                ""FirstAuthor"": { ""DisplayName"": ""Jo"" }, ""Likes"": [ { ""InternalId"": ""/api/likes/9"" } ],
+                ""Replies"": [ { ""Id"": 6, ""Body"": ""Thanks"" } ] } ], ""TotalItems"": 1 } }";
+            var detail = JsonConvert.DeserializeObject<RecipeDetail>(json);
+
+            var reaction = detail.ReactionsPreview.Reactions.Single();
+            Assert.Equal("Jo", reaction.FirstAuthor.DisplayName);
+            Assert.Equal("/api/likes/9", reaction.Likes.Single().InternalId);
+            Assert.Equal("Thanks", reaction.Replies.Single().Body);
+        }
+
+        [Fact]
+        public void EntryField_RequiresAValue_AndEmailsNeedTheirForm()
+        {
+            var name = new EntryFieldDVM("User name", EntryFieldDVM.ValidationType.Text);
+            Assert.False(name.IsConfirmedValid);
+            name.Value = "   ";
+            Assert.True(name.HasError);
+            name.Value = "jo";
+            Assert.True(name.IsConfirmedValid);
+
+            var email = new EntryFieldDVM("Email", EntryFieldDVM.ValidationType.Email);
+            email.Value = "jo.example.com";
+            Assert.True(email.HasError);
+            email.Value = "jo@example.com";
+            Assert.True(email.IsConfirmedValid);
+            email.ResetValues();
+            Assert.False(email.HasValidationRun);
+        }
+
+        [Fact]
+        public async Task ApiRequests_GoToTheConfiguredAddress_KeepingTheOriginalHost()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var received = Task.Run(async () =>
+            {
+                using var client = await listener.AcceptTcpClientAsync();
+                var stream = client.GetStream();
+                var buffer = new byte[8192];
+                var read = await stream.ReadAsync(buffer, 0, buffer.Length);
+                var body = "{\"hydra:member\":[]}";
+                var answer = $"HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: {body.Length}\r\nConnection: close\r\n\r\n{body}";
+                await stream.WriteAsync(Encoding.ASCII.GetBytes(answer));
+                return Encoding.ASCII.GetString(buffer, 0, read);
+            });
+
+            Environment.SetEnvironmentVariable(ApiRepository.ApiUrlVariable, $"http://127.0.0.1:{port}");
+            try
+            {
+                await new ContentRepository(null).GetRecipes(new[] { "101" });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(ApiRepository.ApiUrlVariable, null);
+                listener.Stop();
+            }
+
+            var request = await received;
+            Assert.StartsWith("GET /v1/recipes?", request);
+            Assert.Contains("clientId[]=101", request);
+            Assert.Contains("Host: content.api.foodhub.example", request);
+        }
+    }
+}
