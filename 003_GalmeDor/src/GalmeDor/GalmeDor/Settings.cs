@@ -36,6 +36,10 @@ namespace GalmeDor
         public static string RefreshToken { get => Get(nameof(RefreshToken), string.Empty); set => Put(nameof(RefreshToken), value); }
         public static DateTime AccessTokenExpires { get => Get(nameof(AccessTokenExpires), DateTime.MinValue); set => Put(nameof(AccessTokenExpires), value); }
 
+        // The pending browser sign-in (PKCE): the app leaves for the browser and comes back through a new intent
+        public static string AuthCodeVerifier { get => Get(nameof(AuthCodeVerifier), string.Empty); set => Put(nameof(AuthCodeVerifier), value); }
+        public static string AuthState { get => Get(nameof(AuthState), string.Empty); set => Put(nameof(AuthState), value); }
+
         // Subscription
         public static bool IsSubscribed { get => Get(nameof(IsSubscribed), false); set => Put(nameof(IsSubscribed), value); }
         public static bool IsYearlyPlan { get => Get(nameof(IsYearlyPlan), false); set => Put(nameof(IsYearlyPlan), value); }

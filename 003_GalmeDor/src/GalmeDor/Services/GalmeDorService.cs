@@ -1005,7 +1005,7 @@ namespace GalmeDor.Services
                     else
                     {
                         u.SyncPendingServerDelete = true;
-                        await db.DeleteAsync<UserCollectionRecipe>(u);
+                        await db.UpdateAsync<UserCollectionRecipe>(u);
                     }
                 }
                 return true;
@@ -1173,9 +1173,10 @@ namespace GalmeDor.Services
 
             try
             {
-                await files.DownloadServerMessageConfig();
+                if (timer.TotalSeconds <= 0)
+                    await files.DownloadServerMessageConfig();
 
-                await RestoreServerMessageConfig(true);
+                await RestoreServerMessageConfig(timer.TotalSeconds <= 0);
             }
             catch (Exception ex)
             {

@@ -32,7 +32,7 @@ namespace GalmeDor.Repositories
             searchResults.ResultsList = result.Data.Results.Select(item => item.ToRecipeSummary()).Where(x => x != null).ToList();
             searchResults.Facets = result.Data.FacetGroups.Select(x => x.ToFacet()).Where(x => x != null).ToList();
             searchResults.TotalResults = result.Pagination.Total;
-            searchResults.Page = ((result.Pagination.Total / result.Pagination.Limit) + 1);
+            searchResults.Page = page;
             searchResults.PageSize = result.Pagination.Limit;
 
             return searchResults;
@@ -46,7 +46,7 @@ namespace GalmeDor.Repositories
             searchResults.ResultsList = result.Data.Results.Select(item => item.ToRecipeSummary()).Where(x => x != null).ToList();
             searchResults.Facets = result.Data.FacetGroups.Select(x => x.ToFacet()).Where(x => x != null).ToList();
             searchResults.TotalResults = result.Pagination.Total;
-            searchResults.Page = ((result.Pagination.Total / result.Pagination.Limit) + 1);
+            searchResults.Page = page;
             searchResults.PageSize = result.Pagination.Limit;
 
             return searchResults;
@@ -60,7 +60,7 @@ namespace GalmeDor.Repositories
             searchResults.ResultsList = result.Data.Results.Select(collection => collection.ToRecipeCollection()).Where(x => x != null).ToList();
             searchResults.Facets = result.Data.FacetGroups.Select(x => x.ToFacet()).Where(x => x != null).ToList();
             searchResults.TotalResults = result.Pagination.Total;
-            searchResults.Page = ((result.Pagination.Total / result.Pagination.Limit) + 1);
+            searchResults.Page = page;
             searchResults.PageSize = result.Pagination.Limit;
 
             return searchResults;

@@ -132,7 +132,7 @@ namespace GalmeDor.Repositories
                 var filteredUgr = new List<UserRecipe>();
                 foreach (string clientId in userRecipesId)
                 {
-                    var ugr = userRecipeList.Where(x => x.Id.ToString() == clientId).FirstOrDefault();
+                    var ugr = userRecipeList.Where(x => x.ClientId == clientId).FirstOrDefault();
                     if (ugr != null)
                     {
                         filteredUgr.Add(ugr);
@@ -170,7 +170,7 @@ namespace GalmeDor.Repositories
             searchResults.TotalResults = savedItemsList.Count();
             searchResults.Page = page ?? 1;
             searchResults.PageSize = pageSize;
-            searchResults.ResultsList = result;
+            searchResults.ResultsList = result.Where(r => r != null).ToList();
 
             return searchResults;
         }
@@ -179,7 +179,7 @@ namespace GalmeDor.Repositories
         {
 
             var postItem = new SavedItem();
-            postItem.client = "elsavex";
+            postItem.client = "bbcsyberel";
             postItem.clientId = recipeSummary.Id.ToString();
             postItem.entity = "recipe";
             postItem.source = recipeSummary.IsMemberRecipe ? "ugr-api" : "content-api";

@@ -54,7 +54,7 @@ namespace GalmeDor.ViewModels
                 }
 
                 // If we're loading for the first time, load using service
-                if (!isBackNavigation && cached == null)
+                if (!isBackNavigation && (cached.Count == 0 || Caches.PopularCatergoriesExpired))
                 {
 				    ClearData();
 

@@ -1,8 +1,13 @@
 using GalaSoft.MvvmLight.Command;
 using GalmeDor.Contracts.Services;
+using GalmeDor.Models.DTO;
+using GalmeDor.Repositories.Base;
 using GalmeDor.ViewModels.Base;
 using GalmeDor.ViewModels.Data;
 using System;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
 
 namespace GalmeDor.ViewModels
 {
@@ -15,8 +20,9 @@ namespace GalmeDor.ViewModels
 		{
 			get
 			{
-				return _submitCommand ?? (_submitCommand = new RelayCommand(() =>
+				return _submitCommand ?? (_submitCommand = new RelayCommand(async () =>
 				{
+					await Submit();
 				}));
 			}
 		}
@@ -60,6 +66,39 @@ namespace GalmeDor.ViewModels
 		void RaiseSuccess()
 		{
 			Success?.Invoke(this, EventArgs.Empty);
+		}
+
+		// Asks the identity server to send a password reset email for a valid user name (or email).
+		public async Task Submit()
+		{
+			if (IsBusy || !Username.Validate())
+				return;
+
+			try
+			{
+				IsBusy = true;
+				IsInvalid = false;
+				await new IdentityRequests().ResetPassword(new ResetPassword { name = Username.Value.Trim() });
+				IsBusy = false;
+				RaiseSuccess();
+			}
+			catch (Exception ex)
+			{
+				IsBusy = false;
+				IsInvalid = true;
+				ShowErrorMessage(ex is HttpRequestException http && http.StatusCode == HttpStatusCode.NotFound
+					? "We could not find an account with that user name or email"
+					: "Could not reset your password, please try again (" + ex.Message + ")");
+			}
+		}
+
+		private class IdentityRequests : ApiRepository
+		{
+			public IdentityRequests() : base("https://identity.foodhub.example")
+			{
+			}
+
+			public Task<object> ResetPassword(ResetPassword body) => PostAsync<object>("api/users/password-reset", body);
 		}
 
 		public override void ClearData()

@@ -388,7 +388,6 @@ namespace GalmeDor.Models.DTO
 				return new Models.UserCollection
 				{
 					Id = dto.Id,
-					ClientId = dto.Id,
 					Name = dto.title.ToPlainText(),
 					WebsiteUrl = SharingUrlBuilder.Create(dto),
 					ImageUrl = dto.Image?.Url ?? string.Empty,
@@ -1029,6 +1028,7 @@ namespace GalmeDor.Models.DTO
 					Likes = model.Likes.Select(l => l.ToLike())?.Where(x => x != null)?.ToList() ?? new List<ILike>(),
 					LikesCount = model.LikesCount,
 					Type = GetReactionType(model.Type),
+					PublishStatus = model.PublishStatus
 				};
 			}
 			catch (Exception)

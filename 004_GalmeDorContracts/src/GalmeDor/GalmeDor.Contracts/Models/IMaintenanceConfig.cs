@@ -10,6 +10,8 @@ namespace GalmeDor.Contracts.Models
         string RestrictedFunctionDlgContent { get; set; }
         string RestrictedFunctionDlgBtnText { get; set; }
         string EmailPreferenceMessage { get; set; }
+        string NotificationContent { get; set; }
+        string NotificationBtnText { get; set; }
 
         bool DisableCreateAccountValue { get; }
         bool DisableResetPasswordValue { get; }
@@ -22,6 +24,9 @@ namespace GalmeDor.Contracts.Models
         bool DisableDeleteCollectionValue { get; }
         bool DisableAddRecipeToAnotherCollectionValue { get; }
         bool DisableAccountSettingsValue { get; }
+        bool ShowNotificationBarValue { get; }
+        bool ShowUpdateRequiredDialog { get; }
+        bool ShowWallDialog { get; set; }
 
         string UpdateDlgTitle { get; set; }
         string UpdateDlgContent { get; set; }
