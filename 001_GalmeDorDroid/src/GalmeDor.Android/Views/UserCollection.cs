@@ -14,7 +14,6 @@ using GalmeDor.Contracts.Services;
 using GalmeDor.Droid.Helpers;
 using GalmeDor.Droid.UI;
 using GalmeDor.Driod.Helpers;
-using GalmeDor.Driod.UI;
 using GalmeDor.Services;
 using GalmeDor.ViewModels;
 using GalmeDor.ViewModels.Data;

@@ -8,7 +8,6 @@ namespace GalmeDor.Droid.Activities
     using Android.Net;
     using Firebase.DynamicLinks;
     using GalaSoft.MvvmLight.Ioc;
-    using GalmeDor.Contracts.Models.Editorial;
     using GalmeDor.Contracts.NewModels.JWPlayer;
     using GalmeDor.Driod.Helpers;
     using GalmeDor.Models;
@@ -112,12 +111,12 @@ namespace GalmeDor.Droid.Activities
             }
         }
 
-        private void DeeplinkToRecipe(string subType, int queryId, string absolutePath)
+        private async void DeeplinkToRecipe(string subType, int queryId, string absolutePath)
         {
             if (absolutePath.Contains("user"))
             {
                 AnalyticsHelper.SendEventUrbanAirship(AnalyticsUtility.CreateMemberRecipeDeepLinkEvent(queryId), "Deeplink");
-                bool isSaved = AppShell.GalmeDorService.GetSavedRecipeLocal(queryId) != null ? true : false;
+                bool isSaved = await AppShell.GalmeDorService.GetSavedRecipeLocal(queryId) != null ? true : false;
                 NavigationHelper.NavigateRecipeDetails(queryId, isSaved, true);
             }
             else
@@ -126,7 +125,7 @@ namespace GalmeDor.Droid.Activities
                 {
                     case "":
                         AnalyticsHelper.SendEventUrbanAirship(AnalyticsUtility.CreateRecipeDeepLinkEvent(queryId), "Deeplink");
-                        bool isSaved = AppShell.GalmeDorService.GetSavedRecipeLocal(queryId) != null ? true : false;
+                        bool isSaved = await AppShell.GalmeDorService.GetSavedRecipeLocal(queryId) != null ? true : false;
                         NavigationHelper.NavigateRecipeDetails(queryId, isSaved, false);
 
                         break;

@@ -15,7 +15,7 @@ using System.Threading.Tasks;
 
 namespace GalmeDor.Droid.Helpers
 {
-	public class UIHelper
+	public static class UIHelper
 	{
 		public static void HideKeyboard(View view = null)
 		{
@@ -40,7 +40,7 @@ namespace GalmeDor.Droid.Helpers
 			inputMethodManager.ToggleSoftInput(ShowFlags.Forced, HideSoftInputFlags.ImplicitOnly);
 		}
 
-		public static void LoadImage(ImageView imageView, string url, int downsampleHeight = 200)
+		public static void LoadImage(this ImageView imageView, string url, int downsampleHeight = 200)
 		{
 			Fragment parent = MainActivity.Instance.GetCurrentPageFragment();
 
@@ -174,7 +174,7 @@ namespace GalmeDor.Droid.Helpers
 				iconfield.SetImageResource(iconImgAssetCode);
 		}
 
-		public static void SetTabSelectedState(RadioButton tab, bool selected)
+		public static void SetTabSelectedState(this RadioButton tab, bool selected)
 		{
 			if (tab != null)
 			{

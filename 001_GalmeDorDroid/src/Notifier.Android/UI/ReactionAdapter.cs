@@ -11,7 +11,6 @@ using AndroidX.RecyclerView.Widget;
 using GalmeDor.Contracts.NewModels;
 using GalmeDor.Droid.Helpers;
 using GalmeDor.Driod.Helpers;
-using GalmeDor.Driod.UI;
 using Xamarin.Essentials;
 using Color = Android.Graphics.Color;
 using AlertDialog = AndroidX.AppCompat.App.AlertDialog;

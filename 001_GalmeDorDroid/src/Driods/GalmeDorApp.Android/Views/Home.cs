@@ -11,7 +11,6 @@ using GalmeDor.Contracts.Services;
 using GalmeDor.Driod.Helpers;
 using GalmeDor.Droid.Activities;
 using GalmeDor.Droid.Helpers;
-using GalmeDor.Droid.Renderers;
 using GalmeDor.Droid.UI;
 using GalmeDor.Services;
 using GalmeDor.ViewModels;

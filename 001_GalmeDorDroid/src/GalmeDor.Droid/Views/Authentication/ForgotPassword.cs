@@ -72,6 +72,7 @@ namespace GalmeDor.Droid.Views
         {
             _bindings.Add(this.SetBinding(() => ViewModel.Username.Value, () => Username.Text, BindingMode.TwoWay));
             _bindings.Add(this.SetBinding(() => ViewModel.Username.ErrorMessage, () => UsernameError.Text, BindingMode.OneWay));
+            SubmitButton.Click += async (s, e) => await ViewModel.Submit();
             LoginLink.Touch += (s, e) => {
                 if (UIHelper.TouchLinkStyle(LoginLink, e))
                 {

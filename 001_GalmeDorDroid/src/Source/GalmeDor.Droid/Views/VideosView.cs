@@ -9,7 +9,6 @@ using GalmeDor.Contracts.Models;
 using GalmeDor.Droid.Helpers;
 using GalmeDor.Droid.UI;
 using GalmeDor.Models.Collections;
-using GalmeDor.Models.Enumerations;
 using GalmeDor.ViewModels;
 using Xamarin.Essentials;
 using GalmeDor.Contracts.NewModels.JWPlayer;

@@ -15,10 +15,8 @@ using GalmeDor.Contracts.Models;
 using GalmeDor.Contracts.Services;
 using GalmeDor.Driod.Helpers;
 using GalmeDor.Droid.Helpers;
-using GalmeDor.Droid.Models;
 using GalmeDor.Droid.UI;
 using GalmeDor.Services;
-using GalmeDor.Services.ApiTransport.Models;
 using GalmeDor.ViewModels;
 using GalmeDor.ViewModels.Data;
 using Android.Graphics.Drawables;
@@ -420,7 +418,7 @@ namespace GalmeDor.Droid.Views
             var adIndexList = ViewModel.UpdateMGFRecipeAdSlots(advertFrequency, startIndex);
 
             GridLayoutManager gridLayoutManager = new GridLayoutManager(this.Activity, gridColumnsCount, GridLayoutManager.Vertical, false);
-            gridLayoutManager.SetSpanSizeLookup(new AdvertSpanSizeLookup(adIndexList, spanCount: gridColumnsCount, addHeaderViewToRecycler: AddHeaderViewToRecycler));
+            gridLayoutManager.SetSpanSizeLookup(new AdvertSpanSizeLookup(adIndexList, gridColumnsCount, AddHeaderViewToRecycler));
             SavedRecipesList.SetLayoutManager(gridLayoutManager);
 
             if (_recipeBinder != null)
@@ -469,7 +467,7 @@ namespace GalmeDor.Droid.Views
             var adIndexList = ViewModel.UpdateMGFCollectionAdSlots(advertFrequency, startIndex);
 
             GridLayoutManager gridLayoutManager = new GridLayoutManager(this.Activity, gridColumnsCount, GridLayoutManager.Vertical, false);
-            gridLayoutManager.SetSpanSizeLookup(new AdvertSpanSizeLookup(adIndexList, spanCount: gridColumnsCount, addHeaderViewToRecycler: AddHeaderViewToRecycler));
+            gridLayoutManager.SetSpanSizeLookup(new AdvertSpanSizeLookup(adIndexList, gridColumnsCount, AddHeaderViewToRecycler));
             GalmeDorCollectionsList.SetLayoutManager(gridLayoutManager);
 
             if ((int)Build.VERSION.SdkInt > 20) //add this if statement to disable scrollbar on Lemon
@@ -725,7 +723,7 @@ namespace GalmeDor.Droid.Views
         {
             try
             {
-                await Dialogs.ShowAddToCollectionDialog(Activity, recipe);
+                await Dialogs.ShowAddToCollectionDialog(Activity, recipe, false);
             }
             catch (System.Exception ex)
             {
