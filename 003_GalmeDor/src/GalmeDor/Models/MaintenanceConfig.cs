@@ -28,7 +28,7 @@ namespace GalmeDor.Models
         {
             get
             {
-                return true;
+                return _ignoreMaintenance ?? (bool)(_ignoreMaintenance = IgnoreMaintenanceMode && VersionTracking.CurrentVersion == IgnoreMaintenanceModeVersion);
             }
         }
         public bool IgnoreMaintenanceMode { get; set; } = true;
