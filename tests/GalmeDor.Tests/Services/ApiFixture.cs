@@ -27,6 +27,8 @@ namespace GalmeDor.Tests.Services
         public GalmeDorApi.Store Store { get; }
         public GalmeDorDatabaseRepository Database { get; }
         public LogRepository Log { get; }
+        // The dialogs stand-in the view models show their messages through, empty for each test.
+        public Acr.UserDialogs.UserDialogs Dialogs { get; } = new Acr.UserDialogs.UserDialogs();
 
         public ApiFixture()
         {
@@ -45,6 +47,7 @@ namespace GalmeDor.Tests.Services
 
             Database = new GalmeDorDatabaseRepository();
             Log = new LogRepository(Database);
+            Acr.UserDialogs.UserDialogs.Instance = Dialogs;
         }
 
         public AuthenticationService NewAuthenticationService()
@@ -57,6 +60,14 @@ namespace GalmeDor.Tests.Services
             return new GalmeDorService(Database, new UserCollectionRepository(Log), new RecipeRepository(Log), new FileRepository(),
                 new MemberRecipeRepository(Log), new MailgunRepository(Log));
         }
+
+        public RecipeService NewRecipeService()
+        {
+            return new RecipeService(new RecipeRepository(Log), new MemberRecipeRepository(Log), new ReactionsRepository(Log),
+                new JWPlayerRepository(Log), new FileRepository());
+        }
+
+        public CookbookService NewCookbookService() => new CookbookService(new CookbookRepository(Log));
 
         // Follows the authorize URL as the browser does and returns the code the identity server redirects back with.
         public static async Task<string> AuthorizeInBrowser(string authorizeUrl)

@@ -45,16 +45,9 @@ namespace GalmeDor.ViewModels
         {
 			try
 			{
-                // Get cached results
-                var cached = Caches.PopularCatergories;
-                if (cached != null)
-                {
-                    // Update ui with cached results
-                    Categories.UpdateCollection(cached);
-                }
-
-                // If we're loading for the first time, load using service
-                if (!isBackNavigation && (cached.Count == 0 || Caches.PopularCatergoriesExpired))
+                // Every category, from the service (Caches.PopularCatergories holds only the home page's popular ones);
+                // coming back keeps them
+                if (!isBackNavigation || Categories.Count == 0)
                 {
 				    ClearData();
 

@@ -333,10 +333,14 @@ namespace GalmeDor.ViewModels
             return "My GalmeDor";
         }
 
-        // Stores the recipe as saved unless it is saved already.
+        // Stores the recipe as saved unless it is saved already, stamped with the time it is saved (a summary comes
+        // with the time it was fetched, which would sort it by that).
         private async Task SaveRecipeLocal(IRecipeSummary recipe)
         {
-            if (await GalmeDorService.GetSavedRecipeLocal(recipe.Id) != null || await GalmeDorService.InsertUpdateSavedRecipe(recipe))
+            var saved = await GalmeDorService.GetSavedRecipeLocal(recipe.Id) != null;
+            if (!saved)
+                recipe.SavedRecipeAdded = DateTime.UtcNow;
+            if (saved || await GalmeDorService.InsertUpdateSavedRecipe(recipe))
                 recipe.IsSaved = true;
         }
 
