@@ -1,6 +1,6 @@
 // Stand-in for the Android resource system and layout inflater (no SDK counterpart to call): reads the app's
-// Resources/layout/*.xml and Resources/values/*.xml shipped beside its assembly, maps names to the generated
-// Resource class's ids by reflection, and builds views by tag name.
+// Resources/layout/*.xml (or its layout-swNdp/ variant when the display is wide enough) and Resources/values/*.xml
+// shipped beside its assembly, maps names to the generated Resource class's ids by reflection, and builds views by tag name.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -32,6 +32,7 @@ namespace Android.Content.Res
         private static readonly Dictionary<string, string> Colors = new Dictionary<string, string>();
         private static readonly Dictionary<string, string> LayoutFiles = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private static readonly Dictionary<string, XElement> LayoutCache = new Dictionary<string, XElement>(StringComparer.OrdinalIgnoreCase);
+        private static readonly List<(int MinDp, string Dir)> SwLayoutDirs = new List<(int, string)>();
         private static int _nextSyntheticId = 0x7F7F0000;
 
         public static void Register(Type resourceClass, string directory)
@@ -41,7 +42,7 @@ namespace Android.Content.Res
                 _resource = resourceClass;
                 _dir = directory ?? Path.Combine(Path.GetDirectoryName(resourceClass.Assembly.Location) ?? "", "Resources");
                 if (!Directory.Exists(_dir)) _dir = Path.Combine(AppContext.BaseDirectory, "Resources");
-                Ids.Clear(); Names.Clear(); Strings.Clear(); Colors.Clear(); LayoutFiles.Clear(); LayoutCache.Clear();
+                Ids.Clear(); Names.Clear(); Strings.Clear(); Colors.Clear(); LayoutFiles.Clear(); LayoutCache.Clear(); SwLayoutDirs.Clear();
                 foreach (var kind in resourceClass.GetNestedTypes())
                 {
                     var byName = Ids[kind.Name] = new Dictionary<string, int>();
@@ -57,6 +58,9 @@ namespace Android.Content.Res
                 if (Directory.Exists(layoutDir))
                     foreach (var file in Directory.GetFiles(layoutDir, "*.xml"))
                         LayoutFiles[Path.GetFileNameWithoutExtension(file)] = file;
+                if (Directory.Exists(_dir))
+                    foreach (var dir in Directory.GetDirectories(_dir, "layout-sw*dp"))
+                        if (int.TryParse(Path.GetFileName(dir).Substring(9).TrimEnd('d', 'p'), out var dp)) SwLayoutDirs.Add((dp, dir));
                 var valuesDir = Path.Combine(_dir, "values");
                 if (Directory.Exists(valuesDir))
                     foreach (var file in Directory.GetFiles(valuesDir, "*.xml"))
@@ -151,10 +155,15 @@ namespace Android.Content.Res
             Ensure();
             lock (Gate)
             {
-                if (LayoutCache.TryGetValue(name, out var cached)) return cached;
                 if (!LayoutFiles.TryGetValue(name, out var file))
                     throw new InflateException($"Layout {name} not found in {Path.Combine(_dir ?? "Resources", "layout")}");
-                return LayoutCache[name] = XDocument.Load(file).Root;
+                // As on Android, a layout-swNdp variant wins when the screen's smallest width is at least N dp.
+                var metrics = Resources.System.DisplayMetrics;
+                var smallestWidth = Math.Min(metrics.WidthPixels, metrics.HeightPixels) / metrics.Density;
+                foreach (var (_, dir) in SwLayoutDirs.Where(d => d.MinDp <= smallestWidth).OrderByDescending(d => d.MinDp))
+                    if (File.Exists(Path.Combine(dir, Path.GetFileName(file)))) { file = Path.Combine(dir, Path.GetFileName(file)); break; }
+                if (LayoutCache.TryGetValue(file, out var cached)) return cached;
+                return LayoutCache[file] = XDocument.Load(file).Root;
             }
         }
 
