@@ -75,6 +75,7 @@ namespace GalmeDor.Droid.Views
 		{
 			base.OnViewCreated(view, savedInstanceState);
             InitSubViews();
+            ViewModel.Keyword = Arguments?.GetString(SEARCK_KEY_ARGUMENT) ?? ViewModel.Keyword; // back to this page: its own keyword
             RecipeTab.Click += (b, c) =>
             {
                 SaveCurrentListState();
@@ -182,7 +183,7 @@ namespace GalmeDor.Droid.Views
             var labelResultCounter = View.FindViewById<TextView>(Resource.Id.labelResultCounter);
             if (labelResultCounter != null && !string.IsNullOrEmpty(ViewModel.Keyword) && !string.IsNullOrEmpty(count))
             {
-                if (ViewModel.Keyword.Length == 1)
+                if (count == "1")
                 {
                     labelResultCounter.Text = "Found " + count + " result for \"" + ViewModel.Keyword + "\"";
                 }
@@ -267,7 +268,8 @@ namespace GalmeDor.Droid.Views
 				}
             }
 
-            TryAnotherSearchLinkRecipe.Click += (s, e) => NavigationHelper.NavigateSearchPage();
+            TryAnotherSearchLinkRecipe.Click -= OnTryAnotherSearchClick;
+            TryAnotherSearchLinkRecipe.Click += OnTryAnotherSearchClick;
 
             var bindingHelper = new BindingHelper();
             const int SPAN_COUNT = 1;
@@ -291,6 +293,7 @@ namespace GalmeDor.Droid.Views
             var fadeInCompleted = false;
 
             RestoreRecipeListState();
+            RecipeShowMoreResultsBox.Visibility = ViewStates.Gone; // shown again below while there are more results
 
             RecipeShowMoreResultsBtn.Click += async (s, e) =>
             {
@@ -380,7 +383,8 @@ namespace GalmeDor.Droid.Views
                 SearchKeywordCounterBox.LayoutParameters = searchResultCounterParams;
             }
 
-            TryAnotherSearchLinkCollection.Click += (s, e) => NavigationHelper.NavigateSearchPage();
+            TryAnotherSearchLinkCollection.Click -= OnTryAnotherSearchClick;
+            TryAnotherSearchLinkCollection.Click += OnTryAnotherSearchClick;
 
 
             const int SPAN_COUNT = 1;
@@ -501,7 +505,8 @@ namespace GalmeDor.Droid.Views
                 SearchKeywordCounterBox.LayoutParameters = searchResultCounterParams;
             }
 
-            TryAnotherSearchLinkMember.Click += (s, e) => NavigationHelper.NavigateSearchPage();
+            TryAnotherSearchLinkMember.Click -= OnTryAnotherSearchClick;
+            TryAnotherSearchLinkMember.Click += OnTryAnotherSearchClick;
 
             const int SPAN_COUNT = 1;
             SetResultsCount(ViewModel.MembersCount);
@@ -669,6 +674,9 @@ namespace GalmeDor.Droid.Views
                 };
             }
         }
+
+        // A tab's "try another search" link opens one search page, however often the tab was shown.
+        private void OnTryAnotherSearchClick(object sender, EventArgs e) => NavigationHelper.NavigateSearchPage();
 
         void btnSearchFilter_onClick(View view)
         {

@@ -169,6 +169,7 @@ namespace GalmeDor.ViewModels
             if (!HasMoreRecipeResults)
                 return;
 
+            HasMoreRecipeResults = false; // one page at a time: "show more" tapped again meanwhile does nothing
             try
             {
                 var results = await SearchRepository.SearchRecipes(_recipePage + 1, PAGE_SIZE, Keyword, SelectedFacetItems);
@@ -177,6 +178,7 @@ namespace GalmeDor.ViewModels
             }
             catch (Exception ex)
             {
+                HasMoreRecipeResults = true;
                 ShowErrorMessage("Could not load more recipes, please try again (" + ex.Message + ")");
                 Logger.Log(ex);
             }
@@ -212,6 +214,7 @@ namespace GalmeDor.ViewModels
             if (!HasMoreCollectionResults)
                 return;
 
+            HasMoreCollectionResults = false; // one page at a time: "show more" tapped again meanwhile does nothing
             try
             {
                 var results = await SearchRepository.SearchCollections(_collectionPage + 1, PAGE_SIZE, Keyword);
@@ -220,6 +223,7 @@ namespace GalmeDor.ViewModels
             }
             catch (Exception ex)
             {
+                HasMoreCollectionResults = true;
                 ShowErrorMessage("Could not load more collections, please try again (" + ex.Message + ")");
                 Logger.Log(ex);
             }
@@ -259,6 +263,7 @@ namespace GalmeDor.ViewModels
             if (!HasMoreMemberResults)
                 return;
 
+            HasMoreMemberResults = false; // one page at a time: "show more" tapped again meanwhile does nothing
             try
             {
                 var results = await SearchRepository.SearchMembersRecipes(_memberPage + 1, PAGE_SIZE, Keyword, null);
@@ -267,6 +272,7 @@ namespace GalmeDor.ViewModels
             }
             catch (Exception ex)
             {
+                HasMoreMemberResults = true;
                 ShowErrorMessage("Could not load more member recipes, please try again (" + ex.Message + ")");
                 Logger.Log(ex);
             }

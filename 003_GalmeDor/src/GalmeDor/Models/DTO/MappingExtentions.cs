@@ -63,6 +63,7 @@ namespace GalmeDor.Models.DTO
                         .Select(item => item.ToRecipeSummary())
                         .ToList() ?? new List<IRecipeSummary>(),
 					Name = dto.Title.ToPlainText(),
+					Description = dto.ItemDescription.ToPlainText(),
 					ImageUrl = dto.HeadlineImages?.Hero?.Url,
 					ThumbnailImageUrl = dto.HeadlineImages?.Thumbnail?.Url,
 					RecipeCountSummary = dto.ItemCount == 0 ?  dto.ListItems.Count : dto.ItemCount,
