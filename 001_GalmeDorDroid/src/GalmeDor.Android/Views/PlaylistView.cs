@@ -73,6 +73,8 @@ namespace GalmeDor.Droid.Views
                     if (ViewModel.Playlist.Url != null)
                         ShareLinkReadyUpdateMenu();
                 }
+                else
+                    ShowErrorView(true); // no playlist came (as the retry's PopulateCollectionDetails shows it)
             }
             catch (Exception)
             {

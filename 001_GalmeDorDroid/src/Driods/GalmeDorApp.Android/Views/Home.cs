@@ -286,6 +286,7 @@ namespace GalmeDor.Droid.Views
 
             view.FindViewById<Button>(Resource.Id.ErrorButton).Click += async (s, e) => 
             {
+               Task.Run(PopulateCategories); // as pull to refresh: the categories are a source of the page too
                await ViewModel.LoadData(ViewModel.IsLoaded);
                MainActivity.AppShell.FireOffFullSyncGalmeDor();
             };
@@ -293,6 +294,7 @@ namespace GalmeDor.Droid.Views
             ViewModel.AllLoadFinishedAction -= ViewModel_AllLoadFinishedAction;
             ViewModel.AllLoadFinishedAction += ViewModel_AllLoadFinishedAction;
             ShowMainContentBlock(view);
+            ViewModel_AllLoadFinishedAction(); // the first load's error views: it finished before the subscription above
 
             //Send View event only when not restoring state.
             if (savedInstanceState == null)
@@ -827,6 +829,7 @@ namespace GalmeDor.Droid.Views
             tbMaintenanceFindOutMore.Text = buttonText;
             tbMaintenanceFindOutMore.Click += (s, e) =>
             {
+                if (!visible) return; // the hidden maintenance bar's link stays shut when the server message shows instead
                 NavigationHelper.OpenBrowser(url);
             };
         }
