@@ -1,6 +1,7 @@
 // Stand-in for Google Play Billing 4 (Android.BillingClient.Api). It answers unpaid: the user owns nothing, product
 // details exist for the subscriptions the app asks (annual1, monthly1), and a purchase flow ends as cancelled by the
-// user. Only a test's own call, BillingStandIn.AddPurchase, makes a purchase exist.
+// user. Only a test's own call, BillingStandIn.AddPurchase, makes a purchase exist; as on Play, a subscription is listed
+// while the user owns it (renewing, or until its period ends).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,16 +24,31 @@ namespace Android.BillingClient.Api
 
         public static List<Purchase> Purchases { get; } = new List<Purchase>();
 
-        // Makes the user own a subscription and tells every connected client's purchases listener, on the UI thread.
-        public static Purchase AddPurchase(string sku, bool autoRenewing = true)
+        // Makes the user own a subscription (bought now, or at purchaseTime) and tells every connected client's purchases
+        // listener, on the UI thread.
+        public static Purchase AddPurchase(string sku, bool autoRenewing = true, DateTimeOffset? purchaseTime = null)
         {
-            var purchase = new Purchase(sku, autoRenewing, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+            var purchase = new Purchase(sku, autoRenewing, (purchaseTime ?? DateTimeOffset.UtcNow).ToUnixTimeMilliseconds());
             lock (Purchases) Purchases.Add(purchase);
             foreach (var client in Clients.ToList()) client.NotifyPurchases(BillingResult.Of(BillingResponseCode.Ok), new List<Purchase> { purchase });
             return purchase;
         }
 
-        public static void Reset() { lock (Purchases) Purchases.Clear(); }
+        // Forgets the purchases, and ends the connections of an earlier run (each client hears its service disconnect).
+        public static void Reset()
+        {
+            lock (Purchases) Purchases.Clear();
+            List<BillingClient> clients;
+            lock (Clients) { clients = Clients.ToList(); Clients.Clear(); }
+            foreach (var client in clients) client.Disconnected();
+        }
+
+        // As Play lists them: a subscription is owned while it renews, or until the period it was bought for ends.
+        internal static bool Owned(Purchase p)
+        {
+            var bought = DateTimeOffset.FromUnixTimeMilliseconds(p.PurchaseTime);
+            return p.IsAutoRenewing || (Products[p.Skus[0]].Period == "P1Y" ? bought.AddYears(1) : bought.AddMonths(1)) > DateTimeOffset.UtcNow;
+        }
     }
 
     public enum BillingResponseCode
@@ -61,9 +77,12 @@ namespace Android.BillingClient.Api
         public static Builder NewBuilder(Context context) => new Builder();
         public bool IsReady { get; private set; }
 
+        private IBillingClientStateListener _stateListener;
+
         public void StartConnection(IBillingClientStateListener listener)
         {
             IsReady = true;
+            _stateListener = listener;
             lock (BillingStandIn.Clients) BillingStandIn.Clients.Add(this);
             AndroidDevice.Post(() => listener.OnBillingSetupFinished(BillingResult.Of(BillingResponseCode.Ok)));
         }
@@ -86,7 +105,7 @@ namespace Android.BillingClient.Api
         public Purchase.PurchasesResult QueryPurchases(string skuType)
         {
             lock (BillingStandIn.Purchases)
-                return new Purchase.PurchasesResult(BillingResult.Of(BillingResponseCode.Ok), BillingStandIn.Purchases.ToList());
+                return new Purchase.PurchasesResult(BillingResult.Of(BillingResponseCode.Ok), BillingStandIn.Purchases.Where(BillingStandIn.Owned).ToList());
         }
 
         // Unpaid: the flow is recorded and ends as cancelled by the user.
@@ -103,6 +122,12 @@ namespace Android.BillingClient.Api
             lock (BillingStandIn.Purchases)
                 foreach (var p in BillingStandIn.Purchases.Where(p => p.PurchaseToken == ackParams.PurchaseToken)) p.IsAcknowledged = true;
             AndroidDevice.Post(() => listener.OnAcknowledgePurchaseResponse(BillingResult.Of(BillingResponseCode.Ok)));
+        }
+
+        internal void Disconnected()
+        {
+            IsReady = false;
+            _stateListener?.OnBillingServiceDisconnected();
         }
 
         internal void NotifyPurchases(BillingResult result, IList<Purchase> purchases)

@@ -148,7 +148,7 @@ namespace GalmeDor.Droid.Activities
 
         public void NavigateFromOnBoardingToHome()
         {
-            InitAppShell(string.Empty, false);
+            InitAppShell(string.Empty, Settings.IsFirstTimeSubscriber);
         }
 
         public void HideBottomToolBar()

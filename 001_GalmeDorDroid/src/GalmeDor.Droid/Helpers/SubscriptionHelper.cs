@@ -75,11 +75,12 @@ namespace GalmeDor.Droid.Helpers
             Client.LaunchBillingFlow(MainActivity.Instance, flowParams);
         }
 
-        // A purchase that no longer renews and whose period has ended: the subscription has expired.
+        // No subscription owned any more (Play lists no expired one), or one that no longer renews and whose period has
+        // ended: the subscription has expired.
         public void CheckForExpiredReceipt()
         {
             var purchase = GetLatestPurchase();
-            if (purchase != null && !purchase.IsAutoRenewing && GetExpiry(purchase) <= DateTime.UtcNow)
+            if (purchase == null || (!purchase.IsAutoRenewing && GetExpiry(purchase) <= DateTime.UtcNow))
                 _subscriptionExpired?.Invoke();
         }
 

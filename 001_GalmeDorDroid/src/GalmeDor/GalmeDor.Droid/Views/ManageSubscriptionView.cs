@@ -53,7 +53,7 @@ namespace GalmeDor.Droid.Views
 			var btnCancelRenewal = view.FindViewById<Button>(Resource.Id.btnCancelSubscription);
 			_btnCancelSubscription = btnCancelRenewal;
 			btnCancelRenewal.Click += (s, e) => {
-				NavigationHelper.OpenBrowser("https://play.google.com/store/account/subscriptions", false);
+				NavigationHelper.NavigateToCancellationReason();
 				AnalyticsHelper.SendEventSubscriptionManagement("Button click", btnCancelRenewal.Text, "Manage Subscription");
 			};
 
