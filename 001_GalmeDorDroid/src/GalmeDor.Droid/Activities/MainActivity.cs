@@ -112,7 +112,12 @@ namespace GalmeDor.Droid.Activities
             }
 
             if (signedIn)
+            {
                 InitAppShell(string.Empty, false);
+                // A returning subscriber opens the app: the rating prompt, when Settings.ShowAppRatingDialog says it is time.
+                if (Settings.IsSubscribed)
+                    Dialogs.ShowInAppRatingDialog(this, false, FindViewById(Resource.Id.fragment_container));
+            }
             else
                 InitLandingPage(true);
         }

@@ -2,6 +2,8 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using CommonServiceLocator;
+using GalaSoft.MvvmLight.Ioc;
+using GalmeDor.Contracts.Repositories;
 using GalmeDor.Driod.Helpers;
 using GalmeDor.Droid.Views.SettingsPanes;
 using GalmeDor.ViewModels;
@@ -49,9 +51,10 @@ namespace GalmeDor.Droid.Views
                 NavigationHelper.SendEmail(FEEDBACK_EMAIL_ADDRESS, ViewModel.FeedbackEmailSubject);
             view.FindViewById<Button>(Resource.Id.settings_admin_log_button).Click += (s, e) =>
                 NavigationHelper.NavigateAdminLoggingPage();
-            view.FindViewById<Button>(Resource.Id.settings_logout_button).Click += (s, e) =>
+            view.FindViewById<Button>(Resource.Id.settings_logout_button).Click += async (s, e) =>
             {
                 NavigationHelper.AuthService.LogoutUser();
+                await SimpleIoc.Default.GetInstance<IGalmeDorDatabaseRepository>().Clear();
                 NavigationHelper.Logout();
             };
 
