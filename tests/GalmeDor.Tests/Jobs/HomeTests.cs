@@ -59,8 +59,8 @@ namespace GalmeDor.Tests.Jobs
         [Fact]
         public void Home_ShowsEachList_OpensTheChosenInspiration_AndPullToRefreshSyncsSavedRecipes()
         {
-            SaveOnServer("103", "Weekend bakes");
             var screen = Home("\"Dinners\"");
+            SaveOnServer("103", "Weekend bakes");
 
             Assert.Contains("#shop_selectedInspiration_textView TextView \"Salmon and vegetable traybake\"", screen);
             foreach (var shown in new[] { "Quick weeknight dinners", "Spaghetti carbonara", "Grandma's shepherd's pie", "How to chop an onion", "Pasta masterclass" })
