@@ -92,5 +92,38 @@ namespace GalmeDor.Tests.Services
             {
             }
         }
+
+        // Saves made on the server side, as another device of the seed user would make them: a saved recipe, and a
+        // collection holding saved recipes.
+        public GalmeDorApi.SavedItem AddSavedItem(string userName, int recipeId)
+        {
+            var user = Store.UserByName(userName);
+            var now = DateTime.UtcNow;
+            var item = new GalmeDorApi.SavedItem
+            {
+                Id = Store.Next("saved"), UserId = user.Sub, UserVanityRef = user.VanityId, Entity = "recipe", Client = "bbcsyberel",
+                ClientId = recipeId.ToString(), Source = "content-api", Created = now, Updated = now
+            };
+            Store.SavedItems.Add(item);
+            return item;
+        }
+
+        public GalmeDorApi.UserCollection AddCollection(string userName, string title, params int[] recipeIds)
+        {
+            var user = Store.UserByName(userName);
+            var now = DateTime.UtcNow;
+            var collection = new GalmeDorApi.UserCollection
+            {
+                Id = Store.Next("collection"), UserId = user.Sub, UserVanityRef = user.VanityId, Client = "bbcsyberel", Title = title,
+                Description = title, VanityRef = (20000000 + Store.Seq["collection"]).ToString(), Created = now, Updated = now
+            };
+            Store.Collections.Add(collection);
+            foreach (var recipeId in recipeIds)
+            {
+                var saved = Store.SavedItems.Find(s => s.UserId == user.Sub && s.ClientId == recipeId.ToString()) ?? AddSavedItem(userName, recipeId);
+                Store.Connections.Add(new GalmeDorApi.ItemConnection { Id = Store.Next("connection"), CollectionId = collection.Id, SavedItemId = saved.Id, UserId = user.Sub, Added = now });
+            }
+            return collection;
+        }
     }
 }
