@@ -503,6 +503,8 @@ namespace GalmeDor.Models.DTO
 					FreezableText = string.Empty,
 					PrepTime = FormatTime(dto.PreparationTime),
 					CookTime = FormatTime(dto.CookingTime),
+					TimeMaxPrep = FormatTime(dto.PreparationTime),
+					TimeMaxCook = FormatTime(dto.CookingTime),
 					CookText = dto.CookingTime.ToString(),
 					Serves = dto.Servings.ToServingsString(),
 					IsVegan = false,
