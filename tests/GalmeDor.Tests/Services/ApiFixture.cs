@@ -92,5 +92,11 @@ namespace GalmeDor.Tests.Services
             {
             }
         }
+
+        // Stops the server replacement in the middle of a test (the servers cannot be reached); Dispose still cleans up.
+        public void StopServer()
+        {
+            _server.StopAsync().GetAwaiter().GetResult();
+        }
     }
 }

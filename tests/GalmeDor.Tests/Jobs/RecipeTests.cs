@@ -1,0 +1,270 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using Android.App;
+using Android.BillingClient.Api;
+using AndroidHost;
+using GalmeDor.Droid.Activities;
+using GalmeDor.Tests.Services;
+using Xunit;
+
+namespace GalmeDor.Tests.Jobs
+{
+    // The recipe screen's jobs, behind the paygate: each test buys the annual plan through the billing stand-in, signs
+    // in as jamie through the app's own flow (landing, browser, home) and opens recipes by their deep links.
+    public sealed class RecipeTests : IDisposable
+    {
+        private readonly ApiFixture _api = new ApiFixture();
+        private readonly Device _device = new Device();
+
+        public RecipeTests()
+        {
+            BillingStandIn.Reset();
+            BillingStandIn.AddPurchase("annual1", true);
+        }
+
+        public void Dispose()
+        {
+            _device.Dispose();
+            _api.Dispose();
+            BillingStandIn.Reset();
+        }
+
+        // Runs the command, then steps on until the screen is done: some work (requests, the first ones of a run most)
+        // outlasts a step.
+        private string Step(string command, Func<string, bool> done)
+        {
+            var screen = _device.Send(command);
+            for (var i = 0; i < 20 && !done(screen); i++) screen = _device.Send("screen");
+            return screen;
+        }
+
+        private string Step(string command, string shows) => Step(command, s => s.Contains(shows));
+
+        private string Text(string target) => ((Android.Widget.TextView)_device.FindView(target))?.Text;
+
+        private string Open(int recipeId, string path = "recipes") => Step($"open https://elsavex.com/{path}?id={recipeId}", "#RecipeTitle TextView \"");
+
+        private void SignIn()
+        {
+            _device.Start();
+            Assert.Contains("#home_search_field", Step("tap btnlandingLogin", "#home_search_field"));
+        }
+
+        [Fact]
+        public void RecipeDetails_ShowsTheRecipe()
+        {
+            SignIn();
+            Open(102);
+            var screen = Step("screen", "Overnight oats");
+
+            Assert.Contains("#RecipeTitle TextView \"Vegan chickpea curry\"", screen);
+            Assert.Contains("#RecipeAuthor TextView \"By Meera Shah\"", screen);
+            Assert.Contains("#RecipePreparationTime TextView \"10 minutes\"", screen);
+            Assert.Contains("#RecipeCookingTime TextView \"30 minutes\"", screen);
+            Assert.Contains("#RecipeServes TextView \"Serves 4\"", screen);
+            Assert.Contains("#RecipeDifficulty TextView \"Easy\"", screen);
+            Assert.Contains("TextView \"400ml coconut milk \"", screen);
+            Assert.Contains("TextView \"Add the chickpeas and coconut milk and simmer for 20 minutes.\"", screen);
+            Assert.Contains("#RecipeKcal TextView \"380 kcal\"", screen);
+            Assert.Contains("#ItemRecipeVegan LinearLayout", screen);
+            Assert.DoesNotContain("#ItemRecipeGlutenFree", screen);
+            Assert.Contains("#recipe_title TextView \"Overnight oats\"", screen.Substring(screen.IndexOf("#lstGoesWellWith")));
+            Assert.Contains(AndroidDevice.SdkCalls, c => c.StartsWith("Glide.Load https://images.recipes.example/") && c.EndsWith(" into RecipeImage"));
+
+            _device.Send("tap btnOk");
+            screen = Open(501, "recipes/user");   // a member recipe: its times come from another mapping
+            Assert.Contains("#RecipeTitle TextView \"Grandma's shepherd's pie\"", screen);
+            Assert.Contains("#RecipePreparationTime TextView \"20 minutes\"", screen);
+            Assert.Contains("#RecipeCookingTime TextView \"55 minutes\"", screen);
+        }
+
+        // A saved recipe opens from the copy the sync downloaded; a recipe that is not saved cannot open without the servers.
+        [Fact]
+        public void RecipeDetails_WithoutTheServers_OpensOnlyTheSavedCopy()
+        {
+            SignIn();
+            Open(102);
+            _device.Send("tap btnOk");
+            Step("tap btnSaveRecipeIcon", "#btnCancel");
+            _device.Send("tap btnCancel");
+            Step("back", "#home_search_field");
+            _device.Send("refresh home_search_field");
+            for (var i = 0; i < 40 && _device.OnUiThread(() => MainActivity.AppShell.LastFullSyncTime == null); i++) Thread.Sleep(100);
+            _api.StopServer();
+
+            var screen = Step("open https://elsavex.com/recipes?id=103", "toast");
+            Assert.Contains("toast \"Data is not available.\"", screen);
+            Assert.DoesNotContain("#RecipeTitle TextView \"", screen);
+
+            screen = Open(102);
+            Assert.Contains("#RecipeTitle TextView \"Vegan chickpea curry\"", screen);
+            Assert.Contains("TextView \"400ml coconut milk \"", screen);
+            Assert.Contains("#btnSaveRecipeText TextView \"Saved\"", screen);
+        }
+
+        [Fact]
+        public void RateRecipe_WithTheStars_StoresTheRatingAndShowsTheNewAverageAndCount()
+        {
+            SignIn();
+            Assert.Contains("#tvRatingCount TextView \"1 rating\"", Open(102));
+            _device.Send("tap btnOk");
+
+            var screen = Step("rate rbRateRecipe 2", "\"2 ratings\"");
+
+            Assert.Contains("#rbRating RatingBar rating=3/5", screen);   // (4 + 2) / 2
+            Assert.Contains("#tvRatingCount TextView \"2 ratings\"", screen);
+            Assert.Contains(_api.Store.Ratings, r => r.EntityId == 102 && r.Value == 40 && r.Author == Settings.UserSub);
+        }
+
+        // The dialog rates once: a rated recipe shows the thanks with the stars fixed.
+        [Fact]
+        public void RateDialog_RatesOnce()
+        {
+            SignIn();
+            Open(104);
+            _device.Send("tap btnOk");
+            Assert.DoesNotContain("Thanks for rating", _device.Send("tap btnRateRecipe"));
+
+            var screen = Step("rate btnStarRecipeRating 3", "Thanks for rating");
+            Assert.Contains("#rbRating RatingBar rating=3/5", screen);
+            Assert.Contains("#tvRatingCount TextView \"1 rating\"", screen);
+            Assert.Contains("#txtRateRecipeMessage TextView \"Thanks for rating this recipe\"", screen);
+
+            _device.Send("tap closeRateRecipeDialog");
+            Assert.Contains("Thanks for rating this recipe", _device.Send("tap btnRateRecipe"));
+            Assert.False(_device.FindView("btnStarRecipeRating").Enabled);
+        }
+
+        [Fact]
+        public void RateDialog_IsDisabledByTheMaintenanceDocument()
+        {
+            _api.Store.Documents["maintenance"]["DisableRateRecipe"] = true;
+            SignIn();
+            Open(104);
+            _device.Send("tap btnOk");
+
+            var screen = _device.Send("tap btnRateRecipe");
+
+            Assert.Contains("#tvDialogMessage TextView \"We're making a few changes", screen);
+            Assert.DoesNotContain("btnStarRecipeRating", screen);
+        }
+
+        [Fact]
+        public void Reactions_PostACommentAQuestionAndATip()
+        {
+            SignIn();
+            Open(102);
+            _device.Send("tap btnOk");
+            foreach (var (button, text) in new[] { ("btnNewComment", "Lovely"), ("btnNewQuestion", "Can I freeze it?"), ("btnNewTip", "Add lime") })
+            {
+                _device.Send("tap " + button);
+                _device.Send("type etCommentReaction " + text);
+                Step("tap btnPostReaction", $"#tv_content TextView \"{text}\"");
+            }
+
+            var list = _device.Screen.Substring(_device.Screen.IndexOf("#rvReactions"));
+            Assert.Matches("\\[0\\][^\\[]*\"Jamie\"[^\\[]*#tvReactionType TextView \"Tip\"[^\\[]*\"Add lime\"", list);
+            Assert.Matches("\\[1\\][^\\[]*\"Jamie\"[^\\[]*#tvReactionType TextView \"Question\"[^\\[]*\"Can I freeze it\\?\"", list);
+            Assert.Matches("\\[2\\][^\\[]*\"Jamie\"[^\\[]*#tv_content TextView \"Lovely\"", list);
+            Assert.Contains("#etCommentReaction EditText hint=", _device.Screen);
+        }
+
+        // Jamie likes Priya's comment on 101 in the seed data: a tap takes the like back, the next gives it again.
+        [Fact]
+        public void Reactions_LikeUnlikeReplyAndReport()
+        {
+            SignIn();
+            Open(101);
+            _device.Send("tap btnOk");
+            Step("tap rvReactions[1]/ivLike", _ => Text("rvReactions[1]/tv_likes") == "0 likes");
+            Assert.Equal("0 likes", Text("rvReactions[1]/tv_likes"));
+            Assert.DoesNotContain(_api.Store.Likes, l => l.ReactionId == 1);
+            Step("tap rvReactions[1]/ivLike", _ => Text("rvReactions[1]/tv_likes") == "1 likes");
+            Assert.Equal("1 likes", Text("rvReactions[1]/tv_likes"));
+            Assert.Contains(_api.Store.Likes, l => l.ReactionId == 1 && l.Author == Settings.UserSub);
+
+            _device.Send("tap rvReactions[1]/btn_reply");
+            _device.Send("type rvReactions[1]/et_reply Thanks!");
+            var screen = Step("tap rvReactions[1]/btnAdd", "#tv_content TextView \"Thanks!\"");
+            Assert.Matches("#rvReplies RecyclerView\\s+\\[0\\][^\\[]*\\[1\\][^\\[]*#tv_content TextView \"Thanks!\"", screen);
+            Assert.DoesNotContain("#et_reply", screen);
+
+            screen = _device.Send("tap rvReactions[1]/btn_report");
+            Assert.Contains("intent: VIEW mailto:comments@kitchen.example?subject=Report%20a%20comment&body=", screen);
+            Assert.Contains("ID:/api/comments/1%0D%0AEntity:101%0D%0AType:Comment", screen);
+        }
+
+        [Fact]
+        public void Reactions_EmptyTextsAreNotPosted()
+        {
+            SignIn();
+            Open(101);
+            _device.Send("tap btnOk");
+            var before = _device.Send("tap btnPostReaction");
+            _device.Send("tap rvReactions[0]/btn_reply");
+            var screen = _device.Send("tap rvReactions[0]/btnAdd");
+
+            Assert.Equal(4, _api.Store.Reactions.Count);
+            Assert.Empty(_device.Errors);
+            Assert.Equal(before.Substring(before.IndexOf("#rvReactions")), screen.Substring(screen.IndexOf("#rvReactions")));
+        }
+
+        // 31 more comments on 101 than the preview holds: "View all" lists them, 30 a page.
+        [Fact]
+        public void AllComments_ArePaged()
+        {
+            for (var i = 1; i <= 31; i++)
+                _api.Store.Reactions.Add(new GalmeDorApi.Reaction { Id = _api.Store.Next("reaction"), Type = "Comment", EntityId = 101, EntityType = "recipe",
+                    Source = "content-api", Body = "Comment " + i, Author = Settings.UserSub, Created = DateTime.UtcNow.AddMinutes(i - 60) });
+            SignIn();
+            Open(101);
+            _device.Send("tap btnOk");
+
+            var screen = Step("tap btnViewAll", "    [29]");
+            Assert.Contains("#reactions_count TextView \"33 Comments\"", screen);
+            Assert.Contains("    [29]", screen);
+            Assert.DoesNotContain("    [30]", screen);
+
+            screen = Step("tap reactions_show_more_button", "    [32]");
+            Assert.Contains("    [32]", screen);
+            Assert.Contains("\"Made this tonight and the whole family loved it.\"", screen);
+            Assert.DoesNotContain("#reactions_show_more_button", screen);
+        }
+
+        [Fact]
+        public void CookMode_IntroductionOnce_ScreenKeptOn_ReminderAfter30Minutes_Finish()
+        {
+            SignIn();
+            Assert.Contains("#tvModeIntroductionText", Open(101));
+            _device.Send("tap btnOk");
+            Assert.DoesNotContain("#tvModeIntroductionText", Open(105));
+
+            var screen = _device.Send("tap btnStartCooking");
+            Assert.Contains("#btnFinishCooking Button \"Finish cooking\"", screen);
+            Assert.DoesNotContain("#tvWarningText", screen);
+            Assert.True(KeepScreenOn());
+            ReminderFallsDue();
+            Assert.Contains("#tvWarningText TextView \"Please remember: cook mode keeps your screen on for 30 minutes.\"", Step("screen", "#tvWarningText"));
+
+            screen = _device.Send("tap btnFinishCooking");
+            Assert.Contains("#btnStartCooking Button \"Start cooking\"", screen);
+            Assert.DoesNotContain("#tvWarningText", screen);
+            Assert.False(KeepScreenOn());
+        }
+
+        private bool KeepScreenOn() => _device.OnUiThread(() => MainActivity.Instance.GetCurrentPageFragment().View.KeepScreenOn);
+
+        // The cook mode reminder is a 30-minute System.Timers.Timer in the screen: checked, then made to fall due now.
+        private void ReminderFallsDue()
+        {
+            _device.OnUiThread(() =>
+            {
+                var page = MainActivity.Instance.GetCurrentPageFragment();
+                var timer = (System.Timers.Timer)page.GetType().GetField("_cookModeTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Assert.Equal(TimeSpan.FromMinutes(30).TotalMilliseconds, timer.Interval);
+                timer.Interval = 1;
+            });
+        }
+    }
+}
