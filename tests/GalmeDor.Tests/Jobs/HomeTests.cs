@@ -41,26 +41,12 @@ namespace GalmeDor.Tests.Jobs
             return Until(text);
         }
 
-        private void SaveOnServer(string recipeId, string collection = null)
-        {
-            var s = _api.Store;
-            var user = s.Users.First(u => u.UserName == "jamie");
-            var item = new GalmeDorApi.SavedItem { Id = s.Next("saved"), UserId = user.Sub, UserVanityRef = user.VanityId, Entity = "recipe",
-                Client = "bbcsyberel", ClientId = recipeId, Source = "content-api", Created = DateTime.UtcNow, Updated = DateTime.UtcNow };
-            s.SavedItems.Add(item);
-            if (collection == null) return;
-            var c = new GalmeDorApi.UserCollection { Id = s.Next("collection"), UserId = user.Sub, UserVanityRef = user.VanityId, Client = "bbcsyberel",
-                Title = collection, Description = collection, VanityRef = "70000001", Created = DateTime.UtcNow, Updated = DateTime.UtcNow };
-            s.Collections.Add(c);
-            s.Connections.Add(new GalmeDorApi.ItemConnection { Id = s.Next("connection"), CollectionId = c.Id, SavedItemId = item.Id, UserId = user.Sub, Added = DateTime.UtcNow });
-        }
-
         // Saved recipes and my collections come from the local database, which a pull to refresh syncs from the servers.
         [Fact]
         public void Home_ShowsEachList_OpensTheChosenInspiration_AndPullToRefreshSyncsSavedRecipes()
         {
             var screen = Home("\"Dinners\"");
-            SaveOnServer("103", "Weekend bakes");
+            _api.AddCollection("jamie", "Weekend bakes", 103);
 
             Assert.Contains("#shop_selectedInspiration_textView TextView \"Salmon and vegetable traybake\"", screen);
             foreach (var shown in new[] { "Quick weeknight dinners", "Spaghetti carbonara", "Grandma's shepherd's pie", "How to chop an onion", "Pasta masterclass" })

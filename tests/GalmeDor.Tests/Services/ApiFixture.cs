@@ -136,5 +136,11 @@ namespace GalmeDor.Tests.Services
             }
             return collection;
         }
+
+        // Stops the server replacement in the middle of a test (the servers cannot be reached); Dispose still cleans up.
+        public void StopServer()
+        {
+            _server.StopAsync().GetAwaiter().GetResult();
+        }
     }
 }
