@@ -36,7 +36,8 @@ namespace GalmeDor.Tests.Jobs
         private string Home(string text = "\"Pasta masterclass\"")
         {
             _device.Start();
-            Assert.Contains("#startTrial", _device.Send("tap btnlandingLogin"));
+            _device.Send("tap btnlandingLogin");
+            Until("#startTrial");
             _device.OnUiThread(() => BillingStandIn.AddPurchase("annual1", true));
             return Until(text);
         }

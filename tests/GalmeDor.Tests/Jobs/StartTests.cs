@@ -17,6 +17,8 @@ namespace GalmeDor.Tests.Jobs
                 var screen = device.Send("tap btnlandingLogin");
 
                 Assert.Contains("browser: GET https://identity.foodhub.example/connect/authorize", screen);
+                for (var i = 0; i < 10 && !screen.Contains("#startTrial"); i++)
+                    screen = device.Send("screen"); // the token exchange may outlast one step
                 Assert.Equal("jamie", Settings.UserName);
                 Assert.Contains("#startTrial", screen); // signed in, not subscribed: the paygate
             }
