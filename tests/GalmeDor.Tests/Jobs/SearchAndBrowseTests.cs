@@ -98,7 +98,8 @@ namespace GalmeDor.Tests.Jobs
 
             var dialog = Send("tap btnSearchFilter", "\"Filters (1 selected)\"");
             Assert.Contains("#tvSelectedItem TextView \"1 selected\"", dialog);
-            Assert.Contains("#btnShowMoreResults", Send("tap linkFacetResetMobile", "Found 12 results"));
+            Send("tap linkFacetResetMobile", "Found 12 results");
+            Send("screen", "#btnShowMoreResults");
         }
 
         [Fact]
