@@ -56,7 +56,8 @@ namespace GalmeDor.Tests.Jobs
             Assert.DoesNotContain("#YourSavedRecipesLayout", screen);
 
             Assert.Contains("#shop_selectedInspiration_textView TextView \"Quick weeknight dinners\"", _device.Send("tap shop_inspiration_recyclerView[4]"));
-            Assert.Contains("#collection_name TextView \"Quick weeknight dinners\"", _device.Send("tap shop_inspiration_chevronBtn"));
+            _device.Send("tap shop_inspiration_chevronBtn");
+            Assert.Contains("#collection_name TextView \"Quick weeknight dinners\"", Until("#collection_name TextView \"Quick weeknight dinners\""));
 
             _device.Send("back");
             _device.Send("refresh HomeMainContentView");
@@ -196,7 +197,10 @@ namespace GalmeDor.Tests.Jobs
                 ("masterclasses?id=Ms9Wc3Pc", "#toolbar_title TextView \"Bread masterclass\""),
             };
             foreach (var (link, shown) in links)
-                Assert.Contains(shown, _device.Send("open https://elsavex.com/" + link));
+            {
+                _device.Send("open https://elsavex.com/" + link);
+                Assert.Contains(shown, Until(shown));
+            }
         }
 
         // A masterclasses link with no playlist to be had shows the playlist's error view; "try again" loads it.
@@ -209,7 +213,8 @@ namespace GalmeDor.Tests.Jobs
 
             Assert.Contains("#tryAgainButtonHome", _device.Send("open https://elsavex.com/masterclasses"));
             _api.Store.Playlists.AddRange(playlists);
-            Assert.Contains("\"Bread masterclass\"", _device.Send("tap tryAgainButtonHome"));
+            _device.Send("tap tryAgainButtonHome");
+            Assert.Contains("\"Bread masterclass\"", Until("\"Bread masterclass\""));
         }
     }
 }
