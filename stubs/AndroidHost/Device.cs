@@ -378,7 +378,7 @@ with that id inside item N (nests: LIST[N]/ID[M]/ID2).
             for (var hops = 0; ; hops++)
             {
                 HttpResponseMessage response;
-                try { response = Task.Run(() => Http.SendAsync(Rewrite(new HttpRequestMessage(HttpMethod.Get, url)))).GetAwaiter().GetResult(); }
+                try { response = Task.Run(() => Http.SendAsync(GalmeDor.Repositories.Base.ApiRepository.Redirect(new HttpRequestMessage(HttpMethod.Get, url)))).GetAwaiter().GetResult(); }
                 catch (Exception e)
                 {
                     ShowPage($"GET {url} -> failed: {(e.InnerException ?? e).Message}");
@@ -420,18 +420,6 @@ with that id inside item N (nests: LIST[N]/ID[M]/ID2).
         {
             _browserPage = null;
             if (AndroidDevice.CurrentActivity is { } activity) AndroidDevice.Resume(activity);
-        }
-
-        // The same rewrite as GalmeDor.Repositories.Base.ApiRepository.Redirect: with GALMEDOR_API_URL set, the request
-        // goes to that scheme, host and port, and the original host stays in the Host header.
-        private static HttpRequestMessage Rewrite(HttpRequestMessage request)
-        {
-            var target = Environment.GetEnvironmentVariable("GALMEDOR_API_URL");
-            if (string.IsNullOrWhiteSpace(target) || !Uri.TryCreate(target.Trim(), UriKind.Absolute, out var to)) return request;
-            var original = request.RequestUri;
-            request.Headers.Host = original.Authority;
-            request.RequestUri = new UriBuilder(original) { Scheme = to.Scheme, Host = to.Host, Port = to.Port }.Uri;
-            return request;
         }
 
         // A running activity of that class gets the intent as a new intent (OnNewIntent); otherwise one is launched.
