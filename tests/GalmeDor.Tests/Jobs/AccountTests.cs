@@ -13,8 +13,8 @@ using Xunit;
 namespace GalmeDor.Tests.Jobs
 {
     // The account jobs on the device: start, landing, the sign-in redirect, the Login, Register and Forgot password
-    // screens, and activation links. Nothing in the app opens the Login screen cluster (Register and Forgot password
-    // are reached from Login), so those tests open it with the app's own NavigationHelper, as its links do.
+    // screens, and activation links. The app opens the Login screen when the server refuses the sign-in; the tests of
+    // the screens themselves open them with the app's own NavigationHelper, as their links do.
     public class AccountTests
     {
         private const string Home = "#home RadioButton \"Home\" checked";
@@ -81,14 +81,27 @@ namespace GalmeDor.Tests.Jobs
             }
         }
 
+        // A sync the server refuses (the session ended elsewhere) signs the user out and opens the Login screen.
         [Fact]
-        public void Login_ValidatesItsFields_LinksToForgotPasswordAndRegister_AndSignsInInTheBrowser()
+        public void Login_OpensWhenTheServerRefusesTheSignIn_ValidatesItsFields_LinksOn_AndSignsInInTheBrowser()
         {
             using (var api = new ApiFixture())
             using (var device = new Device())
             {
-                device.Start();
-                Assert.Contains("#firstLoginAlready Button \"Sign in\"", Show(device, NavigationHelper.NavigateLoginPage));
+                try
+                {
+                    BillingStandIn.AddPurchase("annual1", true);
+                    device.Start();
+                    Settle(device, device.Send("tap btnlandingLogin"), Home);
+                    api.Store.Sessions.ForEach(x => x.Revoked = true);
+                    var login = Settle(device, device.Send("refresh home_search_field"), "#firstLoginAlready");
+                    Assert.Contains("#firstLoginAlready Button \"Sign in\"", login);
+                    Assert.Equal(string.Empty, Settings.UserName);
+                }
+                finally
+                {
+                    BillingStandIn.Reset();
+                }
 
                 device.Send("type username jamie");
                 Assert.Contains("#usernameError TextView \"Username is required\"", device.Send("type username \"\""));

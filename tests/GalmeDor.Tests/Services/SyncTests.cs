@@ -6,6 +6,7 @@ using GalmeDor.Contracts.Models;
 using GalmeDor.Models;
 using GalmeDor.Repositories;
 using GalmeDor.Services;
+using GalmeDor.ViewModels;
 using Xunit;
 
 namespace GalmeDor.Tests.Services
@@ -92,6 +93,25 @@ namespace GalmeDor.Tests.Services
             Assert.Equal(new[] { recipe.Id }, (await service.GetSavedRecipesLocal(true)).Select(r => r.Id));
             Assert.Empty(await service.GetUserCollectionsLocal(true));
             Assert.Empty(await _api.Database.GetTableAsync<UserCollectionRecipe>());
+        }
+
+        // The shell's full sync signs the user out when the server refuses the sign-in; any other failure is only reported.
+        [Fact]
+        public async Task FullSync_ForcesALogOut_OnlyWhenTheServerRefusesTheSignIn()
+        {
+            await _api.SignIn();
+            var shell = new AppShellViewModel(_api.NewGalmeDorService());
+            var forced = 0;
+            shell.ForceLogout = () => forced++;
+
+            _api.Store.Sessions.ForEach(x => x.Revoked = true);
+            await shell.FullSyncGalmeDor();
+            Assert.Equal(1, forced);
+
+            _api.StopServer();
+            await shell.FullSyncGalmeDor();
+            Assert.Equal(1, forced);
+            Assert.Null(shell.LastFullSyncTime);
         }
     }
 }

@@ -10,6 +10,7 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using Firebase.DynamicLinks;
 using GalaSoft.MvvmLight.Ioc;
+using GalmeDor.Contracts.Repositories;
 using GalmeDor.Contracts.Services;
 using GalmeDor.Driod.Helpers;
 using GalmeDor.Droid.Helpers;
@@ -52,6 +53,14 @@ namespace GalmeDor.Droid.Activities
             base.OnCreate(savedInstanceState);
             Instance = this;
             AppShell = SimpleIoc.Default.GetInstance<AppShellViewModel>();
+            // Signed out when the server refuses the sign-in, as the settings' log out does; the Login screen to sign in again.
+            AppShell.ForceLogout = () => RunOnUiThread(async () =>
+            {
+                AuthenticationService.LogoutUser();
+                await SimpleIoc.Default.GetInstance<IGalmeDorDatabaseRepository>().Clear();
+                NavigationHelper.Logout();
+                NavigationHelper.NavigateLoginPage();
+            });
 
             SetContentView(Resource.Layout.activity_main);
             _toolbarTitle = FindViewById<TextView>(Resource.Id.toolbar_title);

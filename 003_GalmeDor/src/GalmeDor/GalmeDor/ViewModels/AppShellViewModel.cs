@@ -1,6 +1,8 @@
 using GalmeDor.Contracts.Services;
 using GalmeDor.Services;
 using System;
+using System.Net;
+using System.Net.Http;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 
@@ -125,6 +127,13 @@ namespace GalmeDor.ViewModels
 
                 SyncingStatus = "Done!";
                 LastFullSyncTime = DateTime.UtcNow;
+            }
+            catch (HttpRequestException ex) when (ex.StatusCode == HttpStatusCode.Unauthorized)
+            {
+                // The server no longer accepts this sign-in
+                Logger.Log($"GalmeDor sync refused for {Settings.UserName}: {ex.Message}");
+                SyncingStatus = "";
+                ForceLogout?.Invoke();
             }
             catch (Exception ex)
             {
