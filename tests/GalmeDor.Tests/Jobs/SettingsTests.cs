@@ -91,7 +91,9 @@ namespace GalmeDor.Tests.Jobs
             {
                 using (var device = SignedIn())
                 {
+                    Shows(device, "#shop_popularCuisine_recyclerView RecyclerView\n    [0]");
                     device.Send("tap shop_popularCuisine_recyclerView[0]");   // Spaghetti carbonara
+                    Shows(device, "\"Got it\"");
                     device.Send("tap \"Got it\"");                           // the cook mode note
                     device.Send("tap btnSaveRecipeIcon");
                     device.Send("back");
