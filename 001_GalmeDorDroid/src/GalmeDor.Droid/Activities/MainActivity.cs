@@ -53,12 +53,10 @@ namespace GalmeDor.Droid.Activities
             base.OnCreate(savedInstanceState);
             Instance = this;
             AppShell = SimpleIoc.Default.GetInstance<AppShellViewModel>();
-            // Signed out when the server refuses the sign-in, as the settings' log out does; the Login screen to sign in again.
+            // Signed out when the server refuses the sign-in; the Login screen to sign in again.
             AppShell.ForceLogout = () => RunOnUiThread(async () =>
             {
-                AuthenticationService.LogoutUser();
-                await SimpleIoc.Default.GetInstance<IGalmeDorDatabaseRepository>().Clear();
-                NavigationHelper.Logout();
+                await LogOut();
                 NavigationHelper.NavigateLoginPage();
             });
 
@@ -129,6 +127,14 @@ namespace GalmeDor.Droid.Activities
             }
             else
                 InitLandingPage(true);
+        }
+
+        // Signs the user out: tokens and user values, the local database (the next user starts empty), then the landing page.
+        public async Task LogOut()
+        {
+            AuthenticationService.LogoutUser();
+            await SimpleIoc.Default.GetInstance<IGalmeDorDatabaseRepository>().Clear();
+            NavigationHelper.Logout();
         }
 
         public void InitLandingPage(bool clearBackStack)

@@ -2,8 +2,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using CommonServiceLocator;
-using GalaSoft.MvvmLight.Ioc;
-using GalmeDor.Contracts.Repositories;
+using GalmeDor.Droid.Activities;
 using GalmeDor.Driod.Helpers;
 using GalmeDor.Droid.Views.SettingsPanes;
 using GalmeDor.ViewModels;
@@ -51,12 +50,7 @@ namespace GalmeDor.Droid.Views
                 NavigationHelper.SendEmail(FEEDBACK_EMAIL_ADDRESS, ViewModel.FeedbackEmailSubject);
             view.FindViewById<Button>(Resource.Id.settings_admin_log_button).Click += (s, e) =>
                 NavigationHelper.NavigateAdminLoggingPage();
-            view.FindViewById<Button>(Resource.Id.settings_logout_button).Click += async (s, e) =>
-            {
-                NavigationHelper.AuthService.LogoutUser();
-                await SimpleIoc.Default.GetInstance<IGalmeDorDatabaseRepository>().Clear();
-                NavigationHelper.Logout();
-            };
+            view.FindViewById<Button>(Resource.Id.settings_logout_button).Click += async (s, e) => await MainActivity.Instance.LogOut();
 
             view.FindViewById<TextView>(Resource.Id.settings_app_version).Text =
                 "Version " + ViewModel.AppVersionNumber + " (" + ViewModel.DeviceDescription + ")";
