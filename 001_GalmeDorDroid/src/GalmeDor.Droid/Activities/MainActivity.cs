@@ -290,7 +290,8 @@ namespace GalmeDor.Droid.Activities
                     await FinishSignIn(data.GetQueryParameter("code"), data.GetQueryParameter("state"));
                 else if (NavigationHelper.LoginViewModel.IsValidActivationUrl(data.ToString()))
                     await DeepLinkHelper.HandleActivationAppLink(data.ToString());
-                else
+                // Content links only past the start's checks: signed in and subscribed (else landing or paygate stays).
+                else if (await AuthenticationService.IsLoggedIn() && Settings.IsSubscribed)
                     FirebaseDynamicLinks.Instance.GetDynamicLink(intent)
                         .AddOnSuccessListener(this, _dynamicLinkListener)
                         .AddOnFailureListener(this, _dynamicLinkListener);
