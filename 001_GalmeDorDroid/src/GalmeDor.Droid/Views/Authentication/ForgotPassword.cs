@@ -26,8 +26,6 @@ namespace GalmeDor.Droid.Views
 
             ViewModel = ServiceLocator.Current.GetInstance<ForgotPasswordViewModel>();
             ViewModel.ClearData();
-            ViewModel.Success += ViewModel_Success;
-            ViewModel.Username.ValidationChanged += ViewModel_ValidationChanged;
             UserDialogsHelper.Instance.Bind(ViewModel);
         }
 
@@ -56,6 +54,8 @@ namespace GalmeDor.Droid.Views
             base.OnViewCreated(view, savedInstanceState);
 
             InitBindings();
+            ViewModel.Success += ViewModel_Success;
+            ViewModel.Username.ValidationChanged += ViewModel_ValidationChanged;
 
             MainContentBlock.Touch += (s, e) => {
                 if (e.Event.Action == MotionEventActions.Up)
