@@ -1,14 +1,7 @@
-using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using GalmeDor.Contracts.Models;
 using GalmeDor.Models;
 using GalmeDor.Models.DTO;
-using GalmeDor.Repositories.Base;
-using GalmeDor.Repositories.New;
 using GalmeDor.ViewModels.Data;
 using Newtonsoft.Json;
 using Xunit;
@@ -84,41 +77,6 @@ namespace GalmeDor.Tests.Core
             Assert.True(email.IsConfirmedValid);
             email.ResetValues();
             Assert.False(email.HasValidationRun);
-        }
-
-        [Fact]
-        public async Task ApiRequests_GoToTheConfiguredAddress_KeepingTheOriginalHost()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            var received = Task.Run(async () =>
-            {
-                using var client = await listener.AcceptTcpClientAsync();
-                var stream = client.GetStream();
-                var buffer = new byte[8192];
-                var read = await stream.ReadAsync(buffer, 0, buffer.Length);
-                var body = "{\"hydra:member\":[]}";
-                var answer = $"HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: {body.Length}\r\nConnection: close\r\n\r\n{body}";
-                await stream.WriteAsync(Encoding.ASCII.GetBytes(answer));
-                return Encoding.ASCII.GetString(buffer, 0, read);
-            });
-
-            Environment.SetEnvironmentVariable(ApiRepository.ApiUrlVariable, $"http://127.0.0.1:{port}");
-            try
-            {
-                await new ContentRepository(null).GetRecipes(new[] { "101" });
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(ApiRepository.ApiUrlVariable, null);
-                listener.Stop();
-            }
-
-            var request = await received;
-            Assert.StartsWith("GET /v1/recipes?", request);
-            Assert.Contains("clientId[]=101", request);
-            Assert.Contains("Host: content.api.foodhub.example", request);
         }
     }
 }

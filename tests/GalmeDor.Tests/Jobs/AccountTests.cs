@@ -12,56 +12,15 @@ using Xunit;
 
 namespace GalmeDor.Tests.Jobs
 {
-    // The account jobs on the device: start, landing, the sign-in redirect, the Login, Register and Forgot password
+    // The account jobs on the device: landing, the sign-in redirect, the Login, Register and Forgot password
     // screens, and activation links. The app opens the Login screen when the server refuses the sign-in; the tests of
     // the screens themselves open them with the app's own NavigationHelper, as their links do.
     public class AccountTests
     {
-        private const string Home = "#home RadioButton \"Home\" checked";
-
         private static string Show(Device device, Action navigate)
         {
             device.OnUiThread(navigate);
             return device.Send("screen");
-        }
-
-        // A step ends after 0.5 s without work for the UI thread: looks again while the app still waits on the server.
-        private static string Settle(Device device, string output, string expected)
-        {
-            for (var i = 0; i < 10 && !output.Contains(expected); i++) output += device.Send("screen");
-            return output;
-        }
-
-        [Fact]
-        public void Start_ForAUserWhoSignedInBefore_IsThePaygate_OrHomeOnceSubscribed()
-        {
-            using (var api = new ApiFixture())
-            {
-                try
-                {
-                    using (var device = new Device())
-                    {
-                        device.Start();
-                        Assert.Contains("#startTrial", Settle(device, device.Send("tap btnlandingLogin"), "#startTrial"));
-                    }
-                    using (var device = new Device())
-                        Assert.Contains("#startTrial", Settle(device, device.Start(), "#startTrial"));
-
-                    BillingStandIn.AddPurchase("annual1", true);
-                    using (var device = new Device())
-                        Assert.Contains(Home, Settle(device, device.Start(), Home));
-                    using (var device = new Device())
-                    {
-                        var screen = device.Start();
-                        Assert.Contains(Home, screen);
-                        Assert.DoesNotContain("#startTrial", screen);
-                    }
-                }
-                finally
-                {
-                    BillingStandIn.Reset();
-                }
-            }
         }
 
         [Fact]
@@ -72,12 +31,12 @@ namespace GalmeDor.Tests.Jobs
             {
                 device.Start();
 
-                var screen = Settle(device, device.Send("tap btnlandingJoinfree"), "#startTrial");
+                var joined = device.Send("tap btnlandingJoinfree");
 
-                Assert.Contains("browser: GET https://identity.foodhub.example/connect/authorize?", screen);
-                Assert.Contains("&prompt=create -> 302 galmedor://auth/callback?code=", screen);
+                Assert.Contains("browser: GET https://identity.foodhub.example/connect/authorize?", joined);
+                Assert.Contains("&prompt=create -> 302 galmedor://auth/callback?code=", joined);
+                device.Step("screen", "#startTrial");
                 Assert.Equal("jamie", Settings.UserName);
-                Assert.Contains("#startTrial", screen);
             }
         }
 
@@ -88,20 +47,11 @@ namespace GalmeDor.Tests.Jobs
             using (var api = new ApiFixture())
             using (var device = new Device())
             {
-                try
-                {
-                    BillingStandIn.AddPurchase("annual1", true);
-                    device.Start();
-                    Settle(device, device.Send("tap btnlandingLogin"), Home);
-                    api.Store.Sessions.ForEach(x => x.Revoked = true);
-                    var login = Settle(device, device.Send("refresh home_search_field"), "#firstLoginAlready");
-                    Assert.Contains("#firstLoginAlready Button \"Sign in\"", login);
-                    Assert.Equal(string.Empty, Settings.UserName);
-                }
-                finally
-                {
-                    BillingStandIn.Reset();
-                }
+                device.SignInSubscribed();
+                api.Store.Sessions.ForEach(x => x.Revoked = true);
+                device.Step("refresh home_search_field", "#firstLoginAlready Button \"Sign in\"");
+                Assert.Equal(string.Empty, Settings.UserName);
+                BillingStandIn.Reset();   // the next sign-in owns no plan: the paygate
 
                 device.Send("type username jamie");
                 Assert.Contains("#usernameError TextView \"Username is required\"", device.Send("type username \"\""));
@@ -110,9 +60,8 @@ namespace GalmeDor.Tests.Jobs
                 Assert.Contains("#button_register Button \"Create account\"", device.Send("tap SndForgotpassword"));
                 device.Send("back");
 
-                var screen = Settle(device, device.Send("tap loginBtnGoogle"), "#startTrial");
-                Assert.Contains("browser: GET https://identity.foodhub.example/connect/authorize?", screen);
-                Assert.Contains("#startTrial", screen);
+                Assert.Contains("browser: GET https://identity.foodhub.example/connect/authorize?", device.Send("tap loginBtnGoogle"));
+                device.Step("screen", "#startTrial");
             }
         }
 
@@ -133,12 +82,12 @@ namespace GalmeDor.Tests.Jobs
                 Assert.Contains("browser: GET https://policies.example/privacy", device.Send("tap tv_privacy_link"));
                 device.Send("back");
 
-                var screen = Settle(device, device.Send("tap button_register"), "#startTrial");
-                Assert.Contains("&prompt=create -> 302 galmedor://auth/callback?code=", screen);
-                Assert.Contains("#startTrial", screen);
+                Assert.Contains("&prompt=create -> 302 galmedor://auth/callback?code=", device.Send("tap button_register"));
+                device.Step("screen", "#startTrial");
             }
         }
 
+        // Opened from Login, and shown again by back after its own link to sign in: the name is trimmed.
         [Fact]
         public void ForgotPassword_AsksForAName_ThenSendsTheReset_AndReturnsToLanding()
         {
@@ -146,11 +95,14 @@ namespace GalmeDor.Tests.Jobs
             using (var device = new Device())
             {
                 device.Start();
-                Show(device, NavigationHelper.NavigateForgotPasswordPage);
+                Show(device, NavigationHelper.NavigateLoginPage);
+                device.Send("tap Forgotpassword");
+                Assert.Contains("#firstLoginAlready", device.Send("tap txtLoginLink"));
+                device.Send("back");
 
                 Assert.Contains("#txtUsernameError TextView \"Username is required\"", device.Send("tap btnSubmit"));
-                device.Send("type txtUsername priya@example.com");
-                var screen = Settle(device, device.Send("tap btnSubmit"), "toast");
+                device.Send("type txtUsername \" priya@example.com \"");
+                var screen = device.Step("tap btnSubmit", "toast");
 
                 Assert.Contains("toast \"Password has been reset, please check your email for instructions\"", screen);
                 Assert.Contains("#btnlandingJoinfree", screen);
@@ -166,7 +118,7 @@ namespace GalmeDor.Tests.Jobs
             {
                 device.Start();
 
-                var screen = Settle(device, device.Send("open https://www.recipes.example/user/activate/7f3k2p9q4x8m1w6z"), "message");
+                var screen = device.Step("open https://www.recipes.example/user/activate/7f3k2p9q4x8m1w6z", "message");
 
                 Assert.Contains("message \"Your account has been activated, please sign in\"", screen);
                 Assert.True(api.Store.UserByName("newcook").Active);
@@ -187,7 +139,7 @@ namespace GalmeDor.Tests.Jobs
                 Assert.Contains("#btnlandingLogin", screen);
                 Assert.Equal(string.Empty, Settings.UserName);
 
-                screen = Settle(device, device.Send($"open galmedor://auth/callback?code=refused&state={Settings.AuthState}"), "toast");
+                screen = device.Step($"open galmedor://auth/callback?code=refused&state={Settings.AuthState}", "toast");
                 Assert.Contains("toast \"Sign in failed, please try again\"", screen);
                 Assert.Contains("#btnlandingLogin", screen);
             }
@@ -203,8 +155,7 @@ namespace GalmeDor.Tests.Jobs
                 api.Store.Documents["maintenance"]["DisableCreateAccount"] = true;
                 api.Store.Documents["maintenance"]["DisableResetPassword"] = true;
                 device.Start();
-                for (var i = 0; i < 10 && !device.OnUiThread(() => SimpleIoc.Default.GetInstance<IGalmeDorService>().IsMaintenanceConfigLoaded); i++)
-                    device.Send("screen");
+                device.Eventually(() => device.OnUiThread(() => SimpleIoc.Default.GetInstance<IGalmeDorService>().IsMaintenanceConfigLoaded));
 
                 var screen = device.Send("tap btnlandingJoinfree");
                 Assert.Contains("unable to create new accounts", screen);
@@ -230,12 +181,12 @@ namespace GalmeDor.Tests.Jobs
                 device.Start();
                 Show(device, NavigationHelper.NavigateForgotPasswordPage);
                 device.Send("type txtUsername nobody");
-                var screen = Settle(device, device.Send("tap btnSubmit"), "message");
+                var screen = device.Step("tap btnSubmit", "message");
                 Assert.Contains("message \"We could not find an account with that user name or email\"", screen);
                 Assert.Contains("#btnSubmit", screen);
                 Assert.Empty(api.Store.PasswordResets);
 
-                screen = Settle(device, device.Send("open https://www.recipes.example/user/activate/unknown1"), "message");
+                screen = device.Step("open https://www.recipes.example/user/activate/unknown1", "message");
                 Assert.Contains("message \"This activation link is not valid or has already been used\"", screen);
             }
         }

@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
-using Android.BillingClient.Api;
 using AndroidHost;
 using GalmeDor.Droid.Activities;
 using GalmeDor.Repositories.Base;
 using GalmeDor.Tests.Services;
 using Xunit;
+using static GalmeDor.Tests.Services.DeviceSteps;
 
 namespace GalmeDor.Tests.Jobs
 {
@@ -19,34 +19,14 @@ namespace GalmeDor.Tests.Jobs
         public void Dispose()
         {
             _device.Dispose();
-            BillingStandIn.Reset();
             _api.Dispose();
         }
 
         // From the app's start: sign in from the landing page; the purchase lets the app go on to home.
         private void StartSignedIn()
         {
-            BillingStandIn.AddPurchase("annual1", true);
-            _device.Start();
-            Step("tap btnlandingLogin", "#recipe_title TextView \"Spaghetti carbonara\"");
-            Assert.True(Eventually(() => !_device.Screen.Contains("\nloading \"")), "home did not finish loading");
-        }
-
-        // Runs the command, then looks again until the screen shows the text (a few seconds at most); returns the screen.
-        private string Step(string command, string expected = null)
-        {
-            var screen = _device.Send(command);
-            for (var i = 0; i < 25 && expected != null && !screen.Contains(expected); i++)
-                screen = _device.Send("screen");
-            return screen;
-        }
-
-        // Lets the app run (ten seconds at most) until the condition holds, as for what it sends to the server in the background.
-        private bool Eventually(Func<bool> condition)
-        {
-            for (var i = 0; i < 50 && !condition(); i++)
-                _device.Send("screen");
-            return condition();
+            _device.SignInSubscribed("#recipe_title TextView \"Spaghetti carbonara\"");
+            Assert.True(_device.Eventually(() => !_device.Screen.Contains("\nloading \"")), "home did not finish loading");
         }
 
         // Pull to refresh on home: the app's full sync of saved recipes and collections, up and down.
@@ -54,7 +34,7 @@ namespace GalmeDor.Tests.Jobs
         {
             var last = MainActivity.AppShell.LastFullSyncTime;
             _device.Send("refresh home_search_field");
-            Assert.True(Eventually(() => MainActivity.AppShell.LastFullSyncTime != last), "the full sync did not finish");
+            Assert.True(_device.Eventually(() => MainActivity.AppShell.LastFullSyncTime != last), "the full sync did not finish");
         }
 
         private string[] ServerSaved() => _api.Store.SavedItems.Select(s => s.ClientId).OrderBy(id => id).ToArray();
@@ -67,17 +47,17 @@ namespace GalmeDor.Tests.Jobs
         public void SaveRecipe_AddsItToACollectionCreatedInTheDialog()
         {
             StartSignedIn();
-            Step("tap shop_popularCuisine_recyclerView[0]", "#RecipeTitle TextView \"Spaghetti carbonara\"");
-            Step("tap btnOk");   // the cook mode note shown with the first recipe
+            _device.Step("tap shop_popularCuisine_recyclerView[0]", "#RecipeTitle TextView \"Spaghetti carbonara\"");
+            _device.Send("tap btnOk");   // the cook mode note shown with the first recipe
 
-            var screen = Step("tap btnSaveRecipeIcon", "#addCollectionField");
+            var screen = _device.Step("tap btnSaveRecipeIcon", "#addCollectionField");
             Assert.Contains("#btnSaveRecipeText TextView \"Saved\"", screen);
-            Step("type addCollectionField Weeknight");
-            screen = Step("enter addCollectionField", "\"Added\"");
+            _device.Send("type addCollectionField Weeknight");
+            screen = _device.Step("enter addCollectionField", "\"Added\"");
 
             Assert.Contains("#collection_card_text_title TextView \"Weeknight\"", screen);
             Assert.Contains("#collection_card_recipe_count TextView \"1 Recipe\"", screen);
-            Assert.True(Eventually(() => _api.Store.Connections.Count == 1));
+            Assert.True(_device.Eventually(() => _api.Store.Connections.Count == 1));
             Assert.Equal(new[] { "101" }, ServerCollectionRecipes("Weeknight"));
         }
 
@@ -90,25 +70,27 @@ namespace GalmeDor.Tests.Jobs
             StartSignedIn();
             FullSync();
 
-            Step("tap galmedor");
-            var screen = Step("tap tabRecipes", "Classic Victoria sponge");   // the page opens on the tab last shown
+            _device.Send("tap galmedor");
+            var screen = _device.Step("tap tabRecipes", "Classic Victoria sponge");   // the page opens on the tab last shown
             Assert.Equal(new[] { "Classic Victoria sponge", "Vegan chickpea curry", "Spaghetti carbonara" }, Titles(screen));   // recently saved first
-            Step("type savedRecipesList[0]/searchKeywords curry");
-            Assert.Equal(new[] { "Vegan chickpea curry" }, Titles(Step("enter savedRecipesList[0]/searchKeywords search")));
-            Step("tap savedRecipesList[0]/searchKeywordsClear");
-            screen = Step("tap savedRecipesList[0]/sortOrder[2]");
+            _device.Send("type savedRecipesList[0]/searchKeywords curry");
+            Assert.Equal(new[] { "Vegan chickpea curry" }, Titles(_device.Send("enter savedRecipesList[0]/searchKeywords")));
+            _device.Send("tap savedRecipesList[0]/searchKeywordsClear");
+            Assert.Equal(new[] { "Spaghetti carbonara", "Vegan chickpea curry", "Classic Victoria sponge" }, Titles(_device.Send("tap savedRecipesList[0]/sortOrder[1]")));   // oldest saved first
+            Assert.Equal(new[] { "Vegan chickpea curry", "Spaghetti carbonara", "Classic Victoria sponge" }, Titles(_device.Send("tap savedRecipesList[0]/sortOrder[3]")));   // name Z-A
+            screen = _device.Send("tap savedRecipesList[0]/sortOrder[2]");
             Assert.Equal(new[] { "Classic Victoria sponge", "Spaghetti carbonara", "Vegan chickpea curry" }, Titles(screen));   // name A-Z
 
-            Step("tap savedRecipesList[2]/recipe_card_menu_button");
+            _device.Send("tap savedRecipesList[2]/recipe_card_menu_button");
             Assert.Contains("intent: SEND text/plain SUBJECT=\"Spaghetti carbonara\" TEXT=\"https://www.recipes.example/recipes/spaghetti-carbonara\"",
-                Step("tap \"Share recipe\""));
-            Step("tap savedRecipesList[2]/recipe_card_menu_button");
-            Step("tap \"Remove recipe\"");
-            screen = Step("tap btnRemove", "toast");
+                _device.Send("tap \"Share recipe\""));
+            _device.Send("tap savedRecipesList[2]/recipe_card_menu_button");
+            _device.Send("tap \"Remove recipe\"");
+            screen = _device.Step("tap btnRemove", "toast");
             Assert.Contains("toast \"Recipe removed from GalmeDor\"", screen);
             Assert.Equal(new[] { "Classic Victoria sponge", "Vegan chickpea curry" }, Titles(screen));
-            Assert.True(Eventually(() => ServerSaved().SequenceEqual(new[] { "102", "103" })));
-            Assert.Contains("#collection_card_recipe_count TextView \"No recipes\"", Step("tap tabCollections", "Sunday"));   // nor in its collection
+            Assert.True(_device.Eventually(() => ServerSaved().SequenceEqual(new[] { "102", "103" })));
+            Assert.Contains("#collection_card_recipe_count TextView \"No recipes\"", _device.Step("tap tabCollections", "Sunday"));   // nor in its collection
         }
 
         [Fact]
@@ -117,28 +99,28 @@ namespace GalmeDor.Tests.Jobs
             var sunday = _api.AddCollection("jamie", "Sunday", 101);
             StartSignedIn();
             FullSync();
-            Step("tap galmedor");
+            _device.Send("tap galmedor");
 
-            Assert.Equal(new[] { "Sunday" }, Titles(Step("tap tabCollections", "Sunday")));
-            Step("tap userCollectionsList[1]/collection_card_menu_button");
+            Assert.Equal(new[] { "Sunday" }, Titles(_device.Step("tap tabCollections", "Sunday")));
+            _device.Send("tap userCollectionsList[1]/collection_card_menu_button");
             Assert.Contains($"intent: SEND text/plain SUBJECT=\"Sunday\" TEXT=\"https://www.recipes.example/user/10000001/collections/{sunday.VanityRef}\"",
-                Step("tap \"Share collection\""));
+                _device.Send("tap \"Share collection\""));
 
-            Step("tap btnCreateNewCollection");
-            Step("type createCollectionField Baking");
-            Assert.Equal(new[] { "Baking", "Sunday" }, Titles(Step("tap btnSave", "Baking")));
-            Step("tap userCollectionsList[1]/collection_card_menu_button");
-            Step("tap \"Rename collection\"");
-            Step("type renameCollectionField Cakes");
-            Assert.Equal(new[] { "Cakes", "Sunday" }, Titles(Step("tap btnSave", "Cakes")));
-            Step("tap userCollectionsList[2]/collection_card_menu_button");
-            Step("tap \"Delete collection\"");
-            Assert.Equal(new[] { "Cakes" }, Titles(Step("tap btnRemove", "toast")));
-            Assert.True(Eventually(() => _api.Store.Collections.Select(c => c.Title).SequenceEqual(new[] { "Cakes" })));
+            _device.Send("tap btnCreateNewCollection");
+            _device.Send("type createCollectionField \" Baking \"");   // saved trimmed
+            Assert.Equal(new[] { "Baking", "Sunday" }, Titles(_device.Step("tap btnSave", "Baking")));
+            _device.Send("tap userCollectionsList[1]/collection_card_menu_button");
+            _device.Send("tap \"Rename collection\"");
+            _device.Send("type renameCollectionField Cakes");
+            Assert.Equal(new[] { "Cakes", "Sunday" }, Titles(_device.Step("tap btnSave", "Cakes")));
+            _device.Send("tap userCollectionsList[2]/collection_card_menu_button");
+            _device.Send("tap \"Delete collection\"");
+            Assert.Equal(new[] { "Cakes" }, Titles(_device.Step("tap btnRemove", "toast")));
+            Assert.True(_device.Eventually(() => _api.Store.Collections.Select(c => c.Title).SequenceEqual(new[] { "Cakes" })));
 
-            var screen = Step("tap tabCookbooks", "Weeknight cookbook");
+            var screen = _device.Step("tap tabCookbooks", "Weeknight cookbook");
             Assert.Equal(new[] { "Weeknight cookbook", "Baking cookbook", "Vegetarian cookbook" }, Titles(screen));
-            screen = Step("tap cookBooksList[1]", "#cookbook_name TextView \"Baking cookbook\"");
+            screen = _device.Step("tap cookBooksList[1]", "#cookbook_name TextView \"Baking cookbook\"");
             Assert.Contains("#cookbook_recipe_count TextView \"3 Recipes\"", screen);
         }
 
@@ -149,26 +131,27 @@ namespace GalmeDor.Tests.Jobs
             _api.AddCollection("jamie", "Baking");
             StartSignedIn();
             FullSync();
-            Step("tap galmedor");
-            Step("tap tabCollections", "Weeknight");
+            _device.Send("tap galmedor");
+            _device.Step("tap tabCollections", "Weeknight");
 
-            var screen = Step("tap userCollectionsList[2]", "#TotalRecipeUserCollection");
+            var screen = _device.Step("tap userCollectionsList[2]", "#TotalRecipeUserCollection");
             Assert.Contains("#toolbar_title TextView \"Weeknight\"", screen);
             Assert.Contains("#TotalRecipeUserCollection TextView \"2 Recipes\"", screen);
             Assert.Equal(new[] { "Vegan chickpea curry", "Spaghetti carbonara" }, Titles(screen));
-            Assert.Contains($"TEXT=\"https://www.recipes.example/user/10000001/collections/{weeknight.VanityRef}\"", Step("tap toolbar_share"));
+            Assert.Contains($"TEXT=\"https://www.recipes.example/user/10000001/collections/{weeknight.VanityRef}\"", _device.Send("tap toolbar_share"));
 
-            Step("tap recipeListUserCollection[1]/recipe_card_menu_button_user_collection");
-            Step("tap \"Add to another collection\"", "#lstCollections");
-            Step("tap lstCollections[0]");
-            Step("tap btnCancel");
-            Step("tap recipeListUserCollection[1]/recipe_card_menu_button_user_collection");
-            Step("tap \"Remove from collection\"");
-            screen = Step("tap btnRemove", "toast");
-            Assert.Contains("#TotalRecipeUserCollection TextView \"1 Recipe\"", screen);
+            _device.Send("tap recipeListUserCollection[1]/recipe_card_menu_button_user_collection");
+            _device.Step("tap \"Add to another collection\"", "#lstCollections");
+            _device.Send("tap lstCollections[0]");
+            _device.Send("tap btnCancel");
+            _device.Send("tap recipeListUserCollection[1]/recipe_card_menu_button_user_collection");
+            _device.Send("tap \"Remove from collection\"");
+            _device.Step("tap btnRemove", "toast");
+            screen = _device.Step(null, "#TotalRecipeUserCollection TextView \"1 Recipe\"");
             Assert.Equal(new[] { "Spaghetti carbonara" }, Titles(screen));
-            Assert.True(Eventually(() => ServerCollectionRecipes("Weeknight").SequenceEqual(new[] { "101" })
+            Assert.True(_device.Eventually(() => ServerCollectionRecipes("Weeknight").SequenceEqual(new[] { "101" })
                 && ServerCollectionRecipes("Baking").SequenceEqual(new[] { "102" })));
+            Assert.Contains("102", ServerSaved());   // still saved
         }
 
         [Fact]
@@ -177,18 +160,18 @@ namespace GalmeDor.Tests.Jobs
             var sunday = _api.AddCollection("jamie", "Sunday", 101);
             StartSignedIn();
             FullSync();   // also keeps a copy of each saved recipe for reading offline
-            Step("tap shop_popularCuisine_recyclerView[1]", "#RecipeTitle TextView \"Vegan chickpea curry\"");
-            Step("tap btnOk");
+            _device.Step("tap shop_popularCuisine_recyclerView[1]", "#RecipeTitle TextView \"Vegan chickpea curry\"");
+            _device.Send("tap btnOk");
             var online = Environment.GetEnvironmentVariable(ApiRepository.ApiUrlVariable);
             Environment.SetEnvironmentVariable(ApiRepository.ApiUrlVariable, "http://127.0.0.1:1");   // the servers are out of reach
 
-            Step("tap btnSaveRecipeIcon", "#addCollectionField");
-            Step("type addCollectionField Offline");
-            Step("enter addCollectionField", "\"Added\"");
-            Step("tap btnCancel");
-            Step("tap galmedor");
-            Assert.Equal(new[] { "Vegan chickpea curry", "Spaghetti carbonara" }, Titles(Step("tap tabRecipes", "Vegan chickpea curry")));
-            var screen = Step("tap savedRecipesList[2]", "STEP ONE");
+            _device.Step("tap btnSaveRecipeIcon", "#addCollectionField");
+            _device.Send("type addCollectionField Offline");
+            _device.Step("enter addCollectionField", "\"Added\"");
+            _device.Send("tap btnCancel");
+            _device.Send("tap galmedor");
+            Assert.Equal(new[] { "Vegan chickpea curry", "Spaghetti carbonara" }, Titles(_device.Step("tap tabRecipes", "Vegan chickpea curry")));
+            var screen = _device.Step("tap savedRecipesList[2]", "STEP ONE");
             Assert.Contains("#RecipeTitle TextView \"Spaghetti carbonara\"", screen);
             Assert.Contains("Cook the spaghetti in salted boiling water until al dente.", screen);
             Assert.Equal(new[] { "101" }, ServerSaved());
@@ -197,14 +180,14 @@ namespace GalmeDor.Tests.Jobs
             Environment.SetEnvironmentVariable(ApiRepository.ApiUrlVariable, online);
             _api.AddSavedItem("jamie", 103);   // meanwhile on another device
             (sunday.Title, sunday.Updated) = ("Sunday lunch", DateTime.UtcNow);
-            Step("tap home", "#home_search_field");
+            _device.Step("tap home", "#home_search_field");
             FullSync();
 
             Assert.Equal(new[] { "101", "102", "103" }, ServerSaved());
             Assert.Equal(new[] { "102" }, ServerCollectionRecipes("Offline"));
-            Step("tap galmedor");
-            Assert.Equal(new[] { "Classic Victoria sponge", "Vegan chickpea curry", "Spaghetti carbonara" }, Titles(Step("tap tabRecipes", "Classic Victoria sponge")));
-            Assert.Equal(new[] { "Offline", "Sunday lunch" }, Titles(Step("tap tabCollections", "Sunday")));
+            _device.Send("tap galmedor");
+            Assert.Equal(new[] { "Classic Victoria sponge", "Vegan chickpea curry", "Spaghetti carbonara" }, Titles(_device.Step("tap tabRecipes", "Classic Victoria sponge")));
+            Assert.Equal(new[] { "Offline", "Sunday lunch" }, Titles(_device.Step("tap tabCollections", "Sunday")));
         }
 
         [Fact]
@@ -213,27 +196,27 @@ namespace GalmeDor.Tests.Jobs
             _api.AddCollection("jamie", "Sunday", 101);
             StartSignedIn();
             FullSync();
-            Step("tap galmedor");
-            Step("tap tabRecipes", "Spaghetti carbonara");
+            _device.Send("tap galmedor");
+            _device.Step("tap tabRecipes", "Spaghetti carbonara");
 
-            Step("tap savedRecipesList[1]/recipe_card_menu_button");
-            Step("tap \"Add to collection\"", "#lstCollections");
-            Step("type addCollectionField \"   \"");
-            Assert.Equal(new[] { "Sunday" }, Titles(Step("enter addCollectionField").Split("dialog\n")[1]));
-            Step("tap btnCancel");
+            _device.Send("tap savedRecipesList[1]/recipe_card_menu_button");
+            _device.Step("tap \"Add to collection\"", "#lstCollections");
+            _device.Send("type addCollectionField \"   \"");
+            Assert.Equal(new[] { "Sunday" }, Titles(_device.Send("enter addCollectionField").Split("dialog\n")[1]));
+            _device.Send("tap btnCancel");
 
-            Step("tap tabCollections", "Sunday");
-            Step("tap btnCreateNewCollection");
-            Step("type createCollectionField \"  \"");
-            Assert.Contains("#createCollectionField", Step("tap btnSave"));   // the dialog stays open
-            Step("tap btnCancel");
-            Step("tap userCollectionsList[1]/collection_card_menu_button");
-            Step("tap \"Rename collection\"");
-            Step("type renameCollectionField \"\"");
-            Assert.Contains("#renameCollectionField", Step("tap btnSave"));
-            Step("tap btnCancel");
+            _device.Step("tap tabCollections", "Sunday");
+            _device.Send("tap btnCreateNewCollection");
+            _device.Send("type createCollectionField \"  \"");
+            Assert.Contains("#createCollectionField", _device.Send("tap btnSave"));   // the dialog stays open
+            _device.Send("tap btnCancel");
+            _device.Send("tap userCollectionsList[1]/collection_card_menu_button");
+            _device.Send("tap \"Rename collection\"");
+            _device.Send("type renameCollectionField \"\"");
+            Assert.Contains("#renameCollectionField", _device.Send("tap btnSave"));
+            _device.Send("tap btnCancel");
 
-            Assert.Equal(new[] { "Sunday" }, Titles(Step("screen")));
+            Assert.Equal(new[] { "Sunday" }, Titles(_device.Send("screen")));
             Assert.Equal(new[] { "Sunday" }, _api.Store.Collections.Select(c => c.Title));
         }
 
@@ -248,24 +231,19 @@ namespace GalmeDor.Tests.Jobs
             StartSignedIn();
             FullSync();
 
-            Step("tap shop_popularCuisine_recyclerView[1]", "#RecipeTitle TextView \"Vegan chickpea curry\"");
-            Step("tap btnOk");
-            var screen = Step("tap btnSaveRecipeIcon");
+            _device.Step("tap shop_popularCuisine_recyclerView[1]", "#RecipeTitle TextView \"Vegan chickpea curry\"");
+            _device.Send("tap btnOk");
+            var screen = _device.Send("tap btnSaveRecipeIcon");
             Assert.Contains("#tvDialogMessage", screen);
             Assert.DoesNotContain("#addCollectionField", screen);
-            Step("tap imgDialogCancel");
-            Step("tap galmedor");
-            Step("tap tabCollections", "Sunday");
-            Assert.Contains("#tvDialogMessage", Step("tap btnCreateNewCollection"));
-            Step("tap imgDialogCancel");
+            _device.Send("tap imgDialogCancel");
+            _device.Send("tap galmedor");
+            _device.Step("tap tabCollections", "Sunday");
+            Assert.Contains("#tvDialogMessage", _device.Send("tap btnCreateNewCollection"));
+            _device.Send("tap imgDialogCancel");
             Assert.Contains("popup [Share collection] [Rename collection enabled=false] [Delete collection enabled=false]",
-                Step("tap userCollectionsList[1]/collection_card_menu_button"));
+                _device.Send("tap userCollectionsList[1]/collection_card_menu_button"));
             Assert.Empty(_api.Store.SavedItems);
         }
-
-        // The recipe or collection titles the screen lists, in order.
-        private static string[] Titles(string screen) =>
-            System.Text.RegularExpressions.Regex.Matches(screen, "#(?:recipe_title|collection_card_text_title) TextView \"([^\"]*)\"")
-                .Select(m => m.Groups[1].Value).ToArray();
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Android.BillingClient.Api;
 using Android.Webkit;
 using AndroidHost;
 using GalmeDor.Tests.Services;
@@ -9,8 +8,8 @@ using Xunit;
 namespace GalmeDor.Tests.Jobs
 {
     // Home and what it opens: its lists and error views, the notification bar, the how-to videos, the masterclasses,
-    // the video player and the deep links. Each test signs in through the browser and buys a subscription with the
-    // billing stand-in, so the app's own paygate takes it home.
+    // the video player and the deep links. Each test signs in through the browser owning a subscription (the billing
+    // stand-in), so the app's own paygate lets it on to home.
     public class HomeTests : IDisposable
     {
         private readonly ApiFixture _api = new ApiFixture();
@@ -19,28 +18,14 @@ namespace GalmeDor.Tests.Jobs
         public void Dispose()
         {
             _device.Dispose();
-            BillingStandIn.Reset();
             _api.Dispose();
         }
 
-        // Repeats "screen" (each waits for the app to settle) until the screen shows text (and no error view, if asked).
-        private string Until(string text, bool noErrorView = false)
-        {
-            var screen = _device.Send("screen");
-            for (var i = 0; i < 20 && !(screen.Contains(text) && !(noErrorView && screen.Contains("ErrorView"))); i++)
-                screen = _device.Send(screen.Contains("#continueBtn") ? "tap continueBtn" : "screen");
-            return screen;
-        }
-
         // From the landing page to home; returns home once it shows text.
-        private string Home(string text = "\"Pasta masterclass\"")
-        {
-            _device.Start();
-            _device.Send("tap btnlandingLogin");
-            Until("#startTrial");
-            _device.OnUiThread(() => BillingStandIn.AddPurchase("annual1", true));
-            return Until(text);
-        }
+        private string Home(string text = "\"Pasta masterclass\"") => _device.SignInSubscribed(text);
+
+        // Home again once it shows text and no error view.
+        private string Filled(string text) => _device.Step("screen", s => s.Contains(text) && !s.Contains("ErrorView"));
 
         // Saved recipes and my collections come from the local database, which a pull to refresh syncs from the servers.
         [Fact]
@@ -56,12 +41,10 @@ namespace GalmeDor.Tests.Jobs
             Assert.DoesNotContain("#YourSavedRecipesLayout", screen);
 
             Assert.Contains("#shop_selectedInspiration_textView TextView \"Quick weeknight dinners\"", _device.Send("tap shop_inspiration_recyclerView[4]"));
-            _device.Send("tap shop_inspiration_chevronBtn");
-            Assert.Contains("#collection_name TextView \"Quick weeknight dinners\"", Until("#collection_name TextView \"Quick weeknight dinners\""));
+            _device.Step("tap shop_inspiration_chevronBtn", "#collection_name TextView \"Quick weeknight dinners\"");
 
             _device.Send("back");
-            _device.Send("refresh HomeMainContentView");
-            screen = Until("#shop_userCollectionRecyclerView");
+            screen = _device.Step("refresh HomeMainContentView", "#shop_userCollectionRecyclerView");
             Assert.Contains("#YourSavedRecipesLayout", screen);
             Assert.Contains("\"Classic Victoria sponge\"", screen);
             Assert.Contains("\"Weekend bakes\"", screen);
@@ -83,7 +66,7 @@ namespace GalmeDor.Tests.Jobs
             _api.Store.Documents["carousel"] = carousel;
             _api.Store.MemberRecipes.AddRange(members);
             _device.Send("tap ErrorButton");
-            screen = Until("\"Dinners\"", noErrorView: true);
+            screen = Filled("\"Dinners\"");
             Assert.DoesNotContain("ErrorView", screen);
             foreach (var shown in new[] { "Quick weeknight dinners", "Spaghetti carbonara", "Grandma's shepherd's pie", "Pasta masterclass" })
                 Assert.Contains($"\"{shown}\"", screen);
@@ -108,7 +91,7 @@ namespace GalmeDor.Tests.Jobs
             _api.Store.Documents["carousel"] = carousel;
             _api.Store.Playlists.AddRange(playlists);
             _device.Send("refresh HomeMainContentView");
-            screen = Until("\"Dinners\"", noErrorView: true);
+            screen = Filled("\"Dinners\"");
             Assert.DoesNotContain("ErrorView", screen);
             Assert.Contains("\"Quick weeknight dinners\"", screen);
             Assert.Contains("\"How to chop an onion\"", screen);
@@ -198,8 +181,7 @@ namespace GalmeDor.Tests.Jobs
             };
             foreach (var (link, shown) in links)
             {
-                _device.Send("open https://elsavex.com/" + link);
-                Assert.Contains(shown, Until(shown));
+                _device.Step("open https://elsavex.com/" + link, shown);
             }
         }
 
@@ -213,8 +195,7 @@ namespace GalmeDor.Tests.Jobs
 
             Assert.Contains("#tryAgainButtonHome", _device.Send("open https://elsavex.com/masterclasses"));
             _api.Store.Playlists.AddRange(playlists);
-            _device.Send("tap tryAgainButtonHome");
-            Assert.Contains("\"Bread masterclass\"", Until("\"Bread masterclass\""));
+            _device.Step("tap tryAgainButtonHome", "\"Bread masterclass\"");
         }
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Reflection;
-using System.Threading;
 using Android.App;
-using Android.BillingClient.Api;
 using AndroidHost;
 using GalmeDor.Droid.Activities;
 using GalmeDor.Tests.Services;
@@ -10,53 +8,31 @@ using Xunit;
 
 namespace GalmeDor.Tests.Jobs
 {
-    // The recipe screen's jobs, behind the paygate: each test buys the annual plan through the billing stand-in, signs
-    // in as jamie through the app's own flow (landing, browser, home) and opens recipes by their deep links.
+    // The recipe screen's jobs, behind the paygate: each test owns the annual plan (the billing stand-in), signs in as
+    // jamie through the app's own flow (landing, browser, home) and opens recipes by their deep links.
     public sealed class RecipeTests : IDisposable
     {
         private readonly ApiFixture _api = new ApiFixture();
         private readonly Device _device = new Device();
 
-        public RecipeTests()
-        {
-            BillingStandIn.Reset();
-            BillingStandIn.AddPurchase("annual1", true);
-        }
-
         public void Dispose()
         {
             _device.Dispose();
             _api.Dispose();
-            BillingStandIn.Reset();
         }
-
-        // Runs the command, then steps on until the screen is done: some work (requests, the first ones of a run most)
-        // outlasts a step.
-        private string Step(string command, Func<string, bool> done)
-        {
-            var screen = _device.Send(command);
-            for (var i = 0; i < 20 && !done(screen); i++) screen = _device.Send("screen");
-            return screen;
-        }
-
-        private string Step(string command, string shows) => Step(command, s => s.Contains(shows));
 
         private string Text(string target) => ((Android.Widget.TextView)_device.FindView(target))?.Text;
 
-        private string Open(int recipeId, string path = "recipes") => Step($"open https://elsavex.com/{path}?id={recipeId}", "#RecipeTitle TextView \"");
+        private string Open(int recipeId, string path = "recipes") => _device.Step($"open https://elsavex.com/{path}?id={recipeId}", "#RecipeTitle TextView \"");
 
-        private void SignIn()
-        {
-            _device.Start();
-            Assert.Contains("#home_search_field", Step("tap btnlandingLogin", "#home_search_field"));
-        }
+        private void SignIn() => _device.SignInSubscribed();
 
         [Fact]
         public void RecipeDetails_ShowsTheRecipe()
         {
             SignIn();
             Open(102);
-            var screen = Step("screen", "Overnight oats");
+            var screen = _device.Step("screen", "Overnight oats");
 
             Assert.Contains("#RecipeTitle TextView \"Vegan chickpea curry\"", screen);
             Assert.Contains("#RecipeAuthor TextView \"By Meera Shah\"", screen);
@@ -86,14 +62,14 @@ namespace GalmeDor.Tests.Jobs
             SignIn();
             Open(102);
             _device.Send("tap btnOk");
-            Step("tap btnSaveRecipeIcon", "#btnCancel");
+            _device.Step("tap btnSaveRecipeIcon", "#btnCancel");
             _device.Send("tap btnCancel");
-            Step("back", "#home_search_field");
+            _device.Step("back", "#home_search_field");
             _device.Send("refresh home_search_field");
-            for (var i = 0; i < 40 && _device.OnUiThread(() => MainActivity.AppShell.LastFullSyncTime == null); i++) Thread.Sleep(100);
+            _device.Eventually(() => _device.OnUiThread(() => MainActivity.AppShell.LastFullSyncTime != null));
             _api.StopServer();
 
-            var screen = Step("open https://elsavex.com/recipes?id=103", "toast");
+            var screen = _device.Step("open https://elsavex.com/recipes?id=103", "toast");
             Assert.Contains("toast \"Data is not available.\"", screen);
             Assert.DoesNotContain("#RecipeTitle TextView \"", screen);
 
@@ -110,7 +86,7 @@ namespace GalmeDor.Tests.Jobs
             Assert.Contains("#tvRatingCount TextView \"1 rating\"", Open(102));
             _device.Send("tap btnOk");
 
-            var screen = Step("rate rbRateRecipe 2", "\"2 ratings\"");
+            var screen = _device.Step("rate rbRateRecipe 2", "\"2 ratings\"");
 
             Assert.Contains("#rbRating RatingBar rating=3/5", screen);   // (4 + 2) / 2
             Assert.Contains("#tvRatingCount TextView \"2 ratings\"", screen);
@@ -126,7 +102,7 @@ namespace GalmeDor.Tests.Jobs
             _device.Send("tap btnOk");
             Assert.DoesNotContain("Thanks for rating", _device.Send("tap btnRateRecipe"));
 
-            var screen = Step("rate btnStarRecipeRating 3", "Thanks for rating");
+            var screen = _device.Step("rate btnStarRecipeRating 3", "Thanks for rating");
             Assert.Contains("#rbRating RatingBar rating=3/5", screen);
             Assert.Contains("#tvRatingCount TextView \"1 rating\"", screen);
             Assert.Contains("#txtRateRecipeMessage TextView \"Thanks for rating this recipe\"", screen);
@@ -160,7 +136,7 @@ namespace GalmeDor.Tests.Jobs
             {
                 _device.Send("tap " + button);
                 _device.Send("type etCommentReaction " + text);
-                Step("tap btnPostReaction", $"#tv_content TextView \"{text}\"");
+                _device.Step("tap btnPostReaction", $"#tv_content TextView \"{text}\"");
             }
 
             var list = _device.Screen.Substring(_device.Screen.IndexOf("#rvReactions"));
@@ -168,6 +144,7 @@ namespace GalmeDor.Tests.Jobs
             Assert.Matches("\\[1\\][^\\[]*\"Jamie\"[^\\[]*#tvReactionType TextView \"Question\"[^\\[]*\"Can I freeze it\\?\"", list);
             Assert.Matches("\\[2\\][^\\[]*\"Jamie\"[^\\[]*#tv_content TextView \"Lovely\"", list);
             Assert.Contains("#etCommentReaction EditText hint=", _device.Screen);
+            Assert.Contains(_api.Store.Reactions, r => (r.Type, r.Body, r.EntityId, r.Source, r.Author) == ("Comment", "Lovely", 102, "content-api", Settings.UserSub));
         }
 
         // Jamie likes Priya's comment on 101 in the seed data: a tap takes the like back, the next gives it again.
@@ -177,16 +154,16 @@ namespace GalmeDor.Tests.Jobs
             SignIn();
             Open(101);
             _device.Send("tap btnOk");
-            Step("tap rvReactions[1]/ivLike", _ => Text("rvReactions[1]/tv_likes") == "0 likes");
+            _device.Step("tap rvReactions[1]/ivLike", _ => Text("rvReactions[1]/tv_likes") == "0 likes");
             Assert.Equal("0 likes", Text("rvReactions[1]/tv_likes"));
             Assert.DoesNotContain(_api.Store.Likes, l => l.ReactionId == 1);
-            Step("tap rvReactions[1]/ivLike", _ => Text("rvReactions[1]/tv_likes") == "1 likes");
+            _device.Step("tap rvReactions[1]/ivLike", _ => Text("rvReactions[1]/tv_likes") == "1 likes");
             Assert.Equal("1 likes", Text("rvReactions[1]/tv_likes"));
             Assert.Contains(_api.Store.Likes, l => l.ReactionId == 1 && l.Author == Settings.UserSub);
 
             _device.Send("tap rvReactions[1]/btn_reply");
             _device.Send("type rvReactions[1]/et_reply Thanks!");
-            var screen = Step("tap rvReactions[1]/btnAdd", "#tv_content TextView \"Thanks!\"");
+            var screen = _device.Step("tap rvReactions[1]/btnAdd", "#tv_content TextView \"Thanks!\"");
             Assert.Matches("#rvReplies RecyclerView\\s+\\[0\\][^\\[]*\\[1\\][^\\[]*#tv_content TextView \"Thanks!\"", screen);
             Assert.DoesNotContain("#et_reply", screen);
 
@@ -221,12 +198,12 @@ namespace GalmeDor.Tests.Jobs
             Open(101);
             _device.Send("tap btnOk");
 
-            var screen = Step("tap btnViewAll", "    [29]");
+            var screen = _device.Step("tap btnViewAll", "    [29]");
             Assert.Contains("#reactions_count TextView \"33 Comments\"", screen);
             Assert.Contains("    [29]", screen);
             Assert.DoesNotContain("    [30]", screen);
 
-            screen = Step("tap reactions_show_more_button", "    [32]");
+            screen = _device.Step("tap reactions_show_more_button", "    [32]");
             Assert.Contains("    [32]", screen);
             Assert.Contains("\"Made this tonight and the whole family loved it.\"", screen);
             Assert.DoesNotContain("#reactions_show_more_button", screen);
@@ -245,7 +222,7 @@ namespace GalmeDor.Tests.Jobs
             Assert.DoesNotContain("#tvWarningText", screen);
             Assert.True(KeepScreenOn());
             ReminderFallsDue();
-            Assert.Contains("#tvWarningText TextView \"Please remember: cook mode keeps your screen on for 30 minutes.\"", Step("screen", "#tvWarningText"));
+            Assert.Contains("#tvWarningText TextView \"Please remember: cook mode keeps your screen on for 30 minutes.\"", _device.Step("screen", "#tvWarningText"));
 
             screen = _device.Send("tap btnFinishCooking");
             Assert.Contains("#btnStartCooking Button \"Start cooking\"", screen);

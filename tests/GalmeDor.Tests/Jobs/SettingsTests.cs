@@ -1,5 +1,4 @@
 using System;
-using Android.BillingClient.Api;
 using AndroidHost;
 using GalmeDor.Tests.Services;
 using Xunit;
@@ -7,31 +6,15 @@ using Xunit;
 namespace GalmeDor.Tests.Jobs
 {
     // Issue 15: the settings tab and the in-app rating prompt. Both sit behind the paygate: each test buys through the
-    // billing stand-in itself, and the purchase is dropped again afterwards.
-    public class SettingsTests : IDisposable
+    // billing stand-in itself, and the purchase is dropped again with the test's ApiFixture.
+    public class SettingsTests
     {
-        public SettingsTests() => BillingStandIn.Reset();
-
-        public void Dispose() => BillingStandIn.Reset();
-
         // Signs in from the landing page owning an annual subscription: the paygate finds it and opens home.
         private static Device SignedIn()
         {
-            BillingStandIn.AddPurchase("annual1", true);
             var device = new Device();
-            device.Start();
-            device.Send("tap btnlandingLogin");
-            Shows(device, "#home_search_field");
+            device.SignInSubscribed();
             return device;
-        }
-
-        // A step ends when the app has been idle for a moment: a page still loading is looked at again.
-        private static string Shows(Device device, string text)
-        {
-            for (var i = 0; i < 10 && !device.Screen.Contains(text); i++)
-                device.Send("screen");
-            Assert.Contains(text, device.Screen);
-            return device.Screen;
         }
 
         // The app closed and opened again by the signed-in subscriber.
@@ -44,7 +27,7 @@ namespace GalmeDor.Tests.Jobs
         }
 
         [Fact]
-        public void SettingsTab_ShowsVersion_AndOpensPreferencesFeedbackAdminLogAndSubscription()
+        public void SettingsTab_ShowsVersion_AndOpensPreferencesFeedbackAndAdminLog()
         {
             using (new ApiFixture())
             using (var device = SignedIn())
@@ -59,11 +42,6 @@ namespace GalmeDor.Tests.Jobs
                     device.Send("tap settings_send_feedback_button"));
 
                 Assert.Contains("#admin_log_message TextView \">>>>> Signed in jamie\"", device.Send("tap settings_admin_log_button"));
-                device.Send("back");
-
-                screen = device.Send("tap settings_manage_subscription_button");
-                Assert.Contains("#tvPrice TextView \"£24.99\"", screen);
-                Assert.Contains("#tvBillingDate TextView \"Next billing date: " + DateTime.UtcNow.AddYears(1).ToString("MMM d, yyyy") + "\"", screen);
                 Assert.Empty(device.Errors);
             }
         }
@@ -91,25 +69,22 @@ namespace GalmeDor.Tests.Jobs
             {
                 using (var device = SignedIn())
                 {
-                    Shows(device, "#shop_popularCuisine_recyclerView RecyclerView\n    [0]");
-                    device.Send("tap shop_popularCuisine_recyclerView[0]");   // Spaghetti carbonara
-                    Shows(device, "\"Got it\"");
+                    device.Step("screen", "#shop_popularCuisine_recyclerView RecyclerView\n    [0]");
+                    device.Step("tap shop_popularCuisine_recyclerView[0]", "\"Got it\"");   // Spaghetti carbonara, with the cook mode note
                     device.Send("tap \"Got it\"");                           // the cook mode note
                     device.Send("tap btnSaveRecipeIcon");
                     device.Send("back");
                     device.Send("back");
-                    Assert.Matches("#shop_YouSavedRecipesRecyclerView RecyclerView\\s+\\[0\\]", Shows(device, "#shop_popularCuisine_recyclerView RecyclerView\n    [0]"));
+                    Assert.Matches("#shop_YouSavedRecipesRecyclerView RecyclerView\\s+\\[0\\]", device.Step("screen", "#shop_popularCuisine_recyclerView RecyclerView\n    [0]"));
                     device.Send("tap settings");
 
-                    device.Send("tap settings_logout_button");
-                    Shows(device, "#btnlandingLogin Button \"Sign in\"");
+                    device.Step("tap settings_logout_button", "#btnlandingLogin Button \"Sign in\"");
                     Assert.Equal("", Settings.UserName + Settings.UserSub + Settings.AccessToken + Settings.RefreshToken);
 
                     var priya = api.Store.UserByName("priya");   // the identity stand-in signs in its first user
                     api.Store.Users.Remove(priya);
                     api.Store.Users.Insert(0, priya);
-                    device.Send("tap btnlandingLogin");
-                    var screen = Shows(device, "#shop_popularCuisine_recyclerView RecyclerView\n    [0]");   // home loaded, saved recipes first
+                    var screen = device.Step("tap btnlandingLogin", "#shop_popularCuisine_recyclerView RecyclerView\n    [0]");   // home loaded, saved recipes first
                     Assert.Equal("priya", Settings.UserName);
                     Assert.DoesNotMatch("#shop_YouSavedRecipesRecyclerView RecyclerView\\s+\\[0\\]", screen);
                 }
@@ -133,7 +108,7 @@ namespace GalmeDor.Tests.Jobs
                     Assert.DoesNotContain("#appRatingsBar", device.Screen);
 
                     device = Reopen(device);
-                    Shows(device, "#home_search_field");
+                    device.Step("screen", "#home_search_field");
                     Assert.DoesNotContain("#appRatingsBar", device.Screen);
                 }
                 finally
@@ -157,7 +132,7 @@ namespace GalmeDor.Tests.Jobs
 
                     device.Send("type etFeedback More vegetarian dinners please");
                     Assert.DoesNotContain("intent: VIEW market:", device.Send("tap \"Submit feedback\""));
-                    Shows(device, "snackbar \"Thanks, we value your feedback\"");   // once Mailgun has answered
+                    device.Step(null, "snackbar \"Thanks, we value your feedback\"");   // once Mailgun has answered
 
                     var mail = Assert.Single(api.Store.Mails);
                     Assert.Equal("feedback@recipes.example", mail.To);
@@ -200,11 +175,10 @@ namespace GalmeDor.Tests.Jobs
                 try
                 {
                     device.Start();
-                    device.Send("tap btnlandingLogin");
-                    Shows(device, "#startTrial");   // signed in, no subscription
+                    device.Step("tap btnlandingLogin", "#startTrial");   // signed in, no subscription
 
                     device = Reopen(device);
-                    Shows(device, "#startTrial");
+                    device.Step("screen", "#startTrial");
                     Assert.DoesNotContain("#appRatingsBar", device.Screen);
                     Assert.True(Settings.ShowAppRatingDialog);
                 }

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using Android.App;
 using Android.BillingClient.Api;
 using Android.Widget;
@@ -18,33 +17,18 @@ namespace GalmeDor.Tests.Jobs
         private readonly ApiFixture _api = new ApiFixture();
         private Device _device = new Device();
 
-        public SubscriptionTests() => BillingStandIn.Reset();
-
         public void Dispose()
         {
             _device.Dispose();
-            BillingStandIn.Reset();
             _api.Dispose();
-        }
-
-        // Network calls can outlast a step's idle wait: the screen again until it shows the text (at most ~10 s).
-        private string Await(string text)
-        {
-            for (var i = 0; i < 20 && !_device.Screen.Contains(text); i++)
-                _device.Send("screen");
-            Assert.Contains(text, _device.Screen);
-            return _device.Screen;
         }
 
         // Signed in (jamie) without a subscription: the paygate, once the onboarding document is in.
         private string Paygate()
         {
             _device.Start();
-            var service = SimpleIoc.Default.GetInstance<IGalmeDorService>();
-            for (var i = 0; i < 20 && !service.IsOnboardingContentLoaded; i++)
-                _device.Send("screen");
-            _device.Send("tap btnlandingLogin");
-            return Await("#startTrial");
+            _device.Eventually(() => SimpleIoc.Default.GetInstance<IGalmeDorService>().IsOnboardingContentLoaded);
+            return _device.Step("tap btnlandingLogin", "#startTrial");
         }
 
         // The billing flow ends with a purchase of that plan.
@@ -55,17 +39,9 @@ namespace GalmeDor.Tests.Jobs
         }
 
         // A test's purchase is owned when the app starts: sign-in passes the paygate straight to home.
-        private string Home(string sku, bool autoRenewing = true)
-        {
-            BillingStandIn.AddPurchase(sku, autoRenewing);
-            _device.Start();
-            _device.Send("tap btnlandingLogin");
-            return Await("#home_search_field");
-        }
-
         private string ManageSubscription(string sku, bool autoRenewing = true)
         {
-            Home(sku, autoRenewing);
+            _device.SignInSubscribed(sku: sku, autoRenewing: autoRenewing);
             _device.Send("tap settings");
             return _device.Send("tap settings_manage_subscription_button");
         }
@@ -129,8 +105,7 @@ namespace GalmeDor.Tests.Jobs
         {
             var screen = ManageSubscription("monthly1", false);
             var claims = _api.Store.UserByName("jamie").Settings; // seed: free, none
-            for (var i = 0; i < 100 && claims["entitlement"] == "none"; i++)
-                Thread.Sleep(100);
+            _device.Eventually(() => claims["entitlement"] != "none");
             Assert.Equal("subscriber", claims["memberStatus"]);
             Assert.Equal("premium", claims["entitlement"]);
             Assert.Contains("#tvBillingDate TextView \"Expiry date: " + NextMonth + "\"", screen);
@@ -143,7 +118,7 @@ namespace GalmeDor.Tests.Jobs
             _device = new Device();
             _device.Start();
 
-            Await("#startTrial");
+            _device.Step("screen", "#startTrial");
             Assert.False(Settings.IsSubscribed);
         }
 
@@ -214,7 +189,7 @@ namespace GalmeDor.Tests.Jobs
             Paygate();
             _device.OnUiThread(() => { Settings.AccessToken = null; Settings.RefreshToken = null; }); // the session ended
             Assert.Contains("browser: GET https://identity.foodhub.example/connect/authorize", Buy("annual1"));
-            Await("#continueBtn");
+            _device.Step("screen", "#continueBtn");
         }
     }
 }

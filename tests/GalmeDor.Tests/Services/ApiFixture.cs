@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using System.Web;
+using Android.BillingClient.Api;
 using GalmeDor.Contracts.Services;
 using GalmeDor.Repositories;
 using GalmeDor.Repositories.Base;
@@ -91,6 +92,7 @@ namespace GalmeDor.Tests.Services
 
         public void Dispose()
         {
+            BillingStandIn.Reset();   // a test's purchases end with it
             Environment.SetEnvironmentVariable(ApiRepository.ApiUrlVariable, null);
             _server.StopAsync().GetAwaiter().GetResult();
             ((IDisposable)_server).Dispose();

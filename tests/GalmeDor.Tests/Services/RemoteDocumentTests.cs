@@ -19,9 +19,6 @@ namespace GalmeDor.Tests.Services
 
         public void Dispose() => _api.Dispose();
 
-        private RecipeService NewRecipeService() => new RecipeService(new RecipeRepository(_api.Log), new MemberRecipeRepository(_api.Log),
-            new ReactionsRepository(_api.Log), new JWPlayerRepository(_api.Log), new FileRepository());
-
         [Theory]
         [InlineData("maintenance")]
         [InlineData("servermessage")]
@@ -72,13 +69,13 @@ namespace GalmeDor.Tests.Services
         [Fact]
         public async Task HomeLists_FollowTheCarousel_AndAreCachedUntilTheyExpire()
         {
-            var recipes = NewRecipeService();
+            var recipes = _api.NewRecipeService();
             Assert.Equal(new[] { 101, 102, 103 }, (await recipes.PopularRecipes(3)).Select(r => r.Id));
             Assert.Equal(new[] { 201, 204, 206 }, (await recipes.CollectionOfTheMonth(5)).Select(c => c.Id));
             Assert.Equal(new[] { 301, 302 }, (await recipes.GetPopularCategories(2)).Select(c => c.Id));
 
             _api.Store.Documents["carousel"]["mostPopularRecipes"] = new JsonArray(new JsonObject { ["contentType"] = "recipe", ["clientId"] = 112 });
-            Assert.Equal(new[] { 101, 102, 103 }, (await NewRecipeService().PopularRecipes(3)).Select(r => r.Id));
+            Assert.Equal(new[] { 101, 102, 103 }, (await _api.NewRecipeService().PopularRecipes(3)).Select(r => r.Id));
 
             CrossSettings.Current.AddOrUpdateValue("popularrecipe_expires", DateTime.UtcNow.AddSeconds(-1));
             Assert.Equal(new[] { 112 }, (await recipes.PopularRecipes(3)).Select(r => r.Id));
@@ -87,7 +84,7 @@ namespace GalmeDor.Tests.Services
         [Fact]
         public async Task Playlists_AreTheOnesTheCarouselNames()
         {
-            var recipes = NewRecipeService();
+            var recipes = _api.NewRecipeService();
 
             var all = await recipes.GetAllPlaylists();
             var special = Assert.Single(await recipes.GetSpecialPlaylists());

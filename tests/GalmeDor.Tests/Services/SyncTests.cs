@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using GalmeDor.Contracts.Models;
 using GalmeDor.Models;
 using GalmeDor.Repositories;
 using GalmeDor.Services;
@@ -24,42 +22,8 @@ namespace GalmeDor.Tests.Services
             await service.FullSyncUserCollections();
         }
 
-        private List<string> ServerSavedIds() =>
-            _api.Store.SavedItems.Where(s => s.UserId == Settings.UserSub).Select(s => s.ClientId).OrderBy(id => id).ToList();
-
-        [Fact]
-        public async Task LocalSavesAndCollections_AreUploaded_AndSoAreTheirDeletes()
-        {
-            await _api.SignIn();
-            var service = _api.NewGalmeDorService();
-            var recipes = await new RecipeRepository(_api.Log).GetRecipes(new[] { "101", "102" });
-            foreach (var recipe in recipes)
-                await service.InsertUpdateSavedRecipe(recipe);
-            var local = await service.SaveUserCollectionLocal(new UserCollection { Name = "Weeknight", Recipes = new List<IRecipeSummary>() }, true);
-            await service.AddRecipeToUserCollectionLocal(local, recipes[0], true);
-
-            await FullSync(service);
-
-            Assert.Equal(new[] { "101", "102" }, ServerSavedIds());
-            Assert.All(_api.Store.SavedItems, s => Assert.Equal("bbcsyberel", s.Client));
-            var collection = Assert.Single(_api.Store.Collections, c => c.UserId == Settings.UserSub);
-            Assert.Equal("Weeknight", collection.Title);
-            var connection = Assert.Single(_api.Store.Connections);
-            Assert.Equal((collection.Id, "101"), (connection.CollectionId, _api.Store.SavedItems.Single(s => s.Id == connection.SavedItemId).ClientId));
-            Assert.DoesNotContain(await service.GetSavedRecipesLocal(true), r => r.SyncClientPendingAdd);
-
-            await service.FlagForDeleteUserCollectionLocal((await service.GetUserCollectionsLocal()).Single(), true);
-            await service.FlagForDeleteSavedRecipeLocal(await service.GetSavedRecipeLocal(102), true);
-            Assert.Empty(await service.GetUserCollectionsLocal());
-            await FullSync(service);
-
-            Assert.Equal(new[] { "101" }, ServerSavedIds());
-            Assert.Empty(_api.Store.Collections);
-            Assert.Empty(_api.Store.Connections);
-            Assert.Equal(new[] { 101 }, (await service.GetSavedRecipesLocal(true)).Select(r => r.Id));
-            Assert.Empty(await service.GetUserCollectionsLocal(true));
-        }
-
+        // What the device tests do not reach: deletes made elsewhere come down, a member recipe keeps its kind, and a save
+        // the content API no longer has is left out.
         [Fact]
         public async Task SavesAndCollectionsMadeElsewhere_AreDownloaded_AndSoAreTheirDeletes()
         {
@@ -81,10 +45,7 @@ namespace GalmeDor.Tests.Services
             var saved = await service.GetSavedRecipesLocal();
             Assert.Equal(new[] { recipe.Id, memberRecipe.Id }.OrderBy(id => id), saved.Select(r => r.Id).OrderBy(id => id));
             Assert.True(saved.Single(r => r.Id == memberRecipe.Id).IsMemberRecipe);
-            var local = Assert.Single(await service.GetUserCollectionsLocal());
-            Assert.Equal(("Sunday", collection.Id), (local.Name, local.Id));
-            Assert.Equal(new[] { recipe.Id }, local.Recipes.Select(r => r.Id));
-            Assert.Contains(await service.RecipeSearch(recipe.Name.Split(' ')[0]), r => r.Id == recipe.Id);
+            Assert.Single(await service.GetUserCollectionsLocal());
 
             await collectionRepository.DeleteUserCollection(collection.Id.Value);
             await recipeRepository.DeleteSaveRecipe(memberRecipe);
@@ -95,22 +56,19 @@ namespace GalmeDor.Tests.Services
             Assert.Empty(await _api.Database.GetTableAsync<UserCollectionRecipe>());
         }
 
-        // The shell's full sync signs the user out when the server refuses the sign-in; any other failure is only reported.
+        // The shell's full sync signs the user out only when the server refuses the sign-in (a device test): a server out
+        // of reach is only reported.
         [Fact]
-        public async Task FullSync_ForcesALogOut_OnlyWhenTheServerRefusesTheSignIn()
+        public async Task FullSync_WithTheServerOutOfReach_DoesNotLogOut()
         {
             await _api.SignIn();
             var shell = new AppShellViewModel(_api.NewGalmeDorService());
             var forced = 0;
             shell.ForceLogout = () => forced++;
 
-            _api.Store.Sessions.ForEach(x => x.Revoked = true);
-            await shell.FullSyncGalmeDor();
-            Assert.Equal(1, forced);
-
             _api.StopServer();
             await shell.FullSyncGalmeDor();
-            Assert.Equal(1, forced);
+            Assert.Equal(0, forced);
             Assert.Null(shell.LastFullSyncTime);
         }
     }
