@@ -13,11 +13,14 @@ namespace jalvoLio.Streaming
             = new ConcurrentDictionary<WeakReference<EventHandler<StateChangedEventArgs>>, StreamingListenerAdapter>();
         readonly StreamingAnalytics _streamingAnalytics;
         readonly WeakReference<EventHandler<StateChangedEventArgs>> _handlerRef;
+        // The event's delegate is referenced by nothing else: held here, it lives as long as the registry holds this adapter.
+        readonly EventHandler<StateChangedEventArgs> _handler;
         public WeakReference<EventHandler<StateChangedEventArgs>> HandlerRef => _handlerRef;
         #region Constructors
         StreamingListenerAdapter(StreamingAnalytics streamingAnalytics, EventHandler<StateChangedEventArgs> handler)
         {
             _streamingAnalytics = streamingAnalytics;
+            _handler = handler;
             _handlerRef = new WeakReference<EventHandler<StateChangedEventArgs>>(handler);
         }
         #endregion

@@ -12,6 +12,8 @@ namespace jalvoLio
     {
         private readonly WeakReference<EventHandler<ConfigurationChangedEventArgs>> _handlerRef;
         private readonly object _sender;
+        // The event's delegate is referenced by nothing else: held here, it lives as long as the registry holds this adapter.
+        private readonly EventHandler<ConfigurationChangedEventArgs> _handler;
 
         public WeakReference<EventHandler<ConfigurationChangedEventArgs>> HandlerRef
         {
@@ -21,6 +23,7 @@ namespace jalvoLio
         private ConfigurationListenerAdapter(object sender, EventHandler<ConfigurationChangedEventArgs> handler)
         {
             this._sender = sender;
+            this._handler = handler;
             this._handlerRef = new WeakReference<EventHandler<ConfigurationChangedEventArgs>>(handler);
         }
 
