@@ -1,5 +1,6 @@
 // Stand-in for AndroidX.Fragment (AndroidX.Fragment.App): fragments, FragmentActivity and a fragment manager whose
-// transactions run inline, with the fragment lifecycle, containers and a back stack.
+// transactions run inline, with the fragment lifecycle, containers and a back stack (PopBackStack(name, flags) waits, as
+// on Android, for the next commit or the UI thread's next turn).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -92,6 +93,7 @@ namespace AndroidX.Fragment.App
         private readonly Func<Android.Views.View> _root;
         private readonly List<Fragment> _added = new List<Fragment>();
         private readonly List<FragmentTransaction> _backStack = new List<FragmentTransaction>();
+        private readonly Queue<Action> _pending = new Queue<Action>();
 
         internal FragmentManager(Func<FragmentActivity> activity, Func<Android.Views.View> root) { _activity = activity; _root = root; }
 
@@ -103,7 +105,12 @@ namespace AndroidX.Fragment.App
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentById(int id) => _added.LastOrDefault(f => f.Id == id);
         public Fragment FindFragmentByTag(string tag) => _added.LastOrDefault(f => f.Tag == tag);
-        public bool ExecutePendingTransactions() => false;
+        public bool ExecutePendingTransactions()
+        {
+            var ran = _pending.Count > 0;
+            while (_pending.Count > 0) _pending.Dequeue()();
+            return ran;
+        }
 
         public void PopBackStack() => PopBackStackImmediate();
         public bool PopBackStackImmediate()
@@ -116,13 +123,23 @@ namespace AndroidX.Fragment.App
             return true;
         }
 
-        // Pops down to the entry with that name (and that entry too with PopBackStackInclusive); null name: everything.
+        // Queued: BackStackEntryCount keeps the old count until the pop runs.
         public void PopBackStack(string name, int flags)
         {
+            _pending.Enqueue(() => PopBackStackImmediate(name, flags));
+            AndroidDevice.Post(() => ExecutePendingTransactions());
+        }
+
+        // Pops down to the entry with that name (and that entry too with PopBackStackInclusive); null name: everything.
+        public bool PopBackStackImmediate(string name, int flags)
+        {
+            ExecutePendingTransactions();
             var index = name == null ? 0 : _backStack.FindLastIndex(t => t.Name == name);
-            if (index < 0) return;
+            if (index < 0) return false;
             if (name != null && (flags & PopBackStackInclusive) == 0) index++;
+            var popped = _backStack.Count > index;
             while (_backStack.Count > index) PopBackStackImmediate();
+            return popped;
         }
 
         internal void PushBackStack(FragmentTransaction transaction)
@@ -244,7 +261,7 @@ namespace AndroidX.Fragment.App
         public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
         public FragmentTransaction SetReorderingAllowed(bool reorderingAllowed) => this;
 
-        public int Commit() { Run(); return 0; }
+        public int Commit() { _manager.ExecutePendingTransactions(); Run(); return 0; }
         public int CommitAllowingStateLoss() => Commit();
         public void CommitNow() => Run();
         public void CommitNowAllowingStateLoss() => Run();

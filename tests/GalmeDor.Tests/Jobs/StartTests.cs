@@ -20,7 +20,7 @@ namespace GalmeDor.Tests.Jobs
                 {
                     Assert.Contains("#btnlandingLogin Button \"Sign in\"", device.Start());
                     Assert.Contains("browser: GET https://identity.foodhub.example/connect/authorize", device.Send("tap btnlandingLogin"));
-                    device.Step("screen", "#startTrial");   // signed in, not subscribed: the paygate
+                    Assert.DoesNotContain("#toolbar_back", device.Step("screen", "#startTrial"));   // signed in, not subscribed: the paygate, the first page
                     Assert.Equal("jamie", Settings.UserName);
                 }
                 using (var device = new Device())

@@ -260,7 +260,7 @@ namespace GalmeDor.Droid.Activities
 
         private void ClearBackStack()
         {
-            SupportFragmentManager.PopBackStack(null, AndroidX.Fragment.App.FragmentManager.PopBackStackInclusive);
+            SupportFragmentManager.PopBackStackImmediate(null, AndroidX.Fragment.App.FragmentManager.PopBackStackInclusive);
         }
 
         // The remote content that nothing else fetches at start: the paygate's onboarding text and the server message.
