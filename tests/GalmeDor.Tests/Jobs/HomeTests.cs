@@ -185,7 +185,8 @@ namespace GalmeDor.Tests.Jobs
             }
         }
 
-        // A masterclasses link with no playlist to be had shows the playlist's error view; "try again" loads it.
+        // A masterclasses link with no playlist to be had shows the playlist's error view, which "try again" keeps until it
+        // loads it.
         [Fact]
         public void MasterclassesLink_WithThePlaylistMissing_ShowsTheErrorView_TryAgainLoadsIt()
         {
@@ -194,6 +195,7 @@ namespace GalmeDor.Tests.Jobs
             Home("#shop_Master_class_ErrorView");
 
             Assert.Contains("#tryAgainButtonHome", _device.Send("open https://elsavex.com/masterclasses"));
+            Assert.Contains("#tryAgainButtonHome", _device.Send("tap tryAgainButtonHome"));   // still none: the error view stays
             _api.Store.Playlists.AddRange(playlists);
             _device.Step("tap tryAgainButtonHome", "\"Bread masterclass\"");
         }

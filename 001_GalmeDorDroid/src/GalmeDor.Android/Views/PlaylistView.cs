@@ -92,8 +92,8 @@ namespace GalmeDor.Droid.Views
                         HomeTakeOverErrorViewVisible = false;
                         LoaderBlockVisible = true;
                         await ViewModel.GetWebinarsAsync();
-                        PopulateCollectionDetails(_view,ViewModel.Playlist);
                         ShowErrorView(false);
+                        PopulateCollectionDetails(_view,ViewModel.Playlist);
                     }
                     catch
                     {

@@ -110,8 +110,8 @@ namespace GalmeDor.Droid.Views
                         HomeTakeOverErrorViewVisible = false;
                         LoaderBlockVisible = true;
                         await ViewModel.GetVideosAsync();
-                        PopulateCollectionDetails(_view, ViewModel.Playlists);
                         ShowErrorView(false);
+                        PopulateCollectionDetails(_view, ViewModel.Playlists);
                     }
                     catch (Exception)
                     {
