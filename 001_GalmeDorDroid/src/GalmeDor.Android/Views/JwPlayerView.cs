@@ -84,8 +84,8 @@ namespace GalmeDor.Droid.Views
             tryAgainButton.Click += (s, e) =>
             {
                 if (IsConnected) {
-                    ShowVideo();
                     ShowTakeOverErrorView(false);
+                    ShowVideo();
                 }
             };
 
