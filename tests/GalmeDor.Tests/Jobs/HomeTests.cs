@@ -185,14 +185,15 @@ namespace GalmeDor.Tests.Jobs
             }
         }
 
-        // A masterclasses link with no playlist to be had shows the playlist's error view, which "try again" keeps until it
-        // loads it.
+        // With no playlist to be had, the videos link says there are no videos, and a masterclasses link shows the playlist's
+        // error view, which "try again" keeps until it loads it.
         [Fact]
         public void MasterclassesLink_WithThePlaylistMissing_ShowsTheErrorView_TryAgainLoadsIt()
         {
             var playlists = _api.Store.Playlists.ToList();
             _api.Store.Playlists.Clear();
             Home("#shop_Master_class_ErrorView");
+            Assert.DoesNotContain("#btnErrorRetry", _device.Step("open https://elsavex.com/videos", "#llNoVideosView"));   // no videos, no error
 
             Assert.Contains("#tryAgainButtonHome", _device.Send("open https://elsavex.com/masterclasses"));
             Assert.Contains("#tryAgainButtonHome", _device.Send("tap tryAgainButtonHome"));   // still none: the error view stays

@@ -130,7 +130,7 @@ namespace GalmeDor.Droid.Views
 
             try
             {
-                UIHelper.LoadImage(view.FindViewById<ImageView>(Resource.Id.ivVideoThumbnail), playlists.FirstOrDefault().Medias.FirstOrDefault().ImageUrl, 400);
+                UIHelper.LoadImage(view.FindViewById<ImageView>(Resource.Id.ivVideoThumbnail), playlists.FirstOrDefault()?.Medias.FirstOrDefault()?.ImageUrl, 400);
 
                 TextView titleTextView = view.FindViewById<TextView>(Resource.Id.tvVideoTitle);
                 if (titleTextView != null)
