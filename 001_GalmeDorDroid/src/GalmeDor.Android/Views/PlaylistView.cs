@@ -44,7 +44,7 @@ namespace GalmeDor.Droid.Views
             ViewModel = ServiceLocator.Current.GetInstance<PlaylistViewModel>();
             UserDialogsHelper.Instance.Bind(ViewModel);
             var args = Arguments;
-            if (args != null)
+            if (args != null && args.ContainsKey(PLAYLIST_KEY))
                 ViewModel.Playlist = JsonConvert.DeserializeObject<Playlist>(args.GetString(PLAYLIST_KEY));
         }
 

@@ -54,7 +54,7 @@ namespace GalmeDor.Droid.Views
             ViewModel = ServiceLocator.Current.GetInstance<VideosViewModel>();
             UserDialogsHelper.Instance.Bind(ViewModel);
 
-            if (Arguments is Bundle b)
+            if (Arguments is Bundle b && b.ContainsKey(PLAYLISTS_KEY))
             {
                 ExtendedObservableCollection<Playlist> playlists = JsonConvert.DeserializeObject<ExtendedObservableCollection<Playlist>>(b.GetString(PLAYLISTS_KEY));
                 ViewModel.Playlists.UpdateCollection(playlists.Select<Playlist, IPlaylist>(p=>p).ToList());
