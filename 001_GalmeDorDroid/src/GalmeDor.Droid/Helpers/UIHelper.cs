@@ -34,9 +34,10 @@ namespace GalmeDor.Droid.Helpers
 
 		public static void ShowKeyboard(View pView = null)
 		{
-			pView.RequestFocus();
+			pView?.RequestFocus();
 			InputMethodManager inputMethodManager = MainActivity.Instance.GetSystemService(Context.InputMethodService) as InputMethodManager;
-			inputMethodManager.ShowSoftInput(pView, ShowFlags.Forced);
+			if (pView != null)
+				inputMethodManager.ShowSoftInput(pView, ShowFlags.Forced);
 			inputMethodManager.ToggleSoftInput(ShowFlags.Forced, HideSoftInputFlags.ImplicitOnly);
 		}
 
