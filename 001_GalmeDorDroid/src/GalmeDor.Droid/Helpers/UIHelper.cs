@@ -211,13 +211,13 @@ namespace GalmeDor.Droid.Helpers
 		public static double ToDp(Context context, double px)
 		{
 			var metrics = context.Resources.DisplayMetrics;
-			return Math.Round(px / (metrics.DensityDpi / 160f));
+			return Math.Round(px / ((float)metrics.DensityDpi / 160f));
 		}
 
 		public static double ToPx(Context context, double dp)
 		{
 			var metrics = context.Resources.DisplayMetrics;
-			return Math.Round(dp * (metrics.DensityDpi / 160f));
+			return Math.Round(dp * ((float)metrics.DensityDpi / 160f));
 		}
 	}
 }
