@@ -18,6 +18,7 @@ using GalmeDor.Services;
 using GalmeDor.ViewModels;
 using GalmeDor.ViewModels.Data;
 using Fragment = AndroidX.Fragment.App.Fragment;
+using PopupMenu = AndroidX.AppCompat.Widget.PopupMenu;
 using JetBrains.Annotations;
 using Xamarin.Essentials;
 
