@@ -862,6 +862,7 @@ namespace GalmeDor.Droid.Helpers
             }
             catch (Exception ex)
             {
+                ViewModel.IsDialogBusy = false;
                 Acr.UserDialogs.UserDialogs.Instance.Alert("Could not remove recipe, please try again (" + ex.Message + ")");
             }
         }
@@ -886,6 +887,7 @@ namespace GalmeDor.Droid.Helpers
             }
             catch (Exception ex)
             {
+                ViewModel.IsDialogBusy = false;
                 Acr.UserDialogs.UserDialogs.Instance.Alert("Could not remove from the collecton, please try again (" + ex.Message + ")");
             }
         }
