@@ -34,6 +34,7 @@ namespace GalmeDor.Droid.Helpers
             }
             catch (Exception ex)
             {
+                UserDialogs.Instance.HideLoading();
                 Logger.Log(ex);
             }
         }
