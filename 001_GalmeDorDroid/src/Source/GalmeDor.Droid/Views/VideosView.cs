@@ -54,7 +54,7 @@ namespace GalmeDor.Droid.Views
             ViewModel = ServiceLocator.Current.GetInstance<VideosViewModel>();
             UserDialogsHelper.Instance.Bind(ViewModel);
 
-            if (Arguments is Bundle b)
+            if (Arguments is Bundle b && b.ContainsKey(PLAYLISTS_KEY))
             {
                 ExtendedObservableCollection<Playlist> playlists = JsonConvert.DeserializeObject<ExtendedObservableCollection<Playlist>>(b.GetString(PLAYLISTS_KEY));
                 ViewModel.Playlists.UpdateCollection(playlists.Select<Playlist, IPlaylist>(p=>p).ToList());
@@ -110,8 +110,8 @@ namespace GalmeDor.Droid.Views
                         HomeTakeOverErrorViewVisible = false;
                         LoaderBlockVisible = true;
                         await ViewModel.GetVideosAsync();
-                        PopulateCollectionDetails(_view, ViewModel.Playlists);
                         ShowErrorView(false);
+                        PopulateCollectionDetails(_view, ViewModel.Playlists);
                     }
                     catch (Exception)
                     {
@@ -130,7 +130,7 @@ namespace GalmeDor.Droid.Views
 
             try
             {
-                UIHelper.LoadImage(view.FindViewById<ImageView>(Resource.Id.ivVideoThumbnail), playlists.FirstOrDefault().Medias.FirstOrDefault().ImageUrl, 400);
+                UIHelper.LoadImage(view.FindViewById<ImageView>(Resource.Id.ivVideoThumbnail), playlists.FirstOrDefault()?.Medias.FirstOrDefault()?.ImageUrl, 400);
 
                 TextView titleTextView = view.FindViewById<TextView>(Resource.Id.tvVideoTitle);
                 if (titleTextView != null)
