@@ -137,19 +137,19 @@ namespace GalmeDor.Driod.Helpers
 
         public static void SendHomeScreenEvents(string action, string label, int value, string screenName)
         {
-            SendEvent("HomeScreen", action, screenName + " - " + label, value, screenName);
+            SendEvent("HomeScreen", action, label, value, screenName);
             SendUACustomEvent("homescreen_event", "homescreen", action, screenName + " - " + label, value);
         }
 
         public static void SendVideoScreenEvents(string action, string label, int value, string screenName)
         {
-            SendEvent("VideoScreen", action, screenName + " - " + label, value, screenName);
+            SendEvent("VideoScreen", action, label, value, screenName);
             SendUACustomEvent("videos_event", "videos_screen", action, screenName + " - " + label);
         }
 
         public static void SendWebinarScreenEvents(string action, string label, int value, string screenName)
         {
-            SendEvent("MasterclassScreen", action, screenName + " - " + label, value, screenName);
+            SendEvent("MasterclassScreen", action, label, value, screenName);
             SendUACustomEvent("masterclass_event", "masterclass_screen", action, screenName + " - " + label);
         }
 
