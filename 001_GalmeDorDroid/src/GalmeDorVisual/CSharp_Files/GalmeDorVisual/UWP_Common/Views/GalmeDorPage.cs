@@ -122,6 +122,7 @@ namespace GalmeDor.Droid.Views
 
             SyncingStatusService.Instance.UnsubscribeRecipesHandler(UpdateSyncRecipeStatus);
             SyncingStatusService.Instance.UnsubscribeRecipesDisplayHandler(RecipesReadyForDisplay);
+            SyncingStatusService.Instance.UnsubscribeCollectionsDisplayHandler(CollectionsReadyForDisplay);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -180,7 +181,14 @@ namespace GalmeDor.Droid.Views
 
             GalmeDorCollectionLinkCreateCollection.Click += (b, c) =>
             {
-                BtnCreateNewCollection_onClick(view);
+                if (MaintenanceConfig.DisableNewCollectionValue)
+                {
+                    Dialogs.ShowMaintenanceRestrictedFunctionDialog(Activity);
+                }
+                else
+                {
+                    BtnCreateNewCollection_onClick(view);
+                }
             };
 
             GalmeDorCollectionLinkBrowseRecipes.Click += (b, c) =>
