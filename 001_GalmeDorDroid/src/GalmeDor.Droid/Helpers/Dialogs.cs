@@ -575,6 +575,7 @@ namespace GalmeDor.Droid.Helpers
                 };
 
                 ViewModel.PropertyChanged += emptyListHandler;
+                alert.DismissEvent += (s, e) => ViewModel.PropertyChanged -= emptyListHandler;
             }
             else
             {
@@ -795,13 +796,14 @@ namespace GalmeDor.Droid.Helpers
 
         private static async void ToggleRecipeInUserCollectionTask(UserCollectionDVM dvm)
         {
-            dvm.PropertyChanged += (s, e) =>
+            PropertyChangedEventHandler busyHandler = (s, e) =>
             {
                 if (e.PropertyName == "IsBusy")
                 {
                     ViewModel.UserCollections.NotifyChanged();
                 }
             };
+            dvm.PropertyChanged += busyHandler;
 
             try
             {
@@ -811,6 +813,7 @@ namespace GalmeDor.Droid.Helpers
             {
                 Acr.UserDialogs.UserDialogs.Instance.Alert("Could not process the collecton or recipe, please try again (" + ex.Message + ")");
             }
+            dvm.PropertyChanged -= busyHandler;
 
             if (dvm.ContainsCurrentRecipe)
             {
