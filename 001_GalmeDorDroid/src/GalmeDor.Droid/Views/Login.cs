@@ -55,9 +55,6 @@ namespace GalmeDor.Droid.Views
             ViewModel = ServiceLocator.Current.GetInstance<LoginViewModel>();
             ViewModel.ClearData();
 
-            ViewModel.Password.ValidationChanged += ViewModel_ValidationChanged;
-            ViewModel.Username.ValidationChanged += ViewModel_ValidationChanged;
-
             UserDialogsHelper.Instance.Bind(ViewModel);
         }
 
@@ -85,6 +82,8 @@ namespace GalmeDor.Droid.Views
             base.OnViewCreated(view, savedInstanceState);
 
             InitBindings(view);
+            ViewModel.Password.ValidationChanged += ViewModel_ValidationChanged;
+            ViewModel.Username.ValidationChanged += ViewModel_ValidationChanged;
 
             if (savedInstanceState == null)
             {

@@ -78,9 +78,6 @@ namespace GalmeDor.Droid.Views
 
             ViewModel = ServiceLocator.Current.GetInstance<RegisterViewModel>();
             ViewModel.ClearData();
-            ViewModel.Password.ValidationChanged += ViewModel_ValidationChanged;
-            ViewModel.Username.ValidationChanged += ViewModel_ValidationChanged;
-            ViewModel.Email.ValidationChanged += ViewModel_ValidationChanged;
             UserDialogsHelper.Instance.Bind(ViewModel);
         }
 
@@ -108,6 +105,9 @@ namespace GalmeDor.Droid.Views
             BlockMainForm.Visibility = ViewModel.IsRegistrationComplete ? ViewStates.Gone : ViewStates.Visible;
             BlockConfirmMessage.Visibility = ViewModel.IsRegistrationComplete ? ViewStates.Visible : ViewStates.Gone;
             InitBindings();
+            ViewModel.Password.ValidationChanged += ViewModel_ValidationChanged;
+            ViewModel.Username.ValidationChanged += ViewModel_ValidationChanged;
+            ViewModel.Email.ValidationChanged += ViewModel_ValidationChanged;
 
             MainContentBlock.Touch += (s, e) =>
             {
