@@ -401,7 +401,7 @@ namespace GalmeDor.Droid.Views
                 float videoScreenProportion = (float)screenHeight / screenWidth;
                 ViewGroup.LayoutParams videoViewParams = onBoardingVideoView.LayoutParameters;
 
-                if (videoViewParams.Height < videoScreenProportion)
+                if (proportion < videoScreenProportion)
                 {
                     // set height to match parent
                     videoViewParams.Height = (int)screenHeight;
@@ -434,7 +434,11 @@ namespace GalmeDor.Droid.Views
 
             volumeController.Click += (s, e) =>
             {
-               
+                if (mediaPlayer == null)
+                {
+                    return;
+                }
+
                 //Change isMute flag
 
                 isMute = !isMute;
