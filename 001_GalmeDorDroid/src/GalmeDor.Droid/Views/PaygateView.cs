@@ -597,7 +597,7 @@ namespace GalmeDor.Droid.Views
         private CustomTabsIntent BuildIntent()
         {
             return new CustomTabsIntent.Builder(customTabs.Session)
-                .SetToolbarColor((int)Color.Argb(1, 20, 96,96))
+                .SetToolbarColor((int)Color.Argb(255, 20, 96,96))
                 .SetShowTitle(true)
                 .SetCloseButtonIcon(BitmapFactory.DecodeResource(Activity.Resources, Resource.Drawable.close_pink))
                 .SetStartAnimations(Activity, Resource.Animation.slide_in_right, Resource.Animation.slide_out_left)

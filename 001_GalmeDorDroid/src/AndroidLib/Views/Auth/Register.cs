@@ -162,7 +162,7 @@ namespace GalmeDor.Droid.Views
             };
             customTabs = new CustomTabsActivityManager(base.Activity);
             CustomTabsIntent customTabsIntent = new CustomTabsIntent.Builder(customTabs.Session)
-                                                                                 .SetToolbarColor(Color.Argb(1, 20, 96, 96))
+                                                                                 .SetToolbarColor(Color.Argb(255, 20, 96, 96))
                                                  .SetShowTitle(true)
                                                  .SetCloseButtonIcon(BitmapFactory.DecodeResource(Context.Resources, Resource.Drawable.arrow_back))
                                                  .SetStartAnimations(Context, Resource.Animation.slide_in, Resource.Animation.slide_out)
@@ -222,7 +222,7 @@ namespace GalmeDor.Droid.Views
         private CustomTabsIntent BuildIntent()
         {
             return new CustomTabsIntent.Builder(customTabs.Session)
-                                                                                 .SetToolbarColor(Color.Argb(1, 20, 96, 96))
+                                                                                 .SetToolbarColor(Color.Argb(255, 20, 96, 96))
                                                  .SetShowTitle(true)
                                                  .SetCloseButtonIcon(BitmapFactory.DecodeResource(Context.Resources, Resource.Drawable.arrow_back))
                                                  .SetStartAnimations(Context, Resource.Animation.slide_in, Resource.Animation.slide_out)

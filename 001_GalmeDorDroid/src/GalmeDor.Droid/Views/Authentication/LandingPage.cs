@@ -92,7 +92,7 @@ namespace GalmeDor.Droid.Views
         private CustomTabsIntent BuildIntent()
         {
             return new CustomTabsIntent.Builder(customTabs.Session)
-                .SetToolbarColor((int)Color.Argb(1, 20, 96, 96))
+                .SetToolbarColor((int)Color.Argb(255, 20, 96, 96))
                 .SetShowTitle(true)
                 .SetCloseButtonIcon(BitmapFactory.DecodeResource(this.Activity.Resources, Resource.Drawable.back_arrow))
                 .SetStartAnimations(this.Activity, Resource.Animation.slide_in_right, Resource.Animation.slide_out_left)
