@@ -272,7 +272,7 @@ with that id inside item N (nests: LIST[N]/ID[M]/ID2).
             if (Find(target, out _) is not { } view) return;
             if (view is not RatingBar bar) { Line($"not a rating bar: {target}"); return; }
             if (!float.TryParse(stars, NumberStyles.Float, CultureInfo.InvariantCulture, out var rating)) { Line($"not a number: {stars}"); return; }
-            bar.Rating = rating;
+            bar.Rate(rating);
         }
 
         private void Back()

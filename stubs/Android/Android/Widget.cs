@@ -239,10 +239,11 @@ namespace Android.Widget
         public ProgressBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
-    // Setting Rating to a new value raises RatingBarChange, as Android does.
+    // Setting Rating to a new value raises RatingBarChange, as Android does; Rate stands in for the user's touch (FromUser).
     public class RatingBar : ProgressBar
     {
         private float _rating;
+        private bool _fromUser;
         public RatingBar(Context context) : base(context) { }
         public RatingBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public int NumStars { get; set; } = 5;
@@ -254,9 +255,10 @@ namespace Android.Widget
                 value = Math.Max(0, Math.Min(NumStars, value));
                 if (value == _rating) return;
                 _rating = value;
-                RatingBarChange?.Invoke(this, new RatingBarChangeEventArgs(this, value, false));
+                RatingBarChange?.Invoke(this, new RatingBarChangeEventArgs(this, value, _fromUser));
             }
         }
+        public void Rate(float rating) { _fromUser = true; try { Rating = rating; } finally { _fromUser = false; } }
         public event EventHandler<RatingBarChangeEventArgs> RatingBarChange;
 
         public class RatingBarChangeEventArgs : EventArgs

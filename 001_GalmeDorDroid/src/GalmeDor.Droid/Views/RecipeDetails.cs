@@ -793,6 +793,11 @@ namespace GalmeDor.Droid.Views
             rbRateRecipe.Rating = (float)ViewModel.UserRatingValue;
             rbRateRecipe.RatingBarChange += async (sender, e) =>
             {
+                if (!e.FromUser)
+                {
+                    return;
+                }
+
                 rbRateRecipe.Enabled = false;
                 tvRatingStatus.Text = GetString(Resource.String.rating_prompt);
                 tvRatingStatus.Visibility = ViewStates.Visible;
