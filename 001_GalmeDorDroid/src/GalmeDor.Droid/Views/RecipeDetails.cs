@@ -345,6 +345,7 @@ namespace GalmeDor.Droid.Views
         {
             base.OnDestroyView();
             ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
+            CleanupCookModeTimer();
         }
 
         public override void ShareMenuItemSelected()
