@@ -353,6 +353,7 @@ namespace GalmeDor.Droid.Views
             base.OnDestroy();
 
             SubscriptionHelper.Instance.UnbindActions();
+            SyncingStatusService.Instance.UnsubscribeRecipesHandler(SavedRecipeStatusUpdated);
         }
         private void SubscriptionExpiryHandler()
         {
@@ -368,7 +369,7 @@ namespace GalmeDor.Droid.Views
         {
             await ViewModel.LoadCatagories(false);
 
-            Activity.RunOnUiThread(() =>
+            Activity?.RunOnUiThread(() =>
            {
                var popularCuisinesRecyclerView = _view.FindViewById<RecyclerView>(Resource.Id.popularCuisinesAllCategoriesOnHomePageRecyclerView);
                popularCuisinesRecyclerView.SetLayoutManager(new GridLayoutManager(Activity, 1, GridLayoutManager.Horizontal, false));
