@@ -345,6 +345,7 @@ namespace GalmeDor.Droid.Views
         {
             base.OnDestroyView();
             ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
+            CleanupCookModeTimer();
         }
 
         public override void ShareMenuItemSelected()
@@ -793,6 +794,11 @@ namespace GalmeDor.Droid.Views
             rbRateRecipe.Rating = (float)ViewModel.UserRatingValue;
             rbRateRecipe.RatingBarChange += async (sender, e) =>
             {
+                if (!e.FromUser)
+                {
+                    return;
+                }
+
                 rbRateRecipe.Enabled = false;
                 tvRatingStatus.Text = GetString(Resource.String.rating_prompt);
                 tvRatingStatus.Visibility = ViewStates.Visible;
