@@ -149,7 +149,7 @@ namespace GalmeDor.Droid.Views
              customTabs = new CustomTabsActivityManager(MainActivity.Instance);
 
             new CustomTabsIntent.Builder(customTabs.Session)
-                    .SetToolbarColor(Color.Argb(1, 20, 96, 96))
+                    .SetToolbarColor(Color.Argb(255, 20, 96, 96))
                     .SetShowTitle(true)
                     // Set CloseButton Icon. Note: this must be a Bitmap
                     .SetCloseButtonIcon(BitmapFactory.DecodeResource(this.Activity.Resources, Resource.Drawable.backblue))
@@ -259,7 +259,7 @@ namespace GalmeDor.Droid.Views
         private CustomTabsIntent BuildIntent()    {
 
             return new CustomTabsIntent.Builder(customTabs.Session)
-                    .SetToolbarColor(Color.Argb(1, 20, 96, 96))
+                    .SetToolbarColor(Color.Argb(255, 20, 96, 96))
                     .SetShowTitle(true)
                     // Set CloseButton Icon. Note: this must be a Bitmap
                     .SetCloseButtonIcon(BitmapFactory.DecodeResource(this.Activity.Resources, Resource.Drawable.backblue))
