@@ -61,6 +61,16 @@ namespace GalmeDor.Tests.Core
         }
 
         [Fact]
+        public void SingleValueLists_ReadOneObjectAsAListOfOne_AndNullAsNone()
+        {
+            const string group = @"{ ""ingredientGroups"": { ""title"": ""Pastry"", ""ingredients"": [{ ""text"": ""flour"" }] } }";
+            Assert.Equal("Pastry", JsonConvert.DeserializeObject<Models.DTO.Recipe>(group).ingredientGroups.Single().title);
+            Assert.Equal("flour", JsonConvert.DeserializeObject<MemberRecipe>(group).ingredientGroups.Single().ingredients.Single().text);
+            Assert.Equal("onion", JsonConvert.DeserializeObject<Models.DTO.Ingredient>(@"{ ""ingredients"": { ""text"": ""onion"" } }").ingredients.Single().text);
+            Assert.Null(JsonConvert.DeserializeObject<Error>(@"{ ""description"": ""Gone"", ""errors"": null }").errors);
+        }
+
+        [Fact]
         public void EntryField_RequiresAValue_AndEmailsNeedTheirForm()
         {
             var name = new EntryFieldDVM("User name", EntryFieldDVM.ValidationType.Text);

@@ -24,7 +24,7 @@ namespace GalmeDor.Models.DTO
         public bool showPlural { get; set; }
         public GroupReference foodType { get; set; }
 
-        [JsonConverter(typeof(JsonSingleValueArrayConverter<Quantity>))]
+        [JsonConverter(typeof(JsonSingleValueArrayConverter<Ingredient>))]
         public List<Ingredient> ingredients { get; set; }
 
     }

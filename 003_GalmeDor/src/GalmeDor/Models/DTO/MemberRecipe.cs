@@ -16,7 +16,7 @@ namespace GalmeDor.Models.DTO
 		public Meta meta { get; set; }
 		public Times times { get; set; }
 		public Ratings ratings { get; set; }
-		[JsonConverter (typeof(JsonSingleValueArrayConverter<Ingredient>))]
+		[JsonConverter (typeof(JsonSingleValueArrayConverter<IngredientGroup>))]
 		public List<IngredientGroup> ingredientGroups { get; set; }
 		[JsonConverter(typeof(JsonSingleValueArrayConverter<Method>))]
 		public List<Method> method { get; set; }

@@ -19,7 +19,7 @@ namespace GalmeDor.Models.DTO
 		public Nutrition nutrition { get; set; }
 		public string freezeableText { get; set; }
 		public string tasterComment { get; set; }
-		[JsonConverter (typeof(JsonSingleValueArrayConverter<Ingredient>))]
+		[JsonConverter (typeof(JsonSingleValueArrayConverter<IngredientGroup>))]
 		public List<IngredientGroup> ingredientGroups { get; set; }
 		[JsonConverter(typeof(JsonSingleValueArrayConverter<Method>))]
 		public List<Method> method { get; set; }

@@ -10,7 +10,7 @@ namespace GalmeDor.Models.Deserialization
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
-            object token = new object();
+            object token = null;
             // Only one item has been specified so wrap it in a collection
             if (reader.TokenType == JsonToken.String)
             {
