@@ -39,11 +39,23 @@ namespace GalmeDor.Tests.Core
             Assert.Equal("310 kcal", detail.KCalories);
             Assert.Equal(new[] { "STEP ONE", "STEP TWO" }, detail.Method.Select(m => m.Step.ToUpperInvariant()));
             Assert.Contains("flour", detail.Ingredients.Single().Ingredients.Single());
+            var uncategorised = JsonConvert.DeserializeObject<NewModels.DTO.Recipe>(RecipeJson.Replace(@"""primaryCategory"": { ""slug"": ""baking"" }, ", ""));
+            Assert.Equal("Lemon tart", uncategorised.ToRecipeDetail()?.Name);
 
             // The saved copy is JSON of the interface-typed model; it must come back through the converters.
             var copy = JsonConvert.DeserializeObject<RecipeDetail>(JsonConvert.SerializeObject(detail));
             Assert.Equal("Pastry", copy.Ingredients.Single().Title);
             Assert.Equal(2, copy.Method.Count);
+        }
+
+        [Fact]
+        public void ListsAndMemberRecipes_WithoutTheirOptionalParts_StillMap()
+        {
+            var list = JsonConvert.DeserializeObject<NewModels.DTO.EditorialList>(@"{ ""clientId"": ""201"", ""title"": ""Soups"", ""itemCount"": 0 }");
+            Assert.Equal(0, list.ToRecipeCollection()?.RecipeCountSummary);
+            Assert.Equal("Soups", list.ToCookbook().Title);
+            Assert.Null(new NewModels.DTO.EditorialListCollection { EditorialLists = new() }.ToRecipeCategory());
+            Assert.Empty(JsonConvert.DeserializeObject<NewModels.DTO.UserRecipe>(@"{ ""clientId"": ""501"", ""title"": ""Stew"" }").ToRecipeDetail()?.Method);
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace GalmeDor.Models.DTO
 			return new Cookbook
 			{
 				Id = dto.Id,
-				Image = dto.HeadlineImages.Hero.Url,
+				Image = dto.HeadlineImages?.Hero?.Url,
 				RecipeCount = dto.ListItems?.Count() ?? 0,
 				Title = dto.Title.ToPlainText()
 			};
@@ -66,7 +66,7 @@ namespace GalmeDor.Models.DTO
 					Description = dto.ItemDescription.ToPlainText(),
 					ImageUrl = dto.HeadlineImages?.Hero?.Url,
 					ThumbnailImageUrl = dto.HeadlineImages?.Thumbnail?.Url,
-					RecipeCountSummary = dto.ItemCount == 0 ?  dto.ListItems.Count : dto.ItemCount,
+					RecipeCountSummary = dto.ItemCount == 0 ?  dto.ListItems?.Count ?? 0 : dto.ItemCount,
 					WebsiteUrl = SharingUrlBuilder.Create(dto),
 					Tags = dto.Tags?.Select(o => o.Slug).ToList() ?? new List<string>(),
 					Categories = dto.Categories?.Select(o => o.Slug).ToList() ?? new List<string>(),
@@ -111,7 +111,7 @@ namespace GalmeDor.Models.DTO
 
 		public static IRecipeCategory ToRecipeCategory(this EditorialListCollection dto)
 		{
-			var mainEditorialList = dto.EditorialLists?.First();
+			var mainEditorialList = dto.EditorialLists?.FirstOrDefault();
 			if(mainEditorialList == null)
 			{
 				return null;
@@ -274,7 +274,7 @@ namespace GalmeDor.Models.DTO
 				    Occasions = dto.Occasions?.Select(o => o.Slug).ToList() ?? new List<string>(),
                     Tags = dto.Tags?.Select(o => o.Slug).ToList() ?? new List<string>(),
 					Categories = dto.Categories?.Select(o => o.Slug).ToList() ?? new List<string>(),
-					PrimaryCategory = dto.PrimaryCategory.Slug,
+					PrimaryCategory = dto.PrimaryCategory?.Slug,
                     RecomondedRecipesIds = dto.Recommended != null && dto.Recommended.Recipes.Count() > 0 ? dto.Recommended.Recipes.ToList() : new List<string>(),
 					CardLabel = dto.PrimaryCategory?.Slug?.Equals("premium", StringComparison.OrdinalIgnoreCase) == true && dto.Card != null && !String.IsNullOrEmpty(dto.Card.Label) ? dto.Card.Label : string.Empty
 				};
@@ -500,7 +500,7 @@ namespace GalmeDor.Models.DTO
 					IsVegetarian = false,
 					IsMemberRecipe = true,
 					Ingredients = ingredientsGroup,
-					Method = dto.Method.Select(m => m.ToMethod(dto.Method)).Where(x => x != null).ToList() ??  new List<IMethod>(),
+					Method = dto.Method?.Select(m => m.ToMethod(dto.Method)).Where(x => x != null).ToList() ??  new List<IMethod>(),
 					FreezableText = string.Empty,
 					PrepTime = FormatTime(dto.PreparationTime),
 					CookTime = FormatTime(dto.CookingTime),
