@@ -973,7 +973,7 @@ namespace GalmeDor.Models.DTO
 					Description = dto.Description,
 					Url = dto.Links.First,
                     Medias = dto.Playlist.Select(m => m.ToMedia())?.Where(x => x != null)?.ToList() ?? new List<IMedia>(),
-					ImageUrl = dto.Playlist.FirstOrDefault().Image
+					ImageUrl = dto.Playlist.FirstOrDefault()?.Image
 				};
 			}
 			catch (Exception)
@@ -1129,7 +1129,7 @@ namespace GalmeDor.Models.DTO
                         servings = $"Serves {dto.Min}";
                     }
 
-                    if (dto.Max > 0)
+                    if (dto.Max > 0 && dto.Max != dto.Min)
                     {
                         servings = !string.IsNullOrEmpty(servings) ? $"{servings} - {dto.Max}" : $"Serves {dto.Max}";
                     }

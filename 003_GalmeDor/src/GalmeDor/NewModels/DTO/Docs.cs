@@ -136,7 +136,7 @@ namespace GalmeDor.NewModels.DTO
 
 		public string Slug { get; set; }
 
-    	public Author FirstAuthor => Author == null ? Authors.FirstOrDefault() : Author;    
+    	public Author FirstAuthor => Author == null ? Authors?.FirstOrDefault() : Author;    
 	 	public Author Author { get; set; }
     	public List<Author> Authors { get; set; }
 		public List<Category> Categories { get; set; }
