@@ -122,6 +122,14 @@ namespace GalmeDor.Tests.Jobs
             var opened = _device.Send("tap tbMaintenanceFindOutMore");
             Assert.Contains("browser: GET https://www.recipes.example/article/videos", opened);
             Assert.DoesNotContain("article/faq", opened);
+
+            _device.Send("back");
+            foreach (var versions in new[] { "1.0.0", "0.9.0-1.0.0" })   // this version alone, or as a range's bound
+            {
+                message["ShowNotificationVersions"] = versions;
+                Settings.ServerMessageConfigExpires = DateTime.UtcNow.AddSeconds(-1);
+                Assert.Contains("#tbMaintenanceMessage TextView \"New videos this week\"", _device.Send("open https://elsavex.com/home"));
+            }
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace GalmeDor.Models
                     var upperVersion = ShowNotificationVersions.Split('-')[1];
                     return CompareVersions(lowerVersion, currentVersion, true) && CompareVersions(currentVersion, upperVersion, true);
                 }
-                else if (ShowNotificationVersions.Contains(','))
+                else
                 {
                     var versions = new List<string>();
                     versions.AddRange(ShowNotificationVersions.Split(','));
@@ -76,6 +76,7 @@ namespace GalmeDor.Models
                             return !less;
                     }
                 }
+                return true;
             }
             return false;
         }
