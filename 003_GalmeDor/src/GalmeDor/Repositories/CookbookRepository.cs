@@ -62,7 +62,7 @@ namespace GalmeDor.Repositories
                 if (response.Success)
                 {
                     data = response.Data;
-                    collection.Recipes = data.data.Select(recipe => recipe.ToRecipeSummary()).ToList();
+                    collection.Recipes = data.data?.Select(recipe => recipe.ToRecipeSummary()).ToList() ?? new List<IRecipeSummary>();
 
                     collection.TotalResults = data.meta.resultCount;
                     collection.Page = data.meta.page;
