@@ -42,7 +42,7 @@ namespace GalmeDor.Repositories
         {
             ISearchResults<IRecipeSummary> searchResults = new SearchResults<IRecipeSummary>();
 
-            var result = await _searchRepository.Search(keyword, "member-recipes", "member-recipe", null, pageSize, (page - 1) * pageSize);
+            var result = await _searchRepository.Search(keyword, "member-recipes", "member-recipe", facetItems?.Select(item => "filters[" + item.Facet.Id + "][]=" + item.Value).ToArray(), pageSize, (page - 1) * pageSize);
             searchResults.ResultsList = result.Data.Results.Select(item => item.ToRecipeSummary()).Where(x => x != null).ToList();
             searchResults.Facets = result.Data.FacetGroups.Select(x => x.ToFacet()).Where(x => x != null).ToList();
             searchResults.TotalResults = result.Pagination.Total;
