@@ -172,7 +172,10 @@ namespace GalmeDor.ViewModels
             HasMoreRecipeResults = false; // one page at a time: "show more" tapped again meanwhile does nothing
             try
             {
-                var results = await SearchRepository.SearchRecipes(_recipePage + 1, PAGE_SIZE, Keyword, SelectedFacetItems);
+                var facetItems = SelectedFacetItems;
+                var results = await SearchRepository.SearchRecipes(_recipePage + 1, PAGE_SIZE, Keyword, facetItems);
+                if (facetItems != SelectedFacetItems)
+                    return; // the selection changed meanwhile: its own search has shown its first page
                 _recipePage++;
                 HasMoreRecipeResults = await AddPage(results, RecipeResults, RecipeResultsWithAdverts);
             }
