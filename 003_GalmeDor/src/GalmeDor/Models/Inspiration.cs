@@ -120,7 +120,8 @@ namespace GalmeDor.Models
             if (obj == null || obj as Inspiration == null)
                 return false;
 
-            return GetHashCode().Equals(obj.GetHashCode());
+            var other = (Inspiration)obj;
+            return Id == other.Id && IsSaved == other.IsSaved && Name == other.Name && ImageUrl == other.ImageUrl;
         }
 
         public static string GetSummary(Inspiration model)

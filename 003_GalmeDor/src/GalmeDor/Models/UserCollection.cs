@@ -66,7 +66,8 @@ namespace GalmeDor.Models
             if (obj == null || obj as UserCollection == null)
                 return false;
 
-            return GetHashCode().Equals(obj.GetHashCode());
+            var other = (UserCollection)obj;
+            return ClientId == other.ClientId && Name == other.Name && ImageUrl == other.ImageUrl && Recipes?.Count == other.Recipes?.Count;
         }
     }
 

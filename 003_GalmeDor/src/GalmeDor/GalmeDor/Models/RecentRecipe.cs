@@ -68,7 +68,8 @@ namespace GalmeDor.Models
 				return false;
 			}
 
-			return GetHashCode().Equals(obj.GetHashCode());
+			var other = (RecentRecipe)obj;
+			return Id == other.Id && IsSaved == other.IsSaved && Name == other.Name && ImageUrl == other.ImageUrl;
 		}
 	}
 }

@@ -129,7 +129,8 @@ namespace GalmeDor.Models
 				return false;
 			}
 
-			return GetHashCode().Equals(obj.GetHashCode());
+			var other = (RecipeSummary)obj;
+			return Id == other.Id && IsSaved == other.IsSaved && Name == other.Name && ImageUrl == other.ImageUrl;
 		}
 
         public static string GetSummary(IRecipeSummary model)

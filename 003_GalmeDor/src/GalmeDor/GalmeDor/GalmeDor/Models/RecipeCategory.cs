@@ -39,7 +39,8 @@ namespace GalmeDor.Models
                 return false;
             }
 
-            return GetHashCode().Equals(obj.GetHashCode());
+            var other = (RecipeCategory)obj;
+            return Id == other.Id && Name == other.Name && ImageUrl == other.ImageUrl;
         }
     }    
 }

@@ -52,7 +52,8 @@ namespace GalmeDor.Models
                 return false;
             }
 
-            return GetHashCode().Equals(obj.GetHashCode());
+            var other = (RecipeCollection)obj;
+            return Id == other.Id && Name == other.Name && ImageUrl == other.ImageUrl;
         }
     }    
 }
