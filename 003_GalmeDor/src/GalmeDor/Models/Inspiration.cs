@@ -44,7 +44,7 @@ namespace GalmeDor.Models
                 {
                     return _thumbnailImageUrl;
                 }
-                return _imageUrl;
+                return ImageUrl;
             }
             set
             {
