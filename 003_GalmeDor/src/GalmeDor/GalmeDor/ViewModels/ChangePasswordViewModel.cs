@@ -55,7 +55,7 @@ namespace GalmeDor.ViewModels
 
         public bool CanSubmit
         {
-            get { return CurrentPassword.IsConfirmedValid && NewPassword.IsConfirmedValid && !IsBusy; }
+            get { return CurrentPassword.IsConfirmedValid && NewPassword.IsConfirmedValid && ConfirmPassword.IsConfirmedValid && ConfirmPassword.Value == NewPassword.Value && !IsBusy; }
         }
 
         public override void ClearData()
