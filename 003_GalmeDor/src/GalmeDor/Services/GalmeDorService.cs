@@ -1045,7 +1045,7 @@ namespace GalmeDor.Services
 
                 if (collection.Recipes.Count == 0)
                 {
-                    collection.ImageUrl = "https://images.recipes.example/ui/collection-no-recipes.png";
+                    collection.ImageUrl = collection.ThumbnailImageUrl = "https://images.recipes.example/ui/collection-no-recipes.png";
                     await db.UpdateAsync<IUserCollection>(collection);
                 }
 
