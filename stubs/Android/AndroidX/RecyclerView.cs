@@ -1,5 +1,6 @@
 // Stand-in for AndroidX.RecyclerView (AndroidX.RecyclerView.Widget): the recycler asks its adapter for a holder per item
-// and binds every item whenever the adapter is set or notifies a change; the item views are its children.
+// and binds every item whenever the adapter is set or notifies a change, reusing the holders it already has, as Android
+// does; the item views are its children.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +37,7 @@ namespace AndroidX.RecyclerView.Widget
             _adapter?.Views.Remove(this);
             _adapter = adapter;
             adapter?.Views.Add(this);
+            ViewHolders = new List<ViewHolder>();   // the old adapter's holders are not reused
             Rebuild();
         }
 
@@ -51,11 +53,14 @@ namespace AndroidX.RecyclerView.Widget
             }
             RemoveAllViews();
             var holders = new List<ViewHolder>();
+            var scrap = ViewHolders.ToList();
             var count = _adapter?.ItemCount ?? 0;
             for (var position = 0; position < count; position++)
             {
                 var type = _adapter.GetItemViewType(position);
-                var holder = _adapter.OnCreateViewHolder(this, type);
+                var holder = scrap.FirstOrDefault(h => h.ItemViewType == type);
+                if (holder != null) scrap.Remove(holder);
+                else holder = _adapter.OnCreateViewHolder(this, type);
                 holder.ItemViewType = type;
                 holder.AdapterPosition = position;
                 _adapter.OnBindViewHolder(holder, position);

@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Android.App;
 using AndroidHost;
 using GalmeDor.Droid.Activities;
@@ -157,6 +159,8 @@ namespace GalmeDor.Tests.Jobs
             _device.Step("tap rvReactions[1]/ivLike", _ => Text("rvReactions[1]/tv_likes") == "0 likes");
             Assert.Equal("0 likes", Text("rvReactions[1]/tv_likes"));
             Assert.DoesNotContain(_api.Store.Likes, l => l.ReactionId == 1);
+            Assert.Contains("#et_reply", _device.Send("tap rvReactions[1]/btn_reply"));   // its holder bound again: one tap opens the box
+            _device.Send("tap rvReactions[1]/btnCancel");
             _device.Step("tap rvReactions[1]/ivLike", _ => Text("rvReactions[1]/tv_likes") == "1 likes");
             Assert.Equal("1 likes", Text("rvReactions[1]/tv_likes"));
             Assert.Contains(_api.Store.Likes, l => l.ReactionId == 1 && l.Author == Settings.UserSub);
@@ -166,10 +170,16 @@ namespace GalmeDor.Tests.Jobs
             var screen = _device.Step("tap rvReactions[1]/btnAdd", "#tv_content TextView \"Thanks!\"");
             Assert.Matches("#rvReplies RecyclerView\\s+\\[0\\][^\\[]*\\[1\\][^\\[]*#tv_content TextView \"Thanks!\"", screen);
             Assert.DoesNotContain("#et_reply", screen);
+            Assert.Single(_api.Store.Reactions, r => r.Body == "Thanks!" && r.ParentId == 1);   // posted once
 
             screen = _device.Send("tap rvReactions[1]/btn_report");
             Assert.Contains("intent: VIEW mailto:comments@kitchen.example?subject=Report%20a%20comment&body=", screen);
             Assert.Contains("ID:/api/comments/1%0D%0AEntity:101%0D%0AType:Comment", screen);
+            Assert.Single(Regex.Matches(screen, "intent: VIEW mailto:"));   // one mail
+
+            _device.Send("tap rvReactions[1]/rvReplies[0]/ivLike");   // the reply from the seed data
+            Assert.True(_device.Eventually(() => _api.Store.Likes.Any(l => l.ReactionId == 2 && l.Author == Settings.UserSub)));
+            Assert.Single(AndroidDevice.SdkCalls, c => c == "Analytics.Send t=event, ec=Comments, ea=Like Comment, el=Recipe Details - 2");   // liked once
         }
 
         [Fact]

@@ -130,12 +130,8 @@ namespace GalmeDor.Droid.UI
                     this._tvContent.SetLines(3);
                 }
 
-                this._btnReport.Click += (s, e) =>
-                  {
-                      NavigationHelper.OpenBrowser(BuildReportUrl(reaction), false);
-                      // track analytics
-                      AnalyticsHelper.SendEventComment("Comments - Report", $"{reaction.Id}","");
-                  };
+                this._btnReport.Click -= ReportClickedHandler;
+                this._btnReport.Click += ReportClickedHandler;
 
                 var isLiked = reaction.Likes.FirstOrDefault(l => l.Author.IdentityId.Equals(Settings.UserSub)) != null;
                 _ivLike.SetImageResource(isLiked ? Resource.Drawable.ic_like_filled : Resource.Drawable.ic_like);
@@ -146,34 +142,15 @@ namespace GalmeDor.Droid.UI
                 this._tvDateTime.Text = reaction.CreatedString;
                 this._tvLikes.Text = $"{reaction.LikesCount} likes";
 
-                _btnReply.Click += (s, e) =>
-                  {
-                    _replyContainer.Visibility = _replyContainer.Visibility == ViewStates.Visible ? ViewStates.Gone : ViewStates.Visible;
-                    UpdateReplyButtonColor();
-                    UIHelper.HideKeyboard(null);
-                    _etReply.RequestFocus();
-                  };
-                _btnCancel.Click += (s, e) =>
-                {
-                    _replyContainer.Visibility = ViewStates.Gone;
-                    UpdateReplyButtonColor();
-                };
-                _btnAddReply.Click += (s, e) =>
-                  {
-                      if (!string.IsNullOrEmpty(_etReply.Text))
-                      {
-                          _replyAdded?.Invoke(new Tuple<IReaction, string>(reaction, _etReply.Text));
-                          //track analytics
-                          AnalyticsHelper.SendEventComment($"Post - {reaction.Type}", reaction.Body, "");
-                      }
-                      _replyContainer.Visibility = ViewStates.Gone;
-                      UpdateReplyButtonColor();
-                  };
+                _btnReply.Click -= ReplyClickedHandler;
+                _btnReply.Click += ReplyClickedHandler;
+                _btnCancel.Click -= CancelClickedHandler;
+                _btnCancel.Click += CancelClickedHandler;
+                _btnAddReply.Click -= AddReplyClickedHandler;
+                _btnAddReply.Click += AddReplyClickedHandler;
 
-                _etReply.TextChanged += (s, e) =>
-               {
-                   _tvTextCnt.Text = $"You have {500 - _etReply.Text.Length} characters remaining";
-               };
+                _etReply.TextChanged -= ReplyTextChangedHandler;
+                _etReply.TextChanged += ReplyTextChangedHandler;
 
                 var replyAdapter = new ReplyAdapter(this._context, reaction.Replies, _likeClicked);
                 _rvReplies.NestedScrollingEnabled = false;
@@ -195,6 +172,44 @@ namespace GalmeDor.Droid.UI
                 var encodedString = Uri.EscapeUriString($"Please tell us why you are reporting this comment:\r\n\r\n\r\n\r\n\r\n---\r\nThank you for taking the time to report a comment, we appreciate your feedback. Reporting enables us to take the appropriate action as quickly as possible.\r\nThe Kitchen Team\r\nPlease do not delete the below information, as it will help us to quickly locate the content in question and deal with your concerns.\r\nID:{objectType}\r\nEntity:{reaction.EntityId}\r\nType:{reaction.Type}\r\nSite: elsavex");
                 var url = $"mailto:comments@kitchen.example?subject={reportSubject}&body={encodedString}";
                 return url;
+            }
+
+            private void ReportClickedHandler(object obj, EventArgs args)
+            {
+                NavigationHelper.OpenBrowser(BuildReportUrl(_currentReaction), false);
+                // track analytics
+                AnalyticsHelper.SendEventComment("Comments - Report", $"{_currentReaction.Id}","");
+            }
+
+            private void ReplyClickedHandler(object obj, EventArgs args)
+            {
+                _replyContainer.Visibility = _replyContainer.Visibility == ViewStates.Visible ? ViewStates.Gone : ViewStates.Visible;
+                UpdateReplyButtonColor();
+                UIHelper.HideKeyboard(null);
+                _etReply.RequestFocus();
+            }
+
+            private void CancelClickedHandler(object obj, EventArgs args)
+            {
+                _replyContainer.Visibility = ViewStates.Gone;
+                UpdateReplyButtonColor();
+            }
+
+            private void AddReplyClickedHandler(object obj, EventArgs args)
+            {
+                if (!string.IsNullOrEmpty(_etReply.Text))
+                {
+                    _replyAdded?.Invoke(new Tuple<IReaction, string>(_currentReaction, _etReply.Text));
+                    //track analytics
+                    AnalyticsHelper.SendEventComment($"Post - {_currentReaction.Type}", _currentReaction.Body, "");
+                }
+                _replyContainer.Visibility = ViewStates.Gone;
+                UpdateReplyButtonColor();
+            }
+
+            private void ReplyTextChangedHandler(object obj, Android.Text.TextChangedEventArgs args)
+            {
+                _tvTextCnt.Text = $"You have {500 - _etReply.Text.Length} characters remaining";
             }
 
             private void LikeClickedHandler(object obj, EventArgs args)

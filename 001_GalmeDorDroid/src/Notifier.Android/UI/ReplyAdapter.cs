@@ -57,7 +57,7 @@ namespace GalmeDor.Droid.UI
             private readonly TextView _tvDateTime;
             private readonly TextView _tvContent;
             private readonly ImageView _ivLike;
-
+            private IReply _currentReply;
 
             public ReplyHolder(Context context, List<IReply> replies, Action<IReactionBase, Action> likeClicked, View itemView) : base(itemView)
             {
@@ -75,6 +75,7 @@ namespace GalmeDor.Droid.UI
 
             public void SetData(IReply reaction)
             {
+                _currentReply = reaction;
                 this._tvName.Text = reaction.FirstAuthor.DisplayName;
                 _ivPremium.Visibility = ViewStates.Gone;
                 this._tvContent.Text = reaction.Body;
@@ -82,16 +83,19 @@ namespace GalmeDor.Droid.UI
 
                 var isLiked = reaction.Likes.FirstOrDefault(l => l.Author.IdentityId.Equals(Settings.UserSub)) != null;
                 _ivLike.SetImageResource(isLiked ? Resource.Drawable.ic_like_filled : Resource.Drawable.ic_like);
-                _ivLike.Click += (s, e) =>
-                  {
-                      _ivLike.Visibility = ViewStates.Gone;
-                      _likeProgress.Visibility = ViewStates.Visible;
-                      this._likeClicked?.Invoke(reaction, () =>
-                      {
-                          _ivLike.Visibility = ViewStates.Visible;
-                          _likeProgress.Visibility = ViewStates.Gone;
-                      });
-                  };
+                _ivLike.Click -= LikeClickedHandler;
+                _ivLike.Click += LikeClickedHandler;
+            }
+
+            private void LikeClickedHandler(object obj, EventArgs args)
+            {
+                _ivLike.Visibility = ViewStates.Gone;
+                _likeProgress.Visibility = ViewStates.Visible;
+                this._likeClicked?.Invoke(_currentReply, () =>
+                {
+                    _ivLike.Visibility = ViewStates.Visible;
+                    _likeProgress.Visibility = ViewStates.Gone;
+                });
             }
         }
     }
