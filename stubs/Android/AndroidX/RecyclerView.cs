@@ -28,7 +28,8 @@ namespace AndroidX.RecyclerView.Widget
         // Stand-in: the holders bound for the current items, in order (their item views are the children).
         public IReadOnlyList<ViewHolder> ViewHolders { get; private set; } = new List<ViewHolder>();
 
-        public void SetLayoutManager(LayoutManager layout) { _layout = layout; if (layout != null) layout.ItemCount = ChildCount; }
+        // A layout manager set aside has no items, as on Android: it shows none as visible.
+        public void SetLayoutManager(LayoutManager layout) { if (_layout != null) _layout.ItemCount = 0; _layout = layout; if (layout != null) layout.ItemCount = ChildCount; }
         public LayoutManager GetLayoutManager() => _layout;
         public Adapter GetAdapter() => _adapter;
 

@@ -58,6 +58,7 @@ namespace GalmeDor.Tests.Jobs
             Assert.Contains("\"Grandma's shepherd's pie\"", _device.Step("tap ButtonMember", "Found 3 results"));
 
             _device.Step("tap ButtonRecipe", "\"Recipes\" checked");
+            Assert.Contains("#btnShowMoreResults", _device.Send("screen"));   // no listener left from the tab's first showing hides the box
             var all = _device.Step("tap btnShowMoreResults", "\"Mushroom risotto\"");
             Assert.Equal(12, Titles(all).Length);
             Assert.Equal(12, Titles(all).Distinct().Count());

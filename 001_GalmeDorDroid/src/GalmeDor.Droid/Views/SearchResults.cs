@@ -29,6 +29,9 @@ namespace GalmeDor.Droid.Views
         private IParcelable _recipeListState;
         private IParcelable _collectionListState;
         private IParcelable _memberRecipeListState;
+        // Each tab's "show more" handler and scroll listener, replaced each time the tab is shown.
+        private EventHandler _recipeShowMoreClick, _collectionShowMoreClick, _memberShowMoreClick;
+        private RecyclerViewOnScrollListener _recipeScrollListener, _collectionScrollListener, _memberScrollListener;
 
         public const string RECIPES_TAB = "recipes";
         public const string COLLECTIONS_TAB = "collections";
@@ -295,7 +298,8 @@ namespace GalmeDor.Droid.Views
             RestoreRecipeListState();
             RecipeShowMoreResultsBox.Visibility = ViewStates.Gone; // shown again below while there are more results
 
-            RecipeShowMoreResultsBtn.Click += async (s, e) =>
+            RecipeShowMoreResultsBtn.Click -= _recipeShowMoreClick;
+            RecipeShowMoreResultsBtn.Click += _recipeShowMoreClick = async (s, e) =>
             {
                 if (View == null) { return; }
                 var showmoreBox = RecipeShowMoreResultsBox;
@@ -312,7 +316,8 @@ namespace GalmeDor.Droid.Views
                 fadeInCompleted = true;
             };
 
-            var onScrollListener = new RecyclerViewOnScrollListener();
+            ResultsRecipesList.RemoveOnScrollListener(_recipeScrollListener);
+            var onScrollListener = _recipeScrollListener = new RecyclerViewOnScrollListener();
             ResultsRecipesList.AddOnScrollListener(onScrollListener);
 
             onScrollListener.ScrolledEvent += async (sender, args) =>
@@ -414,7 +419,8 @@ namespace GalmeDor.Droid.Views
 
             RestoreCollectionListState();
 
-            CollectionShowMoreResultsBtn.Click += async (s, e) =>
+            CollectionShowMoreResultsBtn.Click -= _collectionShowMoreClick;
+            CollectionShowMoreResultsBtn.Click += _collectionShowMoreClick = async (s, e) =>
             {
                 if (View == null) { return; }
                 var showMoreBox = CollectionShowMoreResultsBox;
@@ -430,7 +436,8 @@ namespace GalmeDor.Droid.Views
                 fadeInCompleted = true;
             };
 
-            var onScrollListener = new RecyclerViewOnScrollListener();
+            ResultsCollectionsList.RemoveOnScrollListener(_collectionScrollListener);
+            var onScrollListener = _collectionScrollListener = new RecyclerViewOnScrollListener();
             ResultsCollectionsList.AddOnScrollListener(onScrollListener);
 
             onScrollListener.ScrolledEvent += async (sender, args) =>
@@ -535,7 +542,8 @@ namespace GalmeDor.Droid.Views
 
             RestoreMemberRecipeListState();
 
-            MemberShowMoreResultsBtn.Click += async (s, e) =>
+            MemberShowMoreResultsBtn.Click -= _memberShowMoreClick;
+            MemberShowMoreResultsBtn.Click += _memberShowMoreClick = async (s, e) =>
             {
                 if (View == null) { return; }
                 var showMoreBox = MemberShowMoreResultsBox;
@@ -551,7 +559,8 @@ namespace GalmeDor.Droid.Views
                 fadeInCompleted = true;
             };
 
-            var onScrollListener = new RecyclerViewOnScrollListener();
+            ResultsMemberRecipesList.RemoveOnScrollListener(_memberScrollListener);
+            var onScrollListener = _memberScrollListener = new RecyclerViewOnScrollListener();
             ResultsMemberRecipesList.AddOnScrollListener(onScrollListener);
 
             onScrollListener.ScrolledEvent += async (sender, args) =>
@@ -615,10 +624,8 @@ namespace GalmeDor.Droid.Views
                     if (resetLink != null)
                     {
                         resetLink.Visibility = ViewModel.SelectedFacetItems.Count > 0 ? ViewStates.Visible : ViewStates.Invisible;
-                        resetLink.Click += async (s, e) =>
-                        {
-                            await ViewModel.ClearFacetSelections();
-                        };
+                        resetLink.Click -= OnFacetResetClick;
+                        resetLink.Click += OnFacetResetClick;
                     }
                 }
             }
@@ -677,6 +684,9 @@ namespace GalmeDor.Droid.Views
 
         // A tab's "try another search" link opens one search page, however often the tab was shown.
         private void OnTryAnotherSearchClick(object sender, EventArgs e) => NavigationHelper.NavigateSearchPage();
+
+        // The tablet panel's reset link clears the facets once, however often the panel was refreshed.
+        private async void OnFacetResetClick(object sender, EventArgs e) => await ViewModel.ClearFacetSelections();
 
         void btnSearchFilter_onClick(View view)
         {
