@@ -27,6 +27,9 @@ namespace GalmeDor.Droid.Helpers
 
         private Dictionary<int, DfpAdvertControl> _advertCache = new Dictionary<int, DfpAdvertControl>();
 
+        // Each menu button's click handler, removed when its holder is bound again to another item.
+        private Dictionary<View, EventHandler> _menuClickHandlers = new Dictionary<View, EventHandler>();
+
         public int AdvertLayoutId => Resource.Layout.AdvertLayout;
 
         private object _visableAdLoadLock = new object();
@@ -376,17 +379,19 @@ namespace GalmeDor.Droid.Helpers
 
             if (holder.FindCachedViewById<LinearLayout>(Resource.Id.recipe_card_menu_button) is LinearLayout menuButton)
             {
+                if (_menuClickHandlers.TryGetValue(menuButton, out var previousClick)) menuButton.Click -= previousClick;
                 if (MainActivity.Instance.GetCurrentPageFragment() is IContextMenuPageForRecipe pageFragment)
                 {
-                    menuButton.Click += (s, e) => { pageFragment.ShowContextMenuForRecipe(recipe, menuButton); };
+                    menuButton.Click += _menuClickHandlers[menuButton] = (s, e) => { pageFragment.ShowContextMenuForRecipe(recipe, menuButton); };
                 }
             }
 
             if (holder.FindCachedViewById<LinearLayout>(Resource.Id.recipe_card_menu_button_user_collection) is LinearLayout menuButtonUserCollection)
             {
+                if (_menuClickHandlers.TryGetValue(menuButtonUserCollection, out var previousClick)) menuButtonUserCollection.Click -= previousClick;
                 if (MainActivity.Instance.GetCurrentPageFragment() is IContextMenuPageForRecipeInUserCollection pageFragment)
                 {
-                    menuButtonUserCollection.Click += (s, e) =>
+                    menuButtonUserCollection.Click += _menuClickHandlers[menuButtonUserCollection] = (s, e) =>
                     {
                         pageFragment.ShowContextMenuForRecipeInUserCollection(recipe, userCollection,
                             menuButtonUserCollection);
@@ -510,9 +515,10 @@ namespace GalmeDor.Droid.Helpers
 
             if (holder.FindCachedViewById<LinearLayout>(Resource.Id.collection_card_menu_button) is LinearLayout menuButton)
             {
+                if (_menuClickHandlers.TryGetValue(menuButton, out var previousClick)) menuButton.Click -= previousClick;
                 if (MainActivity.Instance.GetCurrentPageFragment() is IContextMenuPageForCollection pageFragment)
                 {
-                    menuButton.Click += (s, e) =>
+                    menuButton.Click += _menuClickHandlers[menuButton] = (s, e) =>
                     {
                         pageFragment.ShowContextMenuForCollection(collection, menuButton);
                     };
