@@ -48,7 +48,7 @@ namespace GalmeDor.Droid.UI
             var tvSelected = view.FindViewById<TextView>(Resource.Id.tvSelectedItem);
             if (tvSelected != null)
             {
-                tvSelected.Text = string.Format(tvSelected.Text, dataParent.HasSelectedItem ? 1 : 0);
+                tvSelected.Text = string.Format("{0} selected", dataParent.HasSelectedItem ? 1 : 0);
                 tvSelected.Visibility = dataParent.HasSelectedItem ? ViewStates.Visible : ViewStates.Gone;
             }
 
