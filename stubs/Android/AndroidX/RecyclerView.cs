@@ -1,5 +1,6 @@
 // Stand-in for AndroidX.RecyclerView (AndroidX.RecyclerView.Widget): the recycler asks its adapter for a holder per item
-// and binds every item whenever the adapter is set or notifies a change; the item views are its children.
+// and binds every item whenever the adapter is set or notifies a change, reusing the holders it already has, as Android
+// does; the item views are its children.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,7 +28,8 @@ namespace AndroidX.RecyclerView.Widget
         // Stand-in: the holders bound for the current items, in order (their item views are the children).
         public IReadOnlyList<ViewHolder> ViewHolders { get; private set; } = new List<ViewHolder>();
 
-        public void SetLayoutManager(LayoutManager layout) { _layout = layout; if (layout != null) layout.ItemCount = ChildCount; }
+        // A layout manager set aside has no items, as on Android: it shows none as visible.
+        public void SetLayoutManager(LayoutManager layout) { if (_layout != null) _layout.ItemCount = 0; _layout = layout; if (layout != null) layout.ItemCount = ChildCount; }
         public LayoutManager GetLayoutManager() => _layout;
         public Adapter GetAdapter() => _adapter;
 
@@ -36,6 +38,7 @@ namespace AndroidX.RecyclerView.Widget
             _adapter?.Views.Remove(this);
             _adapter = adapter;
             adapter?.Views.Add(this);
+            ViewHolders = new List<ViewHolder>();   // the old adapter's holders are not reused
             Rebuild();
         }
 
@@ -51,11 +54,14 @@ namespace AndroidX.RecyclerView.Widget
             }
             RemoveAllViews();
             var holders = new List<ViewHolder>();
+            var scrap = ViewHolders.ToList();
             var count = _adapter?.ItemCount ?? 0;
             for (var position = 0; position < count; position++)
             {
                 var type = _adapter.GetItemViewType(position);
-                var holder = _adapter.OnCreateViewHolder(this, type);
+                var holder = scrap.FirstOrDefault(h => h.ItemViewType == type);
+                if (holder != null) scrap.Remove(holder);
+                else holder = _adapter.OnCreateViewHolder(this, type);
                 holder.ItemViewType = type;
                 holder.AdapterPosition = position;
                 _adapter.OnBindViewHolder(holder, position);
