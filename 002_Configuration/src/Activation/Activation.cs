@@ -126,9 +126,9 @@ namespace jalvoLio.Activation
 
 	}
 
-	public class ctivationEventArgs : global::System.EventArgs {
+	public class ActivationEventArgs : global::System.EventArgs {
 
-		public ctivationEventArgs (global::System.Collections.Generic.IList<string?>? p0)
+		public ActivationEventArgs (global::System.Collections.Generic.IList<string?>? p0)
 		{
 			this.p0 = p0;
 		}
@@ -153,14 +153,14 @@ namespace jalvoLio.Activation
 		}
 
 #pragma warning disable 0649
-		public EventHandler<global::jalvoLio.Activation.ActivationLogic.ctivationEventArgs>? Handler;
+		public EventHandler<global::jalvoLio.Activation.ActivationLogic.ActivationEventArgs>? Handler;
 #pragma warning restore 0649
 
 		public void OnReceivedCategories (global::System.Collections.Generic.IList<string?>? p0)
 		{
 			var __h = Handler;
 			if (__h != null)
-				__h (sender, new global::jalvoLio.Activation.ActivationLogic.ctivationEventArgs (p0));
+				__h (sender, new global::jalvoLio.Activation.ActivationLogic.ActivationEventArgs (p0));
 		}
 
 		internal static bool __IsEmpty (global::jalvoLio.Activation.ActivationLogic.ActivationListenerImplementor value)
