@@ -46,7 +46,7 @@ namespace jalvoLio
 
         IPartnerConfigurationBuilder UncaughtExceptionTracking(bool enabled);
 
-        IPartnerConfigurationBuilder PartnerId(string publisherId);
+        IPartnerConfigurationBuilder PartnerId(string partnerId);
 
         IPartnerConfigurationBuilder ExternalClientId(string externalClientId);
 

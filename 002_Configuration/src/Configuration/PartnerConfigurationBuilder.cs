@@ -101,8 +101,8 @@ namespace jalvoLio {
 			public global::jalvoLio.IPartnerConfigurationBuilder UncaughtExceptionTracking(bool enabled) {
 				return this.UncaughtExceptionTrackingNative (enabled);
 			}
-			public global::jalvoLio.IPartnerConfigurationBuilder PartnerId(string publisherId) {
-				return this.PartnerIdNative (publisherId);
+			public global::jalvoLio.IPartnerConfigurationBuilder PartnerId(string partnerId) {
+				return this.PartnerIdNative (partnerId);
 			}
 			public global::jalvoLio.IPartnerConfigurationBuilder ExternalClientId(string externalClientId) {
 				return this.ExternalClientIdNative (externalClientId);
