@@ -1120,7 +1120,7 @@ namespace GalmeDor.Services
 
         public async Task SyncMaintenanceConfig()
         {
-            TimeSpan timer = (TimeSpan)(Settings.MaintenanceConfigExpires - DateTime.UtcNow);
+            TimeSpan timer = Settings.MaintenanceConfigExpires - DateTime.UtcNow;
 
             try
             {
@@ -1169,7 +1169,7 @@ namespace GalmeDor.Services
 
         public async Task SyncServerMessageConfig()
         {
-            TimeSpan timer = (TimeSpan)(Settings.ServerMessageConfigExpires - DateTime.UtcNow);
+            TimeSpan timer = Settings.ServerMessageConfigExpires - DateTime.UtcNow;
 
             try
             {
