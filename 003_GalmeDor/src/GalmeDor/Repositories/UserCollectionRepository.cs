@@ -68,9 +68,7 @@ namespace GalmeDor.Repositories
         {
             NewModels.DTO.UserCollection collection = await _userCollectionsRepository.GetUserCollection(id);
 
-            IUserCollection result = collection.ToUserCollection();
-
-            return result;
+            return collection.ToUserCollection();
         }
 
         public async Task<List<IRecipeSummary>> GetCollectionRecipes(string collectionVanityRef, List<IRecipeSummary> allRecipes)

@@ -323,14 +323,13 @@ namespace GalmeDor.Models.DTO
 			}
 			try
 			{
-				var ingredientGroup = new IngredientsGroup
+				return new IngredientsGroup
 				{
 					Ingredients = dto.Ingredients
 							.Select(i => (i.QuantityText ?? string.Empty) + " " + WebUtility.HtmlDecode(i.IngredientText ?? string.Empty).ToPlainText() + " " + WebUtility.HtmlDecode(i.Note ?? string.Empty).ToPlainText())
 							.ToList(),
 					Title = dto.Heading ?? string.Empty
 				};
-				return ingredientGroup;
 			}
 			catch (Exception)
 			{
@@ -369,12 +368,11 @@ namespace GalmeDor.Models.DTO
 			{
 				var method = methods?.FirstOrDefault(m => m.Equals(methodContent));
 				int index = (methods?.IndexOf(method) ?? -1) + 1;
-				var method1 = new Models.Method
+				return new Models.Method
 				{
 					Step = methods != null && methods.Count > 0 ? "STEP " + NumberToString(index) : string.Empty,
 					Description = WebUtility.HtmlDecode(methodContent).ToPlainText()
 				};
-				return method1;
 			}
 			catch (Exception)
 			{
@@ -832,7 +830,7 @@ namespace GalmeDor.Models.DTO
 		{
 			try
 			{
-				var rating = new Models.Rating
+				return new Models.Rating
 				{
 					Id = dto.Id,
 					entityId = dto.entityId,
@@ -840,7 +838,6 @@ namespace GalmeDor.Models.DTO
 					source = dto.source,
 					Value = dto.rating,
 				};
-				return rating;
 			}
 			catch (Exception)
 			{

@@ -41,8 +41,7 @@ namespace GalmeDor.Repositories.New
 
             url += $"&limit={limit}";
 
-            var x = await GetAsync<EditorialListCollection>(url);
-            return x;
+            return await GetAsync<EditorialListCollection>(url);
         }
 
         public async Task<EditorialListCollection> GetEditorialList(int id, int? page = null, int limit = 30)

@@ -52,9 +52,7 @@ namespace GalmeDor.Repositories.New
             }
             while (loopCollections != null && loopCollections.UserCollectionsList?.Count > 0);
 
-            var result = new UserCollections { UserCollectionsList = allCollections };
-
-            return result;
+            return new UserCollections { UserCollectionsList = allCollections };
         }
 
         public async Task<UserCollection> GetUserCollection(int id)
@@ -105,8 +103,7 @@ namespace GalmeDor.Repositories.New
             }
             while (loopCollections != null && loopCollections.SavedItems?.Count > 0);
 
-            var result = new SavedItemCollection { SavedItems = allCollections };
-            return result;
+            return new SavedItemCollection { SavedItems = allCollections };
         }
 
         public async Task<SavedItemCollection> GetSavedItems(int? page = null, int limit = 30, string vanityRef = null)
