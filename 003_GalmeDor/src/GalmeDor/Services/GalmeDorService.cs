@@ -90,15 +90,15 @@ namespace GalmeDor.Services
                         counterImagesDownloaded++;
                         somethingToSave = true;
                     }
-                    catch (Exception ppe)
+                    catch (Exception ex)
                     {
-                        Logger.Log("Error downloading Recipe ImageUrl for offline use " + recipe.ImageUrl + ". Exception: " + ppe.ToString());
+                        Logger.Log("Error downloading Recipe ImageUrl for offline use " + recipe.ImageUrl + ". Exception: " + ex.ToString());
                         counterImagesFailed++;
                     }
                 }
 
-                if (!string.IsNullOrEmpty(recipe.ThumbnailImageUrl) && Uri.TryCreate(recipe.ThumbnailImageUrl, UriKind.Absolute, out Uri uri2) &&
-                 (uri2.Scheme == "http" || uri2.Scheme == "https"))
+                if (!string.IsNullOrEmpty(recipe.ThumbnailImageUrl) && Uri.TryCreate(recipe.ThumbnailImageUrl, UriKind.Absolute, out Uri thumbnailUri) &&
+                 (thumbnailUri.Scheme == "http" || thumbnailUri.Scheme == "https"))
                 {
                     try
                     {
@@ -107,9 +107,9 @@ namespace GalmeDor.Services
                         counterImagesDownloaded++;
                         somethingToSave = true;
                     }
-                    catch (Exception ppe)
+                    catch (Exception ex)
                     {
-                        Logger.Log("Error downloading Recipe ImageUrl for offline use " + recipe.ThumbnailImageUrl + ". Exception: " + ppe.ToString());
+                        Logger.Log("Error downloading Recipe ImageUrl for offline use " + recipe.ThumbnailImageUrl + ". Exception: " + ex.ToString());
                         counterImagesFailed++;
                     }
                 }
@@ -209,9 +209,9 @@ namespace GalmeDor.Services
 
             if (recipe.IsSaved)
             {
-                var db = await GetSavedRecipeLocal(recipe.Id);
+                var savedRecipe = await GetSavedRecipeLocal(recipe.Id);
 
-                details = await GetSavedRecipeDetails(db);
+                details = await GetSavedRecipeDetails(savedRecipe);
             }
 
             return details;
@@ -578,14 +578,14 @@ namespace GalmeDor.Services
             // Adds
             foreach (var item in localAdds)
             {
-                var collClientId = collections.FirstOrDefault(c =>c.ClientId == item.UserCollectionClientId);
-                if (collClientId != null)
+                var collection = collections.FirstOrDefault(c =>c.ClientId == item.UserCollectionClientId);
+                if (collection != null)
                 {
-                    if (collClientId.Id.HasValue)
+                    if (collection.Id.HasValue)
                     {
-                        if (await UserCollectionRepository.AddUserCollectionRecipe(collClientId.Id.Value, item.RecipeId))
+                        if (await UserCollectionRepository.AddUserCollectionRecipe(collection.Id.Value, item.RecipeId))
                         {
-                            Logger.Log($">>>>> Sync - Adding Recipe to UserCollection {collClientId.Name} on server, RecipeId: {item.RecipeId}");
+                            Logger.Log($">>>>> Sync - Adding Recipe to UserCollection {collection.Name} on server, RecipeId: {item.RecipeId}");
 
                             item.SyncClientPendingAdd = false;
                             await db.UpdateAsync<UserCollectionRecipe>(item);
@@ -599,14 +599,14 @@ namespace GalmeDor.Services
             // Deletes
             foreach (var item in localDeletes)
             {
-                var collClientId = collections.FirstOrDefault(c => c.ClientId == item.UserCollectionClientId);
-                if (collClientId != null)
+                var collection = collections.FirstOrDefault(c => c.ClientId == item.UserCollectionClientId);
+                if (collection != null)
                 {
-                    if (collClientId.Id.HasValue)
+                    if (collection.Id.HasValue)
                     {
-                        if (await UserCollectionRepository.DeleteUserCollectionRecipe(collClientId.Id.Value, item.RecipeId))
+                        if (await UserCollectionRepository.DeleteUserCollectionRecipe(collection.Id.Value, item.RecipeId))
                         {
-                            Logger.Log($">>>>> Sync - Removing Recipe from UserCollection {collClientId.Name} on server, RecipeId: {item.RecipeId}");
+                            Logger.Log($">>>>> Sync - Removing Recipe from UserCollection {collection.Name} on server, RecipeId: {item.RecipeId}");
 
                             await db.DeleteAsync<UserCollectionRecipe>(item);
                         }
