@@ -108,8 +108,8 @@ namespace GalmeDor.Models
             {
                 var req = RequiredUpdate.Split('.');
                 var curr = currentVersion.Split('.');
-                var l2 = Math.Min(req.Length, curr.Length);
-                for (int i = 0; i < l2; ++i)
+                var length = Math.Min(req.Length, curr.Length);
+                for (int i = 0; i < length; ++i)
                 {
                     int currVal, reqVal;
                     if (int.TryParse(curr[i], out currVal) &&

@@ -71,11 +71,11 @@ namespace GalmeDor.Models.Collections
                         {
                             // Try and see if I have already encountered the object
                             bool found = false;
-                            for (int j2 = i + 1; j2 < collection.Count; j2++)
+                            for (int collectionIndex = i + 1; collectionIndex < collection.Count; collectionIndex++)
                             {
-                                if (collection[j2].Equals(next))
+                                if (collection[collectionIndex].Equals(next))
                                 {
-                                    for (int k = 0; k < (j2 - i); k++)
+                                    for (int k = 0; k < (collectionIndex - i); k++)
                                     {
                                         collection.RemoveAt(i);
                                     }
@@ -87,16 +87,16 @@ namespace GalmeDor.Models.Collections
                             // Look for the current object further on in the new list
                             if (!found)
                             {
-                                for (int i2 = j + 1; i2 < newList.Count; i2++)
+                                for (int newListIndex = j + 1; newListIndex < newList.Count; newListIndex++)
                                 {
-                                    if (newList[i2].Equals(current))
+                                    if (newList[newListIndex].Equals(current))
                                     {
-                                        for (var z = 0; i2 > i; z++)
+                                        for (var z = 0; newListIndex > i; z++)
                                         {
                                             collection.Insert(i, newList[j + z]);
                                             i++;
                                         }
-                                        j = (i2 - j) + j;
+                                        j = (newListIndex - j) + j;
                                         found = true;
                                         break;
                                     }
