@@ -54,9 +54,9 @@ namespace GalmeDor.ViewModels
                     IsBusy = true;
                     IsLoaded = false;
 
-				    var popularCategories = await RecipeService.GetCategories();
+				    var categories = await RecipeService.GetCategories();
 
-				    Categories.UpdateCollection(popularCategories);
+				    Categories.UpdateCollection(categories);
                 }
 
 			    IsBusy = false;
