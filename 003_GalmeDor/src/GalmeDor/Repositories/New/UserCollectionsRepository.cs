@@ -85,25 +85,25 @@ namespace GalmeDor.Repositories.New
 
         public async Task<SavedItemCollection> GetAllSavedItems(string vanityRef = null)
         {
-            var allCollections = new List<SavedItem>();
-            SavedItemCollection loopCollections;
+            var allSavedItems = new List<SavedItem>();
+            SavedItemCollection loopSavedItems;
 
             var i = 1;
             do
             {
-                loopCollections = await GetSavedItems(i, 30, vanityRef);
+                loopSavedItems = await GetSavedItems(i, 30, vanityRef);
 
-                if (loopCollections != null && loopCollections.SavedItems?.Count > 0)
+                if (loopSavedItems != null && loopSavedItems.SavedItems?.Count > 0)
                 {
-                    allCollections.AddRange(loopCollections.SavedItems);
+                    allSavedItems.AddRange(loopSavedItems.SavedItems);
                 }
 
-                SavedRecipesProgressUpdate?.Invoke($"{allCollections.Count} found");
+                SavedRecipesProgressUpdate?.Invoke($"{allSavedItems.Count} found");
                 i++;
             }
-            while (loopCollections != null && loopCollections.SavedItems?.Count > 0);
+            while (loopSavedItems != null && loopSavedItems.SavedItems?.Count > 0);
 
-            return new SavedItemCollection { SavedItems = allCollections };
+            return new SavedItemCollection { SavedItems = allSavedItems };
         }
 
         public async Task<SavedItemCollection> GetSavedItems(int? page = null, int limit = 30, string vanityRef = null)
