@@ -233,7 +233,7 @@ namespace GalmeDor.Models.DTO
                     ThumbnailImageUrl = dto.HeadlineImages?.Thumbnail?.Url,
                     Rating = (int)Math.Round(dto.UserRatings?.Score ?? 0),
 					RatingCount = dto.UserRatings?.Count ?? 0,
-					TotalTime = FormatTime((int?)dto.Time?.Total),
+					TotalTime = FormatTime(dto.Time?.Total),
 					Difficulty = dto.SkillLevel?.FirstOrDefault()?.Display ?? string.Empty,
 					IsVegetarian = dto.Diets?.Any(t => t.Slug.Equals("vegetarian")) ?? false,
 				    IsHealthy = dto.Diets?.Any(t => t.Slug.Equals("healthy")) ?? false,
@@ -255,12 +255,12 @@ namespace GalmeDor.Models.DTO
 					NutritionSaturated = dto.Nutrition?.Data?.Where(d => d.Label.Equals("saturates"))?.Select(d => $"{d.Value} {d.Unit}")?.FirstOrDefault() ?? "0",
 					NutritionText = dto.Nutrition?.Label,
 					FreezableText = dto.FreezableLabel,
-					PrepTime = FormatTime((int?)dto.Time?.PreparationMax),
-					CookTime = FormatTime((int?)dto.Time?.CookingMax),
-					TimeMaxPrep = FormatTime((int?)dto.Time?.PreparationMax),
-					TimeMaxCook = FormatTime((int?)dto.Time?.CookingMax),
-					TimeMinPrep = FormatTime((int?)dto.Time?.PreparationMin),
-					TimeMinCook = FormatTime((int?)dto.Time?.CookingMin),
+					PrepTime = FormatTime(dto.Time?.PreparationMax),
+					CookTime = FormatTime(dto.Time?.CookingMax),
+					TimeMaxPrep = FormatTime(dto.Time?.PreparationMax),
+					TimeMaxCook = FormatTime(dto.Time?.CookingMax),
+					TimeMinPrep = FormatTime(dto.Time?.PreparationMin),
+					TimeMinCook = FormatTime(dto.Time?.CookingMin),
 					CookText = dto.Time?.Total.ToString(),
 					Serves = dto.Servings.ToServingsString(),
 					IsVegan = dto.Diets?.Any(t => t.Slug.Equals("vegan")) ?? false,
@@ -323,14 +323,13 @@ namespace GalmeDor.Models.DTO
 			}
 			try
 			{
-				var ingredientGroup = new IngredientsGroup
+				return new IngredientsGroup
 				{
 					Ingredients = dto.Ingredients
 							.Select(i => (i.QuantityText ?? string.Empty) + " " + WebUtility.HtmlDecode(i.IngredientText ?? string.Empty).ToPlainText() + " " + WebUtility.HtmlDecode(i.Note ?? string.Empty).ToPlainText())
 							.ToList(),
 					Title = dto.Heading ?? string.Empty
 				};
-				return ingredientGroup;
 			}
 			catch (Exception)
 			{
@@ -369,12 +368,11 @@ namespace GalmeDor.Models.DTO
 			{
 				var method = methods?.FirstOrDefault(m => m.Equals(methodContent));
 				int index = (methods?.IndexOf(method) ?? -1) + 1;
-				var method1 = new Models.Method
+				return new Models.Method
 				{
 					Step = methods != null && methods.Count > 0 ? "STEP " + NumberToString(index) : string.Empty,
 					Description = WebUtility.HtmlDecode(methodContent).ToPlainText()
 				};
-				return method1;
 			}
 			catch (Exception)
 			{
@@ -832,7 +830,7 @@ namespace GalmeDor.Models.DTO
 		{
 			try
 			{
-				var rating = new Models.Rating
+				return new Models.Rating
 				{
 					Id = dto.Id,
 					entityId = dto.entityId,
@@ -840,7 +838,6 @@ namespace GalmeDor.Models.DTO
 					source = dto.source,
 					Value = dto.rating,
 				};
-				return rating;
 			}
 			catch (Exception)
 			{
