@@ -18,24 +18,11 @@ using GalmeDor.Droid.Activities;
 using GalmeDor.ViewModels.Data;
 using GalmeDor.ViewModels.Base;
 using GalmeDor.Droid.UI;
-using AndroidX.Browser.CustomTabs;
 using Android.Graphics;
 using Debug = System.Diagnostics.Debug;
 using Acr.UserDialogs;
-using Google.Android.Material.TextField;
 using Android.Text;
 using Android.Views;
-using Android.Content;
-using GalmeDor.ViewModels.Data;
-using System;
-using GalaSoft.MvvmLight.Command;
-using GalaSoft.MvvmLight.Helpers;
-using GalaSoft.MvvmLight.Ioc;
-using Google.Android.Material.TextField;
-using CommonServiceLocator;
-using GalmeDor.Contracts.Services;
-using GalmeDor.Driod.Helpers;
-using GalmeDor.Droid.Helpers;
 
 namespace GalmeDor.Droid.Views
 {
