@@ -27,11 +27,10 @@ namespace GalmeDor.Droid.Views
 
         public static NoThanksView NewInstance()
         {
-            var frag = new NoThanksView
+            return new NoThanksView
             {
                 Arguments = new Bundle()
             };
-            return frag;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -311,12 +311,10 @@ namespace GalmeDor.Droid.Views
 
         public static VideosView NewInstance()
         {
-            VideosView view = new VideosView()
+            return new VideosView()
             {
                 Arguments = new Bundle()
             };
-
-            return view;
         }
 
         private void ShowMessageNoContent(View view)

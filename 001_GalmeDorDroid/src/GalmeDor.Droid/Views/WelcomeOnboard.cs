@@ -25,11 +25,10 @@ namespace GalmeDor.Droid.Views
 
         public static WelcomeOnboard NewInstance()
         {
-            var frag = new WelcomeOnboard
+            return new WelcomeOnboard
             {
                 Arguments = new Bundle()
             };
-            return frag;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -39,9 +39,7 @@ namespace GalmeDor.Droid.Views
 
         public static ForgotPassword NewInstance()
         {
-            var view = new ForgotPassword { Arguments = new Bundle() };
-
-            return view;
+            return new ForgotPassword { Arguments = new Bundle() };
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

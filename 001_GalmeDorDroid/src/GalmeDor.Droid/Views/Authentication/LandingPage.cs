@@ -32,9 +32,7 @@ namespace GalmeDor.Droid.Views
 
         public static LandingPage NewInstance()
         {
-            var view = new LandingPage { Arguments = new Bundle() };
-
-            return view;
+            return new LandingPage { Arguments = new Bundle() };
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -18,8 +18,7 @@ namespace GalmeDor.Droid.Views.SettingsPanes
 		{
 		public static SettingsEmailPreferencesPane NewInstance()
 		{
-				var frag1 = new SettingsEmailPreferencesPane { Arguments = new Bundle() };
-				return frag1;
+				return new SettingsEmailPreferencesPane { Arguments = new Bundle() };
 		}
 
         public View MainView { get; private set; }
