@@ -791,7 +791,7 @@ namespace GalmeDor.Droid.Views
             rvReactions.Touch += (s, e) => UIHelper.HideKeyboard(rvReactions);
             LoadReactionList();
 
-            rbRateRecipe.Rating = (float)ViewModel.UserRatingValue;
+            rbRateRecipe.Rating = ViewModel.UserRatingValue;
             rbRateRecipe.RatingBarChange += async (sender, e) =>
             {
                 if (!e.FromUser)
@@ -1012,7 +1012,7 @@ namespace GalmeDor.Droid.Views
             var rateRecipe = view.FindViewById<RatingBar>(Resource.Id.rbRateRecipe);
             if (rateRecipe != null)
             {
-                rateRecipe.Rating = (float) ViewModel.UserRatingValue;
+                rateRecipe.Rating = ViewModel.UserRatingValue;
             }
         }
 
@@ -1159,7 +1159,7 @@ namespace GalmeDor.Droid.Views
                 null);
             builder.SetView(customDialog);
             var btnStarRecipeRating = customDialog.FindViewById<RatingBar>(Resource.Id.btnStarRecipeRating);
-            btnStarRecipeRating.Rating = (float) ViewModel.UserRatingValue;
+            btnStarRecipeRating.Rating = ViewModel.UserRatingValue;
             btnStarRecipeRating.Enabled = true;
 
             var messageText = customDialog.FindViewById<TextView>(Resource.Id.txtRateRecipeMessage);

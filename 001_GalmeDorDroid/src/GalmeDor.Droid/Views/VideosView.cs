@@ -227,22 +227,22 @@ namespace GalmeDor.Droid.Views
                         switch (number)
                         {
                             case 0:
-                                view.FindViewById<TextView>(Resource.Id.collection1_tag).Text = string.IsNullOrEmpty(((ICompactListItem)plalist)?.Name) ? "Videos" : ((ICompactListItem)plalist)?.Name;
+                                view.FindViewById<TextView>(Resource.Id.collection1_tag).Text = string.IsNullOrEmpty(plalist?.Name) ? "Videos" : plalist?.Name;
                                 break;
                             case 1:
-                                view.FindViewById<TextView>(Resource.Id.collection2_tag).Text = string.IsNullOrEmpty(((ICompactListItem)plalist)?.Name) ? "Videos" : ((ICompactListItem)plalist)?.Name;
+                                view.FindViewById<TextView>(Resource.Id.collection2_tag).Text = string.IsNullOrEmpty(plalist?.Name) ? "Videos" : plalist?.Name;
                                 break;
                             case 2:
-                                view.FindViewById<TextView>(Resource.Id.collection3_tag).Text = string.IsNullOrEmpty(((ICompactListItem)plalist)?.Name) ? "Videos" : ((ICompactListItem)plalist)?.Name;
+                                view.FindViewById<TextView>(Resource.Id.collection3_tag).Text = string.IsNullOrEmpty(plalist?.Name) ? "Videos" : plalist?.Name;
                                 break;
                             case 3:
-                                view.FindViewById<TextView>(Resource.Id.collection4_tag).Text = string.IsNullOrEmpty(((ICompactListItem)plalist)?.Name) ? "Videos" : ((ICompactListItem)plalist)?.Name;
+                                view.FindViewById<TextView>(Resource.Id.collection4_tag).Text = string.IsNullOrEmpty(plalist?.Name) ? "Videos" : plalist?.Name;
                                 break;
                             case 4:
-                                view.FindViewById<TextView>(Resource.Id.collection5_tag).Text = string.IsNullOrEmpty(((ICompactListItem)plalist)?.Name) ? "Videos" : ((ICompactListItem)plalist)?.Name;
+                                view.FindViewById<TextView>(Resource.Id.collection5_tag).Text = string.IsNullOrEmpty(plalist?.Name) ? "Videos" : plalist?.Name;
                                 break;
                             case 5:
-                                view.FindViewById<TextView>(Resource.Id.collection6_tag).Text = string.IsNullOrEmpty(((ICompactListItem)plalist)?.Name) ? "Videos" : ((ICompactListItem)plalist)?.Name;
+                                view.FindViewById<TextView>(Resource.Id.collection6_tag).Text = string.IsNullOrEmpty(plalist?.Name) ? "Videos" : plalist?.Name;
                                 break;
                             default:
                                 break;
