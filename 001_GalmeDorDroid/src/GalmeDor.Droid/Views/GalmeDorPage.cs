@@ -658,27 +658,27 @@ namespace GalmeDor.Droid.Views
             int menuIndex = 1;
             if (recipe?.WebsiteUrl != null)
             {
-                popup.Menu.Add(Menu.None, 6, menuIndex, Resource.String.actionMenu_ShareRecipe); // Share recipe
+                popup.Menu.Add(Menu.None, Dialogs.CONTEXT_MENU_SHARE_RECIPE, menuIndex, Resource.String.actionMenu_ShareRecipe); // Share recipe
                 menuIndex++;
             }
-            IMenuItem itemAddToColl = popup.Menu.Add(Menu.None, 1, menuIndex, Resource.String.actionMenu_AddToCollection);  // Add to Collection
+            IMenuItem itemAddToColl = popup.Menu.Add(Menu.None, Dialogs.CONTEXT_MENU_ADD_TO_COLLECTION, menuIndex, Resource.String.actionMenu_AddToCollection);  // Add to Collection
             menuIndex++;
-            IMenuItem itemRemoveRecipe = popup.Menu.Add(Menu.None, 2, menuIndex, Resource.String.actionMenu_RemoveRecipe); // Remove Recipe
+            IMenuItem itemRemoveRecipe = popup.Menu.Add(Menu.None, Dialogs.CONTEXT_MENU_REMOVE_RECIPE, menuIndex, Resource.String.actionMenu_RemoveRecipe); // Remove Recipe
             menuIndex++;
 
             popup.MenuItemClick += delegate (object s, PopupMenu.MenuItemClickEventArgs e)
             {
 
                 popup.Dismiss(); // hide window
-                if (e.Item.ItemId == 1)
+                if (e.Item.ItemId == Dialogs.CONTEXT_MENU_ADD_TO_COLLECTION)
                 {
                     ShowAddToCollectionDialog(recipe);
                 }
-                else if (e.Item.ItemId == 2)
+                else if (e.Item.ItemId == Dialogs.CONTEXT_MENU_REMOVE_RECIPE)
                 {
                     RemoveRecipeDialog(recipe);
                 }
-                else if (e.Item.ItemId == 6)
+                else if (e.Item.ItemId == Dialogs.CONTEXT_MENU_SHARE_RECIPE)
                 {
                     ShareRecipeDialog(recipe, screenName: ViewModel.GetScreenName());
                 }
@@ -697,12 +697,12 @@ namespace GalmeDor.Droid.Views
             int menuIndex = 1;
             if (collection?.WebsiteUrl != null)
             {
-                popup.Menu.Add(Menu.None, 5, menuIndex, Resource.String.actionMenu_ShareCollection); // Share Collection
+                popup.Menu.Add(Menu.None, Dialogs.CONTEXT_MENU_SHARE_COLLECTION, menuIndex, Resource.String.actionMenu_ShareCollection); // Share Collection
                 menuIndex++;
             }
-            IMenuItem itemRename = popup.Menu.Add(Menu.None, 3, menuIndex, Resource.String.actionMenu_RenameCollection); // Rename Collection
+            IMenuItem itemRename = popup.Menu.Add(Menu.None, Dialogs.CONTEXT_MENU_RENAME_COLLECTION, menuIndex, Resource.String.actionMenu_RenameCollection); // Rename Collection
             menuIndex++;
-            IMenuItem itemRemove = popup.Menu.Add(Menu.None, 4, menuIndex, Resource.String.actionMenu_RemoveCollection); // Remove Collection
+            IMenuItem itemRemove = popup.Menu.Add(Menu.None, Dialogs.CONTEXT_MENU_REMOVE_COLLECTION, menuIndex, Resource.String.actionMenu_RemoveCollection); // Remove Collection
 
             itemRename.SetEnabled(!MaintenanceConfig.DisableRenameCollectionValue);
             itemRemove.SetEnabled(!MaintenanceConfig.DisableDeleteCollectionValue);
@@ -710,15 +710,15 @@ namespace GalmeDor.Droid.Views
             {
                 popup.Dismiss();
 
-                if (e.Item.ItemId == 3)
+                if (e.Item.ItemId == Dialogs.CONTEXT_MENU_RENAME_COLLECTION)
                 {
                     RenameCollectionDialog(collection);
                 }
-                else if (e.Item.ItemId == 4)
+                else if (e.Item.ItemId == Dialogs.CONTEXT_MENU_REMOVE_COLLECTION)
                 {
                     RemoveCollectionDialog(collection);
                 }
-                else if (e.Item.ItemId == 5)
+                else if (e.Item.ItemId == Dialogs.CONTEXT_MENU_SHARE_COLLECTION)
                 {
                     ShareCollectionDialog(collection);
                 }

@@ -216,13 +216,13 @@ namespace GalmeDor.Droid.Views
             var index = 1;
             if (recipe?.WebsiteUrl != null)
             {
-                popup.Menu.Add(0, 6, index, Resource.String.RecipeSharing_ShareBtn);
+                popup.Menu.Add(Menu.None, Dialogs.CONTEXT_MENU_SHARE_RECIPE, index, Resource.String.RecipeSharing_ShareBtn);
                 index++;
             }
 
-            var addToCollection = popup.Menu.Add(0, 1, index, Resource.String.RecipeDetails_AddRecipeToCollectionBtn);
+            var addToCollection = popup.Menu.Add(Menu.None, Dialogs.CONTEXT_MENU_ADD_TO_COLLECTION, index, Resource.String.RecipeDetails_AddRecipeToCollectionBtn);
             index++;
-            var delete = popup.Menu.Add(0, 2, index, Resource.String.RecipeCollection_RemoveRecipeBtn);
+            var delete = popup.Menu.Add(Menu.None, Dialogs.CONTEXT_MENU_REMOVE_RECIPE, index, Resource.String.RecipeCollection_RemoveRecipeBtn);
 
             addToCollection.SetEnabled(!MaintenanceConfig.DisableAddRecipeToAnotherCollectionValue);
             delete.SetEnabled(!MaintenanceConfig.DisableRemoveRecipeValue);
@@ -230,11 +230,11 @@ namespace GalmeDor.Droid.Views
             popup.MenuItemClick += (s, e) =>
             {
                 popup.Dismiss();
-                if (e.Item.ItemId == 1)
+                if (e.Item.ItemId == Dialogs.CONTEXT_MENU_ADD_TO_COLLECTION)
                     ShowAddToCollectionDialog(recipe);
-                else if (e.Item.ItemId == 2)
+                else if (e.Item.ItemId == Dialogs.CONTEXT_MENU_REMOVE_RECIPE)
                     RemoveRecipeDialog(recipe);
-                else if (e.Item.ItemId == 6) ShareRecipeDialog(recipe);
+                else if (e.Item.ItemId == Dialogs.CONTEXT_MENU_SHARE_RECIPE) ShareRecipeDialog(recipe);
             };
 
             popup.Show();
