@@ -969,7 +969,7 @@ namespace GalmeDor.Droid.Views
             var reactions = previews
                 ?.Where(r => !r.Type.Equals("Review"))
                 ?.OrderByDescending(r => r.Created)
-                ?.Take(5)
+                ?.Take(RecipeDetailsViewModel.PREVIEW_ITEM_LIMIT)
                 ?.ToList();
 
             if (reactions != null)
