@@ -148,26 +148,26 @@ namespace GalmeDor.Droid.Views
             var headerView = Inflater?.Inflate(Resource.Layout.view_halftile_textheader_sort, null);
             _recipeHeaderView = headerView;
             var tab = view.FindViewById<RadioButton>(Resource.Id.tabRecipes);
-            tab.Click += (b, c) =>
+            tab.Click += (s, e) =>
             {
                 PopulateRecipesTabContent(view, headerView);
             };
 
             tab = view.FindViewById<RadioButton>(Resource.Id.tabCollections);
-            tab.Click += (b, c) =>
+            tab.Click += (s, e) =>
             {
                 PopulateCollectionsTabContent(view);
             };
 
             tab = view.FindViewById<RadioButton>(Resource.Id.tabCookbooks);
-            tab.Click += (b, c) =>
+            tab.Click += (s, e) =>
             {
                 PopulateCookbooksTabContent(view);
             };
 
 
             var btn = view.FindViewById<LinearLayout>(Resource.Id.btnCreateNewCollection);
-            btn.Click += (b, c) =>
+            btn.Click += (s, e) =>
             {
                 if (MaintenanceConfig.DisableNewCollectionValue)
                 {
@@ -179,7 +179,7 @@ namespace GalmeDor.Droid.Views
                 }
             };
 
-            GalmeDorCollectionLinkCreateCollection.Click += (b, c) =>
+            GalmeDorCollectionLinkCreateCollection.Click += (s, e) =>
             {
                 if (MaintenanceConfig.DisableNewCollectionValue)
                 {
@@ -191,7 +191,7 @@ namespace GalmeDor.Droid.Views
                 }
             };
 
-            GalmeDorCollectionLinkBrowseRecipes.Click += (b, c) =>
+            GalmeDorCollectionLinkBrowseRecipes.Click += (s, e) =>
             {
                 NavigationHelper.NavigateHomePage();
             };
@@ -232,7 +232,7 @@ namespace GalmeDor.Droid.Views
 
                 if (searchFieldClear != null)
                 {
-                    searchFieldClear.Click += (b, c) =>
+                    searchFieldClear.Click += (s, e) =>
                     {
                         searchField.Text = "";
                         FilterRecipes(view, searchField.Text);
@@ -322,7 +322,7 @@ namespace GalmeDor.Droid.Views
         {
             var swipeToRefresh = view.FindViewById<SwipeRefreshLayout>(id);
             swipeToRefresh.SetColorSchemeResources(Resource.Color.very_dark_pink, Resource.Color.mgf_dark_pink, Resource.Color.very_dark_pink);
-            swipeToRefresh.Refresh += async (b, c) =>
+            swipeToRefresh.Refresh += async (s, e) =>
             {
                 await ViewModel.LoadData(false);
                 RefreshCurrentTab();

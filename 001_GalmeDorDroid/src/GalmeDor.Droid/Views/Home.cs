@@ -274,7 +274,7 @@ namespace GalmeDor.Droid.Views
                  Resource.Color.dark_grey,
                  Resource.Color.dark_blue_title);
 
-            refresher.Refresh += async (b, c) =>
+            refresher.Refresh += async (s, e) =>
             {
                 Task.Run(PopulateCategories);
                 await ViewModel.LoadData(ViewModel.IsLoaded);

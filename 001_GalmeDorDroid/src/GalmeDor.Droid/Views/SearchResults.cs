@@ -79,17 +79,17 @@ namespace GalmeDor.Droid.Views
 			base.OnViewCreated(view, savedInstanceState);
             InitSubViews();
             ViewModel.Keyword = Arguments?.GetString(SEARCK_KEY_ARGUMENT) ?? ViewModel.Keyword; // back to this page: its own keyword
-            RecipeTab.Click += (b, c) =>
+            RecipeTab.Click += (s, e) =>
             {
                 SaveCurrentListState();
                 PopulateRecipeSearch();
             };
-            CollectionTab.Click += (b, c) =>
+            CollectionTab.Click += (s, e) =>
             {
                 SaveCurrentListState();
                 PopulateCollectionSearch();
             };
-            MemberRecipeTab.Click += (b, c) =>
+            MemberRecipeTab.Click += (s, e) =>
             {
                 SaveCurrentListState();
                 PopulateMemberRecipeSearch();
@@ -103,7 +103,7 @@ namespace GalmeDor.Droid.Views
             var searchFiltersButton = SearchFiltersButton;
             if (searchFiltersButton != null)
             {
-                searchFiltersButton.Click += (b, c) =>
+                searchFiltersButton.Click += (s, e) =>
                 {
                     btnSearchFilter_onClick(view);
                 };

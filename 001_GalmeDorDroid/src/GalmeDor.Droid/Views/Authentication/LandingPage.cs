@@ -44,7 +44,7 @@ namespace GalmeDor.Droid.Views
 
             var intent = BuildIntent();
 
-            buttonLoginPage.Click += (b, c) => 
+            buttonLoginPage.Click += (s, e) => 
             {
                 Login(intent);
                 AnalyticsHelper.SendLandingScreenEvents("Button click", buttonLoginPage.Text, "Sign in/ Create account");
@@ -52,7 +52,7 @@ namespace GalmeDor.Droid.Views
 
             var buttonRegistrationPage = view.FindViewById<Button>(Resource.Id.btnlandingJoinfree);
 
-            buttonRegistrationPage.Click += (b, c) => {
+            buttonRegistrationPage.Click += (s, e) => {
                 if (MaintenanceConfig == null)
                 {
                     Messaging.ShowToast("Syncing configurations...", Messaging.Icon.Success);
