@@ -67,7 +67,7 @@ namespace GalmeDor.Droid.Helpers
                 adapter.DataSource = dataSource;
             }           
 
-            adapter.ClickCallback = (i, v, i2, v2) => { clickCallback?.Invoke(v2, i2); };
+            adapter.ClickCallback = (oldPosition, oldView, position, view) => { clickCallback?.Invoke(view, position); };
                
             Func<ViewGroup, int, CachingViewHolder> createVhFunc = (parent, viewType) =>
             {
@@ -435,9 +435,9 @@ namespace GalmeDor.Droid.Helpers
 
         public ObservableRecyclerAdapter<UserCollectionDVM, CachingViewHolder> BindUserCollectionList(ObservableCollection<UserCollectionDVM> dataSource, RecyclerView control, int itemLayout, Action<object, int> clickCallback = null)
         {
-            var adapter = dataSource.GetRecyclerAdapter(UserCollectionBindViewHolder, itemLayout, (i, v, i2, v2) =>
+            var adapter = dataSource.GetRecyclerAdapter(UserCollectionBindViewHolder, itemLayout, (oldPosition, oldView, position, view) =>
             {
-                clickCallback?.Invoke(v2, i2);
+                clickCallback?.Invoke(view, position);
             });
             control.SetAdapter(adapter);
             return adapter;
@@ -469,7 +469,7 @@ namespace GalmeDor.Droid.Helpers
                 adapter.DataSource = dataSource;
             }
 
-            adapter.ClickCallback = (i, v, i2, v2) => { clickCallback?.Invoke(v2, i2); };
+            adapter.ClickCallback = (oldPosition, oldView, position, view) => { clickCallback?.Invoke(view, position); };
 
             Func<ViewGroup, int, CachingViewHolder> createVhFunc = (parent, viewType) =>
             {
@@ -550,7 +550,7 @@ namespace GalmeDor.Droid.Helpers
             int itemLayout, Action<object, int> clickCallback = null)
         {
             var adapter = dataSource.GetRecyclerAdapter(CookbooksBindViewHolder, itemLayout,
-                (i, v, i2, v2) => { clickCallback?.Invoke(v2, i2); });
+                (oldPosition, oldView, position, view) => { clickCallback?.Invoke(view, position); });
 
             control.SetAdapter(adapter);
         }
