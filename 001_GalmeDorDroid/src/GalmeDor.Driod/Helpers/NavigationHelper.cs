@@ -298,10 +298,10 @@ namespace GalmeDor.Driod.Helpers
             }
             catch (ActivityNotFoundException)
             {
-                var uri2 = Uri.Parse("http://play.google.com/store/apps/details?id=uk.co.evledex.syberel2&reviewId=0");
-                var intent2 = new Intent(Intent.ActionView,
-                    uri2);
-                MainActivity.Instance.StartActivity(intent2);
+                var webUri = Uri.Parse("http://play.google.com/store/apps/details?id=uk.co.evledex.syberel2&reviewId=0");
+                var webIntent = new Intent(Intent.ActionView,
+                    webUri);
+                MainActivity.Instance.StartActivity(webIntent);
             }
         }
     }
