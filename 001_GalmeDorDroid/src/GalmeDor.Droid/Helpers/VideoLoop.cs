@@ -28,9 +28,9 @@ namespace GalmeDor.Droid.Helpers
 			return mediaPlayer;
 		}
 
-		public void SetVolume(float f1, float f2)
+		public void SetVolume(float leftVolume, float rightVolume)
 		{
-			mediaPlayer.SetVolume(f1, f2);
+			mediaPlayer.SetVolume(leftVolume, rightVolume);
 		}
 	}
 }
