@@ -135,7 +135,7 @@ namespace GalmeDor.Droid.Views
             });
         }
 
-        void SavedRecipeStatusUpdated(string arg1, string arg2)
+        void SavedRecipeStatusUpdated(string status, string customMessage)
         {
             SyncingStatusService.Instance.UnsubscribeRecipesHandler(SavedRecipeStatusUpdated);
             _view.FindViewById<LinearLayout>(Resource.Id.YourSavedRecipesLayout).Visibility = ViewStates.Visible;
