@@ -394,9 +394,9 @@ namespace GalmeDor.Droid.Views
                 OnInspirationsItemClick(s, index);
             });
 
-            var recipeCategoriesRecyclerView = view.FindViewById<RecyclerView>(Resource.Id.popularCuisinesOnHomePageRecyclerView);
-            recipeCategoriesRecyclerView.SetLayoutManager(new GridLayoutManager(Activity, 1, GridLayoutManager.Horizontal, false));
-            BindingHelper.NewInstance.BindCompactListCollection(ViewModel.RecentRecipes, recipeCategoriesRecyclerView, Resource.Layout.RecipeCardCell, (s, index) =>
+            var recentRecipesRecyclerView = view.FindViewById<RecyclerView>(Resource.Id.popularCuisinesOnHomePageRecyclerView);
+            recentRecipesRecyclerView.SetLayoutManager(new GridLayoutManager(Activity, 1, GridLayoutManager.Horizontal, false));
+            BindingHelper.NewInstance.BindCompactListCollection(ViewModel.RecentRecipes, recentRecipesRecyclerView, Resource.Layout.RecipeCardCell, (s, index) =>
             {
                 OnRecentRecipesItemClick(s, index);
             });
@@ -462,10 +462,10 @@ namespace GalmeDor.Droid.Views
 
         private void PopulateUserCollections()
         {
-            var masterClassRecyclerView = _view.FindViewById<RecyclerView>(Resource.Id.shop_userCollectionRecyclerView);
+            var userCollectionRecyclerView = _view.FindViewById<RecyclerView>(Resource.Id.shop_userCollectionRecyclerView);
 
-            masterClassRecyclerView.SetLayoutManager(new GridLayoutManager(Activity, 1, GridLayoutManager.Horizontal, false));
-            _myCollectionAdapter = BindingHelper.NewInstance.BindUserCollectionList(ViewModel.UserCollections, masterClassRecyclerView, Resource.Layout.ShopUserCollectionCell, (s, index) => { OnUserCollectionItemClick(s, index); });
+            userCollectionRecyclerView.SetLayoutManager(new GridLayoutManager(Activity, 1, GridLayoutManager.Horizontal, false));
+            _myCollectionAdapter = BindingHelper.NewInstance.BindUserCollectionList(ViewModel.UserCollections, userCollectionRecyclerView, Resource.Layout.ShopUserCollectionCell, (s, index) => { OnUserCollectionItemClick(s, index); });
         }
 
         private void PopulateCollectionsOfMonth(bool hideProgressBar = false)
@@ -566,9 +566,9 @@ namespace GalmeDor.Droid.Views
             if (loadingErrorView != null)
                 loadingErrorView.Visibility = ViewStates.Gone;
 
-            var maintenanceErrorView = view.FindViewById<LinearLayout>(Resource.Id.HomeMainContentView);
-            if (maintenanceErrorView != null)
-                maintenanceErrorView.Visibility = ViewStates.Visible;
+            var mainContentView = view.FindViewById<LinearLayout>(Resource.Id.HomeMainContentView);
+            if (mainContentView != null)
+                mainContentView.Visibility = ViewStates.Visible;
         }
 
         private void RefreshVideoLists()
