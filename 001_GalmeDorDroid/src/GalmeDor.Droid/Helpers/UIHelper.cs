@@ -198,12 +198,12 @@ namespace GalmeDor.Droid.Helpers
 		public static async Task FadeOut(View view)
 		{
 			var _TRANSITION_TIME_IN_MS = 550;
-			var AnimationFadeIn = new AlphaAnimation(1.0f, 0.0f)
+			var AnimationFadeOut = new AlphaAnimation(1.0f, 0.0f)
 			{
 				Duration = _TRANSITION_TIME_IN_MS,
 				FillAfter = true
 			};
-			view.StartAnimation(AnimationFadeIn);
+			view.StartAnimation(AnimationFadeOut);
 
 			await Task.Delay(_TRANSITION_TIME_IN_MS);
 		}
