@@ -162,10 +162,10 @@ namespace GalmeDor.Droid.Views
                 {
                     progressLayout.Visibility = ViewStates.Gone;
                 }
-                LinearLayout recipeListLayout = view.FindViewById<LinearLayout>(Resource.Id.llVideoList);
-                if (recipeListLayout != null)
+                LinearLayout videoListLayout = view.FindViewById<LinearLayout>(Resource.Id.llVideoList);
+                if (videoListLayout != null)
                 {
-                    recipeListLayout.Visibility = ViewStates.Visible;
+                    videoListLayout.Visibility = ViewStates.Visible;
                 }
 
                 bool isTablet = DeviceHelper.DeviceWidth > 480;
@@ -255,48 +255,48 @@ namespace GalmeDor.Droid.Views
 
         private void OnCollection1ItemClick(object sender, int index)
         {
-            IMedia recipe = ViewModel.VideoCollection1[index];
+            IMedia media = ViewModel.VideoCollection1[index];
 
-            NavigationHelper.Navigate(recipe);
-            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[0].Name, recipe.Name, index + 1, ViewModel.GetScreenName());
+            NavigationHelper.Navigate(media);
+            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[0].Name, media.Name, index + 1, ViewModel.GetScreenName());
         }
 
         private void OnCollection2ItemClick(object sender, int index)
         {
-            IMedia recipe = ViewModel.VideoCollection2[index];
+            IMedia media = ViewModel.VideoCollection2[index];
 
-            NavigationHelper.Navigate(recipe);
-            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[1].Name, recipe.Name, index + 1, ViewModel.GetScreenName());
+            NavigationHelper.Navigate(media);
+            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[1].Name, media.Name, index + 1, ViewModel.GetScreenName());
         }
 
         private void OnCollection3ItemClick(object sender, int index)
         {
-            IMedia recipe = ViewModel.VideoCollection3[index];
+            IMedia media = ViewModel.VideoCollection3[index];
 
-            NavigationHelper.Navigate(recipe);
-            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[2].Name, recipe.Name, index + 1, ViewModel.GetScreenName());
+            NavigationHelper.Navigate(media);
+            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[2].Name, media.Name, index + 1, ViewModel.GetScreenName());
         }
 
         private void OnCollection4ItemClick(object sender, int index)
         {
-            IMedia recipe = ViewModel.VideoCollection4[index];
+            IMedia media = ViewModel.VideoCollection4[index];
 
-            NavigationHelper.Navigate(recipe);
-            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[3].Name, recipe.Name, index + 1, ViewModel.GetScreenName());
+            NavigationHelper.Navigate(media);
+            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[3].Name, media.Name, index + 1, ViewModel.GetScreenName());
         }
         private void OnCollection5ItemClick(object sender, int index)
         {
-            IMedia recipe = ViewModel.VideoCollection5[index];
+            IMedia media = ViewModel.VideoCollection5[index];
 
-            NavigationHelper.Navigate(recipe);
-            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[4].Name, recipe.Name, index + 1, ViewModel.GetScreenName());
+            NavigationHelper.Navigate(media);
+            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[4].Name, media.Name, index + 1, ViewModel.GetScreenName());
         }
         private void OnCollection6ItemClick(object sender, int index)
         {
-            IMedia recipe = ViewModel.VideoCollection6[index];
+            IMedia media = ViewModel.VideoCollection6[index];
 
-            NavigationHelper.Navigate(recipe);
-            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[5].Name, recipe.Name, index + 1, ViewModel.GetScreenName());
+            NavigationHelper.Navigate(media);
+            AnalyticsHelper.SendVideoScreenEvents(ViewModel.Playlists[5].Name, media.Name, index + 1, ViewModel.GetScreenName());
         }
 
         private void CheckCollectionsVisibility(View view)
