@@ -399,8 +399,8 @@ namespace GalmeDor.Droid.Views
             }
             else
             {
-                var favText1 = view.FindViewById<LinearLayout>(Resource.Id.layoutMemberRecipeInfo);
-                favText1.Visibility = ViewStates.Gone;
+                var memberRecipeInfoLayout = view.FindViewById<LinearLayout>(Resource.Id.layoutMemberRecipeInfo);
+                memberRecipeInfoLayout.Visibility = ViewStates.Gone;
             }
 
             
@@ -997,16 +997,16 @@ namespace GalmeDor.Droid.Views
                 ratingCount.Text = _recipe.RatingCountLabel;
             }
 
-            var rating2 = view.FindViewById<RatingBar>(Resource.Id.rbRateOverview);
-            if (rating2 != null)
+            var ratingOverview = view.FindViewById<RatingBar>(Resource.Id.rbRateOverview);
+            if (ratingOverview != null)
             {
-                rating2.Rating = (float) _recipe.Rating;
+                ratingOverview.Rating = (float) _recipe.Rating;
             }
 
-            var ratingCount2 = view.FindViewById<TextView>(Resource.Id.tvRatingStatusCount);
-            if (ratingCount2 != null)
+            var ratingStatusCount = view.FindViewById<TextView>(Resource.Id.tvRatingStatusCount);
+            if (ratingStatusCount != null)
             {
-                ratingCount2.Text = _recipe.RatingCountLabel;
+                ratingStatusCount.Text = _recipe.RatingCountLabel;
             }
 
             var rateRecipe = view.FindViewById<RatingBar>(Resource.Id.rbRateRecipe);
@@ -1267,8 +1267,8 @@ namespace GalmeDor.Droid.Views
 
         private void OnCategoryItemClick(object sender, int index)
         {
-            var recipe = HomeViewModel.RecipeCategories[index];
-            NavigationHelper.NavigateRecipeCategory(recipe.Id);
+            var category = HomeViewModel.RecipeCategories[index];
+            NavigationHelper.NavigateRecipeCategory(category.Id);
         }
 
         private void OnGoesWellWithRecipeItemClick(object sender, int index)
