@@ -399,8 +399,8 @@ namespace GalmeDor.Droid.Views
             }
             else
             {
-                var favText1 = view.FindViewById<LinearLayout>(Resource.Id.layoutMemberRecipeInfo);
-                favText1.Visibility = ViewStates.Gone;
+                var memberRecipeInfoLayout = view.FindViewById<LinearLayout>(Resource.Id.layoutMemberRecipeInfo);
+                memberRecipeInfoLayout.Visibility = ViewStates.Gone;
             }
 
             
@@ -791,7 +791,7 @@ namespace GalmeDor.Droid.Views
             rvReactions.Touch += (s, e) => UIHelper.HideKeyboard(rvReactions);
             LoadReactionList();
 
-            rbRateRecipe.Rating = (float)ViewModel.UserRatingValue;
+            rbRateRecipe.Rating = ViewModel.UserRatingValue;
             rbRateRecipe.RatingBarChange += async (sender, e) =>
             {
                 if (!e.FromUser)
@@ -969,7 +969,7 @@ namespace GalmeDor.Droid.Views
             var reactions = previews
                 ?.Where(r => !r.Type.Equals("Review"))
                 ?.OrderByDescending(r => r.Created)
-                ?.Take(5)
+                ?.Take(RecipeDetailsViewModel.PREVIEW_ITEM_LIMIT)
                 ?.ToList();
 
             if (reactions != null)
@@ -997,22 +997,22 @@ namespace GalmeDor.Droid.Views
                 ratingCount.Text = _recipe.RatingCountLabel;
             }
 
-            var rating2 = view.FindViewById<RatingBar>(Resource.Id.rbRateOverview);
-            if (rating2 != null)
+            var ratingOverview = view.FindViewById<RatingBar>(Resource.Id.rbRateOverview);
+            if (ratingOverview != null)
             {
-                rating2.Rating = (float) _recipe.Rating;
+                ratingOverview.Rating = (float) _recipe.Rating;
             }
 
-            var ratingCount2 = view.FindViewById<TextView>(Resource.Id.tvRatingStatusCount);
-            if (ratingCount2 != null)
+            var ratingStatusCount = view.FindViewById<TextView>(Resource.Id.tvRatingStatusCount);
+            if (ratingStatusCount != null)
             {
-                ratingCount2.Text = _recipe.RatingCountLabel;
+                ratingStatusCount.Text = _recipe.RatingCountLabel;
             }
 
             var rateRecipe = view.FindViewById<RatingBar>(Resource.Id.rbRateRecipe);
             if (rateRecipe != null)
             {
-                rateRecipe.Rating = (float) ViewModel.UserRatingValue;
+                rateRecipe.Rating = ViewModel.UserRatingValue;
             }
         }
 
@@ -1159,7 +1159,7 @@ namespace GalmeDor.Droid.Views
                 null);
             builder.SetView(customDialog);
             var btnStarRecipeRating = customDialog.FindViewById<RatingBar>(Resource.Id.btnStarRecipeRating);
-            btnStarRecipeRating.Rating = (float) ViewModel.UserRatingValue;
+            btnStarRecipeRating.Rating = ViewModel.UserRatingValue;
             btnStarRecipeRating.Enabled = true;
 
             var messageText = customDialog.FindViewById<TextView>(Resource.Id.txtRateRecipeMessage);
@@ -1267,8 +1267,8 @@ namespace GalmeDor.Droid.Views
 
         private void OnCategoryItemClick(object sender, int index)
         {
-            var recipe = HomeViewModel.RecipeCategories[index];
-            NavigationHelper.NavigateRecipeCategory(recipe.Id);
+            var category = HomeViewModel.RecipeCategories[index];
+            NavigationHelper.NavigateRecipeCategory(category.Id);
         }
 
         private void OnGoesWellWithRecipeItemClick(object sender, int index)
