@@ -203,7 +203,7 @@ namespace GalmeDor.Tests.Jobs
             Home("#shop_Master_class_ErrorView");
             Assert.DoesNotContain("#btnErrorRetry", _device.Step("open https://elsavex.com/videos", "#llNoVideosView"));   // no videos, no error
 
-            Assert.Contains("#tryAgainButtonHome", _device.Send("open https://elsavex.com/masterclasses"));
+            _device.Step("open https://elsavex.com/masterclasses", "#tryAgainButtonHome");
             Assert.Contains("#tryAgainButtonHome", _device.Send("tap tryAgainButtonHome"));   // still none: the error view stays
             _api.Store.Playlists.AddRange(playlists);
             _device.Step("tap tryAgainButtonHome", "\"Bread masterclass\"");

@@ -66,9 +66,10 @@ namespace GalmeDor.Tests.Jobs
             _device.Send("tap btnOk");
             _device.Step("tap btnSaveRecipeIcon", "#btnCancel");
             _device.Send("tap btnCancel");
+            Assert.True(_device.Eventually(() => _api.Store.SavedItems.Any(s => s.ClientId == "102")));   // the save uploaded before the sync
             _device.Step("back", "#home_search_field");
             _device.Send("refresh home_search_field");
-            _device.Eventually(() => _device.OnUiThread(() => MainActivity.AppShell.LastFullSyncTime != null));
+            Assert.True(_device.Eventually(() => _device.OnUiThread(() => MainActivity.AppShell.LastFullSyncTime != null)));
             _api.StopServer();
 
             var screen = _device.Step("open https://elsavex.com/recipes?id=103", "toast");

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using AndroidHost;
 using GalmeDor.Tests.Services;
 using Xunit;
@@ -75,7 +76,8 @@ namespace GalmeDor.Tests.Jobs
                     device.Send("tap btnSaveRecipeIcon");
                     device.Send("back");
                     device.Send("back");
-                    Assert.Matches("#shop_YouSavedRecipesRecyclerView RecyclerView\\s+\\[0\\]", device.Step("screen", "#shop_popularCuisine_recyclerView RecyclerView\n    [0]"));
+                    const string savedFirst = "#shop_YouSavedRecipesRecyclerView RecyclerView\\s+\\[0\\]";
+                    Assert.Matches(savedFirst, device.Step("screen", s => Regex.IsMatch(s, savedFirst)));   // once the save has reached home
                     device.Send("tap settings");
 
                     device.Step("tap settings_logout_button", "#btnlandingLogin Button \"Sign in\"");
@@ -86,7 +88,7 @@ namespace GalmeDor.Tests.Jobs
                     api.Store.Users.Insert(0, priya);
                     var screen = device.Step("tap btnlandingLogin", "#shop_popularCuisine_recyclerView RecyclerView\n    [0]");   // home loaded, saved recipes first
                     Assert.Equal("priya", Settings.UserName);
-                    Assert.DoesNotMatch("#shop_YouSavedRecipesRecyclerView RecyclerView\\s+\\[0\\]", screen);
+                    Assert.DoesNotMatch(savedFirst, screen);
                 }
             }
         }

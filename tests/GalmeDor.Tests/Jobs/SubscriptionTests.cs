@@ -103,11 +103,13 @@ namespace GalmeDor.Tests.Jobs
         [Fact]
         public void Home_SendsTheReceiptOn_AndACancelledSubscriptionRunsToItsExpiry_ThenThePaygate()
         {
-            var screen = ManageSubscription("monthly1", false);
             var claims = _api.Store.UserByName("jamie").Settings; // seed: free, none
-            _device.Eventually(() => claims["entitlement"] != "none");
+            _device.SignInSubscribed(sku: "monthly1", autoRenewing: false);
+            _device.Eventually(() => claims["entitlement"] != "none");   // home sends them once loaded, if still shown
             Assert.Equal("subscriber", claims["memberStatus"]);
             Assert.Equal("premium", claims["entitlement"]);
+            _device.Send("tap settings");
+            var screen = _device.Send("tap settings_manage_subscription_button");
             Assert.Contains("#tvBillingDate TextView \"Expiry date: " + NextMonth + "\"", screen);
             Assert.DoesNotContain("#btnCancelSubscription", screen);
             _device.Dispose();

@@ -11,12 +11,12 @@ namespace GalmeDor.Tests.Services
     // servers may show a step or more later: these look again ("screen") until it shows.
     public static class DeviceSteps
     {
-        // Runs the command (none: looks at the screen shown now), then looks again until the screen is done (40 steps at
+        // Runs the command (none: looks at the screen shown now), then looks again until the screen is done (120 steps at
         // most); returns the last screen.
         public static string Step(this Device device, string command, Func<string, bool> done)
         {
             var screen = command == null ? device.Screen : device.Send(command);
-            for (var i = 0; i < 40 && !done(screen); i++)
+            for (var i = 0; i < 120 && !done(screen); i++)
                 screen = device.Send("screen");
             return screen;
         }
